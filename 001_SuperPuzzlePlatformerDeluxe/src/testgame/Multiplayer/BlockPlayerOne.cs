@@ -1,0 +1,39 @@
+using SuperPuzzlePlatformerDeluxe.zaltazo;
+using SuperPuzzlePlatformerDeluxe.testgame.Things;
+
+namespace SuperPuzzlePlatformerDeluxe.testgame.Multiplayer
+{
+    public class BlockPlayerOne : Block
+    {
+        public BlockPlayerOne(int _x, int _y)
+            : base(_x, _y, 0)
+        {
+            // Floor sits one block height above the bottom of player one's play area.
+            floor = Multiplayer.PLAY_AREA_1_OFFSET_Y + Global.PLAY_AREA_HEIGHT - height;
+        }
+
+        #region Methods
+
+        /// <summary>
+        /// Adds this block to player one's hit list at most once, compared by reference.
+        /// </summary>
+        protected override void addToHitArray()
+        {
+            bool add = true;
+            
+            foreach (Block b in Multiplayer.PLAYER_ONE_HIT_ARRAY)
+            {
+                if (b == this)
+                {
+                    add = false;
+                }
+            }
+            if (add)
+            {
+              Multiplayer.PLAYER_ONE_HIT_ARRAY.Add(this);
+            }
+        }
+
+        #endregion Methods
+    }
+}
