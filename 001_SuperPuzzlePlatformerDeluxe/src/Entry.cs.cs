@@ -9,7 +9,6 @@ using Microsoft.Xna.Framework.Media;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.IO.IsolatedStorage;
 
-using SharpSteam;
 
 namespace SuperPuzzlePlatformerDeluxe
 {
@@ -62,7 +61,7 @@ namespace SuperPuzzlePlatformerDeluxe
 
             // Set before the game object is built so anything Main does with Steam already sees
             // this directory.
-            SteamAPICLI.SetTempDirectory(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\SPPDeluxe\");
+            SteamAPICLI.SetTempDirectory(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.Create), "SPPDeluxe") + System.IO.Path.DirectorySeparatorChar);
 
 
             using (Main game = new Main())
@@ -94,7 +93,7 @@ namespace SuperPuzzlePlatformerDeluxe
 
             SuperPuzzlePlatformerDeluxe.Main.Log(versionString + e.ExceptionObject.ToString() + "\n" + infoString);
 
-            SteamAPICLI.LogError(versionString + e.ExceptionObject.ToString() + "\n" + infoString);
+            SteamAPICLI.LogError(versionString, e.ExceptionObject.ToString() + "\n" + infoString);
         }
     }
 }

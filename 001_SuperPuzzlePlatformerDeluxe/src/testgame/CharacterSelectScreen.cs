@@ -8,7 +8,6 @@ using Microsoft.Xna.Framework.Input;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.effects.Transitions;
 using Microsoft.Xna.Framework.Audio;
 using SuperPuzzlePlatformerDeluxe.zaltazo;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.Solid;
 using SuperPuzzlePlatformerDeluxe.testgame.Menus.MainMenu;
 
 namespace SuperPuzzlePlatformerDeluxe.testgame
@@ -35,22 +34,22 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
         /// and height. Slot 10 sits 68 below the middle column. The numbers given here are the slot
         /// numbers used throughout.
         /// </summary>
-        private CharacterSelection selection1 = new CharacterSelection(SuperPuzzlePlatformerDeluxe.testgame.Main.gameWidth / 4 - 34, Main.gameHeight / 4 - 34, 1),
-            selection2 = new CharacterSelection(SuperPuzzlePlatformerDeluxe.testgame.Main.gameWidth / 4, Main.gameHeight / 4 - 34, 2),
-            selection3 = new CharacterSelection(SuperPuzzlePlatformerDeluxe.testgame.Main.gameWidth / 4 + 34, Main.gameHeight / 4 - 34, 3),
-            selection4 = new CharacterSelection(SuperPuzzlePlatformerDeluxe.testgame.Main.gameWidth / 4 - 34, Main.gameHeight / 4, 4),
-            selection5 = new CharacterSelection(SuperPuzzlePlatformerDeluxe.testgame.Main.gameWidth / 4, Main.gameHeight / 4, 5),
-            selection6 = new CharacterSelection(SuperPuzzlePlatformerDeluxe.testgame.Main.gameWidth / 4 + 34, Main.gameHeight / 4, 6),
-            selection7 = new CharacterSelection(SuperPuzzlePlatformerDeluxe.testgame.Main.gameWidth / 4 - 34, Main.gameHeight / 4 + 34, 7),
-            selection8 = new CharacterSelection(SuperPuzzlePlatformerDeluxe.testgame.Main.gameWidth / 4, Main.gameHeight / 4 + 34, 8),
-            selection9 = new CharacterSelection(SuperPuzzlePlatformerDeluxe.testgame.Main.gameWidth / 4 + 34, Main.gameHeight / 4 + 34, 9),
-            selection10 = new CharacterSelection(SuperPuzzlePlatformerDeluxe.testgame.Main.gameWidth / 4, Main.gameHeight / 4 + 68, 10);
+        private CharacterSelection selection1 = new CharacterSelection(SuperPuzzlePlatformerDeluxe.Main.gameWidth / 4 - 34, Main.gameHeight / 4 - 34, 1),
+            selection2 = new CharacterSelection(SuperPuzzlePlatformerDeluxe.Main.gameWidth / 4, Main.gameHeight / 4 - 34, 2),
+            selection3 = new CharacterSelection(SuperPuzzlePlatformerDeluxe.Main.gameWidth / 4 + 34, Main.gameHeight / 4 - 34, 3),
+            selection4 = new CharacterSelection(SuperPuzzlePlatformerDeluxe.Main.gameWidth / 4 - 34, Main.gameHeight / 4, 4),
+            selection5 = new CharacterSelection(SuperPuzzlePlatformerDeluxe.Main.gameWidth / 4, Main.gameHeight / 4, 5),
+            selection6 = new CharacterSelection(SuperPuzzlePlatformerDeluxe.Main.gameWidth / 4 + 34, Main.gameHeight / 4, 6),
+            selection7 = new CharacterSelection(SuperPuzzlePlatformerDeluxe.Main.gameWidth / 4 - 34, Main.gameHeight / 4 + 34, 7),
+            selection8 = new CharacterSelection(SuperPuzzlePlatformerDeluxe.Main.gameWidth / 4, Main.gameHeight / 4 + 34, 8),
+            selection9 = new CharacterSelection(SuperPuzzlePlatformerDeluxe.Main.gameWidth / 4 + 34, Main.gameHeight / 4 + 34, 9),
+            selection10 = new CharacterSelection(SuperPuzzlePlatformerDeluxe.Main.gameWidth / 4, Main.gameHeight / 4 + 68, 10);
         private CharacterSelector selector = new CharacterSelector(64, 64);
         private CharacterSelectorPlayer2 selector2 = new CharacterSelectorPlayer2(640, 64);
         private CharacterDescription description = new CharacterDescription();
-        private Texture2D title = SuperPuzzlePlatformerDeluxe.testgame.Main.content.Load<Texture2D>("Menus/players/CharacterSelectTitle"),
-            infoBar = SuperPuzzlePlatformerDeluxe.testgame.Main.content.Load<Texture2D>("Menus/players/InfoBar"),
-            infoBarBar = SuperPuzzlePlatformerDeluxe.testgame.Main.content.Load<Texture2D>("Menus/players/InfoBarBar");
+        private Texture2D title = SuperPuzzlePlatformerDeluxe.Main.content.Load<Texture2D>("Menus/players/CharacterSelectTitle"),
+            infoBar = SuperPuzzlePlatformerDeluxe.Main.content.Load<Texture2D>("Menus/players/InfoBar"),
+            infoBarBar = SuperPuzzlePlatformerDeluxe.Main.content.Load<Texture2D>("Menus/players/InfoBarBar");
         /// <summary>
         /// How far right of its resting place the panel starts and returns when out.
         /// </summary>

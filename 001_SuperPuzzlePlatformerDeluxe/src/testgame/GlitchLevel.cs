@@ -3,7 +3,7 @@ using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Content;
-using altcade;
+using zaltazo;
 using SuperPuzzlePlatformerDeluxe.zaltazo;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.BackgroundThings;
 using SuperPuzzlePlatformerDeluxe.testgame.Things;
@@ -11,7 +11,6 @@ using SuperPuzzlePlatformerDeluxe.testgame.Things.Blocks;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.effects;
 using SuperPuzzlePlatformerDeluxe.testgame.Levels.ChallengeLevels;
-using SPPDMonoWindows.testgame.Things.effects;
 
 namespace SuperPuzzlePlatformerDeluxe.testgame
 {

@@ -3,18 +3,16 @@ using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 
 using zaltazo;
-using ZaltazoTypes.zaltazo;
 using SuperPuzzlePlatformerDeluxe.zaltazo;
 using SuperPuzzlePlatformerDeluxe.testgame.Things;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.Blocks;
+using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings;
 using SuperPuzzlePlatformerDeluxe.testgame.Levels.ChallengeLevels;
-using SPPDMonoWindows.testgame.Things.LevelThings;
 namespace SuperPuzzlePlatformerDeluxe.testgame
 {
     /// <summary>

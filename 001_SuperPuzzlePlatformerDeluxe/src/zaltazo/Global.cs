@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -123,6 +122,19 @@ namespace SuperPuzzlePlatformerDeluxe.zaltazo
         public static int PLAY_AREA_OFFSET_X = Main.gameWidth/4 - (PLAY_AREA_WIDTH/2) + 16;
         public static int PLAY_AREA_OFFSET_Y = Main.gameHeight/4 - 64;
         public static int TILE_WIDTH = 16;
+
+        public static float BLOCK_LAYER = 0.2f;
+        public static float SPRITE_LAYER_THINGS = 0.19f;
+
+        /// <summary>
+        /// Outfit slots of characterUnlocks, as UnlockMessage names them.
+        /// </summary>
+        public enum Character { Elf = 1, Explorer = 2, Professor = 3, Runner = 4, Bitty = 5, Robot = 6, Astro = 8 }
+
+        /// <summary>
+        /// Level indexes of the level select, as UnlockMessage names them.
+        /// </summary>
+        public enum LevelsIndex { Moon = 6, Glitch = 7 }
 
         /// <summary>
         /// These numbers match the order of the Direction enum, so the plain int direction codes
@@ -452,8 +464,8 @@ namespace SuperPuzzlePlatformerDeluxe.zaltazo
 		public static int[] requiredGemsPerLevel = {4,  6,  10, 16, 20, 24};
 		public static int[] totalGemsPerLevel = {0, 0, 0, 0, 0, 0};
 		
-		public static testgame.Things.Player.playerTypes currentPlayerType = testgame.Things.Player.playerTypes.Astro;
-        public static testgame.Things.Player.playerTypes currentPlayerTwoType = testgame.Things.Player.playerTypes.Cape;
+		public static Player.playerTypes currentPlayerType = Player.playerTypes.Astro;
+        public static Player.playerTypes currentPlayerTwoType = Player.playerTypes.Cape;
 		
 		public static int everHundredBlockCounter = 0;
 

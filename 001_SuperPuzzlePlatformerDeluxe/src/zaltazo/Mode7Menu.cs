@@ -3,6 +3,7 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 
 using SPPDMonoWindows.zaltazo;
+using MonoTime;
 
 namespace SuperPuzzlePlatformerDeluxe.zaltazo
 {

@@ -172,6 +172,10 @@ namespace SuperPuzzlePlatformerDeluxe.zaltazo
 		protected Dictionary<string, int> AnimationSpeeds = new Dictionary<string, int>(); // stores the animation speeds.
 		public string tag = "";
 		public bool debug = false;
+		/// <summary>
+		/// Frames per second of the fixed step: seconds times this gives frames.
+		/// </summary>
+		public float fpsToFrame = 60f;
 
 		private Texture2D debugSquare = Main.content.Load<Texture2D>("DebugSquare");
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using Milk;
 using SuperPuzzlePlatformerDeluxe.zaltazo;
 using Microsoft.Xna.Framework.Audio;
 using SuperPuzzlePlatformerDeluxe.testgame.Menus.LevelSelect;

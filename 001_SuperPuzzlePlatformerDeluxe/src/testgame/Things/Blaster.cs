@@ -2,15 +2,11 @@ using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using Nuclex.Input;
-using SharpSteamCLI;
 using SuperPuzzlePlatformerDeluxe.zaltazo;
-using SuperPuzzlePlatformerDeluxe.zaltazo.external;
-using SuperPuzzlePlatformerDeluxe.zaltazo.screens;
 using AC = zaltazo.AC;
 
 using SuperPuzzlePlatformerDeluxe.testgame.Multiplayer;

@@ -7,7 +7,6 @@ using Microsoft.Xna.Framework.Graphics;
 using SuperPuzzlePlatformerDeluxe.testgame.Things;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.effects.sub;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.effects;
-using SuperPuzzlePlatformerDeluxe.testgame.Views;
 using SuperPuzzlePlatformerDeluxe.zaltazo;
 using SuperPuzzlePlatformerDeluxe.testgame.Multiplayer;
 

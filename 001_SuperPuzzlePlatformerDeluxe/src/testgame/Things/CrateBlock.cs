@@ -7,7 +7,6 @@ using Microsoft.Xna.Framework.Graphics;
 
 using SuperPuzzlePlatformerDeluxe.zaltazo;
 using zaltazo;
-using ScriptManager;
 
 namespace SuperPuzzlePlatformerDeluxe.testgame.Things
 {

@@ -8,12 +8,7 @@ using Microsoft.Xna.Framework.Input;
 using SuperPuzzlePlatformerDeluxe.zaltazo;
 using zaltazo;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.effects.sub;
-using SuperPuzzlePlatformerDeluxe.testgame.Save;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.Pickups;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.Things_Horizontal.Platforms;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.Pickups.sub;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.enemies;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.effects;
 
 namespace SuperPuzzlePlatformerDeluxe.testgame.Things

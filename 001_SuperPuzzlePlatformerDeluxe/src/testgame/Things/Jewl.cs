@@ -4,10 +4,8 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using SuperPuzzlePlatformerDeluxe.zaltazo;
 
-using SuperPuzzlePlatformerDeluxe.testgame.Locations;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.effects.sub;
 using System.Timers;
-using SuperPuzzlePlatformerDeluxe.testgame.Menu.Achievements;
 using SuperPuzzlePlatformerDeluxe.testgame.Multiplayer;
 using Nuclex.Input;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.effects;

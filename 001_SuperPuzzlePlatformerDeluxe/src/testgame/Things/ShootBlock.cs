@@ -6,15 +6,13 @@ using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Nuclex.Input;
-using altcade;
+using zaltazo;
 
 using SuperPuzzlePlatformerDeluxe.zaltazo;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.Animations;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.effects;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.effects.sub;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings;
 
-using SharpSteam;
 
 namespace SuperPuzzlePlatformerDeluxe.testgame.Things
 {

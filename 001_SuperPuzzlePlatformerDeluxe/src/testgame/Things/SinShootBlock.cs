@@ -1,4 +1,4 @@
-using altcade;
+using zaltazo;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Graphics;
@@ -8,7 +8,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SuperPuzzlePlatformerDeluxe.zaltazo;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.Animations;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.effects;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.effects.sub;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings;

@@ -7,7 +7,6 @@ using SuperPuzzlePlatformerDeluxe.zaltazo;
 using SuperPuzzlePlatformerDeluxe.testgame.Things;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.effects;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.effects.sub;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.sub;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings;
 using SuperPuzzlePlatformerDeluxe.testgame.Multiplayer;
 using zaltazo;

@@ -3,12 +3,10 @@ using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using zaltazo;
 using SuperPuzzlePlatformerDeluxe.zaltazo;
-using SuperPuzzlePlatformerDeluxe.testgame.backgrounds;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.effects.sub;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.effects;
 using SuperPuzzlePlatformerDeluxe.testgame.Multiplayer;
@@ -198,11 +196,11 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things {
                             // These are integer divisions if the operands are integers: 2 /
                             // multiplier gives 0 once the multiplier is above 2.
                             Multiplayer.Multiplayer.PLAYER_ONE_COMBO += 2 / Multiplayer.Multiplayer.PLAYER_ONE_COMBOMULTIPLIER;
-                            Multiplayer.Multiplayer.PLAYER_ONE_SCORE += 1f;
+                            Multiplayer.Multiplayer.PLAYER_ONE_SCORE += 1;
                         }else if (player.id == 2)
                         {
                             Multiplayer.Multiplayer.PLAYER_TWO_COMBO += 2 / Multiplayer.Multiplayer.PLAYER_TWO_COMBOMULTIPLIER;
-                            Multiplayer.Multiplayer.PLAYER_TWO_SCORE += 1f;
+                            Multiplayer.Multiplayer.PLAYER_TWO_SCORE += 1;
                         }
                         else
                         {

@@ -7,13 +7,8 @@ using Microsoft.Xna.Framework.Input;
 using SuperPuzzlePlatformerDeluxe.zaltazo;
 using zaltazo;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.effects.sub;
-using SuperPuzzlePlatformerDeluxe.testgame.Save;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.Pickups;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.Pickups.sub;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.effects;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.items;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.sub;
 using SuperPuzzlePlatformerDeluxe.testgame.Multiplayer;
 
 namespace SuperPuzzlePlatformerDeluxe.testgame.Things {

@@ -3,7 +3,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.effects;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.titlescreen;
 using SuperPuzzlePlatformerDeluxe.zaltazo;
 using SuperPuzzlePlatformerDeluxe.testgame.Menus.MainMenu;
 using SuperPuzzlePlatformerDeluxe.testgame.Menus.Highscore;

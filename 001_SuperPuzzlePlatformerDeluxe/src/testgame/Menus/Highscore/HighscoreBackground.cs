@@ -4,7 +4,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Nuclex.Input;
-using SuperPuzzlePlatformerDeluxe.CustomLevels;
 
 namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.Highscore
 {

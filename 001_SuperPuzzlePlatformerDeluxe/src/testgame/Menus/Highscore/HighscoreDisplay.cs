@@ -4,14 +4,11 @@ using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using SuperPuzzlePlatformerDeluxe.zaltazo;
-using SteamWorksCS;
-using altcade;
-using altcade.Visuals;
+using zaltazo;
 using SuperPuzzlePlatformerDeluxe;
 using SuperPuzzlePlatformerDeluxe.testgame.Menus.MainMenu;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.effects;
@@ -205,7 +202,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.Highscore
 		{
 			// Maps the player type to the avatar id stored in column 2 of the table. Any type not
 			// listed falls back to "cape".
-			if (Global.currentPlayerType == Player.playerTypes.Caped)
+			if (Global.currentPlayerType == Player.playerTypes.Cape)
 				return "cape";
 			if (Global.currentPlayerType == Player.playerTypes.Ninja)
 				return "ninja";

@@ -1,6 +1,6 @@
 using System;
 using Microsoft.Xna.Framework;
-using altcade;
+using zaltazo;
 using SuperPuzzlePlatformerDeluxe.zaltazo;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Audio;

@@ -23,8 +23,8 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.MainMenu
         public static OptionsMenu optionsMenu = new OptionsMenu();
         public static MultiplayerOptionsMenu multiplayerOptionsMenu = new MultiplayerOptionsMenu();
         public static PlayMenu playMenu = new PlayMenu();
-        public static AlbumScreen albumScreen = new AlbumScreen();
-        public static ChallengesMenu challengesMenu = new ChallengesMenu();
+        public static AlbumScreen.AlbumScreen albumScreen = new AlbumScreen.AlbumScreen();
+        public static ChallengesMenu.ChallengesMenu challengesMenu = new ChallengesMenu.ChallengesMenu();
         public static UnlockMessage unlockMessage = new UnlockMessage();
         public static Message message = new Message();
         public static LevelSelectHighscoreDisplay levelSelectHighscore = new LevelSelectHighscoreDisplay();

@@ -3,7 +3,6 @@ using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework;
 using zaltazo;
-using zaltazo.GUI;
 using SuperPuzzlePlatformerDeluxe.zaltazo;
 using Microsoft.Xna.Framework.Input;
 using Nuclex.Input;

@@ -2,7 +2,6 @@ using SuperPuzzlePlatformerDeluxe;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using SuperPuzzlePlatformerDeluxe.zaltazo;
-using SuperPuzzlePlatformerDeluxe.testgame.Mystery;
 using Microsoft.Xna.Framework.Graphics;
 using System;
 using SuperPuzzlePlatformerDeluxe.testgame.Multiplayer;

@@ -3,11 +3,8 @@ using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Graphics;
 using SuperPuzzlePlatformerDeluxe.testgame.Things;
 using SuperPuzzlePlatformerDeluxe.zaltazo;
-using SuperPuzzlePlatformerDeluxe.testgame.Menus.MainMenuScreen;
 using SuperPuzzlePlatformerDeluxe.testgame.Levels;
-using SuperPuzzlePlatformerDeluxe.testgame.Levels.Level02;
 using Microsoft.Xna.Framework.Input;
-using Steamworks;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.effects;
 using zaltazo;
 

@@ -2,11 +2,9 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using System;
-using SuperPuzzlePlatformerDeluxe.testgame.Data;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.effects;
 
 namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.PreLevelScreen

@@ -1,5 +1,3 @@
-using SPPDMonoWindows.testgame.Things.effects;
-using SPPDMonoWindows.testgame.Things.LevelThings;
 using SuperPuzzlePlatformerDeluxe.testgame.Things;
 using SuperPuzzlePlatformerDeluxe.zaltazo;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.BackgroundThings;

@@ -4,10 +4,8 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Audio;
 using SuperPuzzlePlatformerDeluxe.zaltazo;
 using zaltazo;
-using SuperPuzzlePlatformerDeluxe.testgame.Multiplayer.Ghosts;
 using Nuclex.Input;
 using Microsoft.Xna.Framework.Input;
-using SuperPuzzlePlatformerDeluxe.testgame.Reactor;
 using SuperPuzzlePlatformerDeluxe.testgame.Multiplayer;
 
 namespace SuperPuzzlePlatformerDeluxe.testgame.Multiplayer.Levels

@@ -93,9 +93,9 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Multiplayer.Levels
             }
             else if (_comboSize >= 3)
             {
-                FireballSpawner fs = new FireballSpawner(0, 0, 0, Things.effects.SPPSpriteEffect.Animation.oneshot,
-                        Things.effects.SPPSpriteEffect.AnimationCurve.none, Things.effects.SPPSpriteEffect.AnimationEffect.none,
-                        Things.effects.SPPSpriteEffect.Effects.none);
+                FireballSpawner fs = new FireballSpawner(0, 0, 0, testgame.Things.effects.SPPSpriteEffect.Animation.oneshot,
+                        testgame.Things.effects.SPPSpriteEffect.AnimationCurve.none, testgame.Things.effects.SPPSpriteEffect.AnimationEffect.none,
+                        testgame.Things.effects.SPPSpriteEffect.Effects.none);
                 fs.position.X = _pos;
 
 

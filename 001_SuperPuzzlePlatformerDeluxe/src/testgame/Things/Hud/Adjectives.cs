@@ -4,7 +4,6 @@ using SuperPuzzlePlatformerDeluxe.testgame.Things.effects.sub;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.detail;
 
 namespace SuperPuzzlePlatformerDeluxe.testgame.Things.Hud
 {

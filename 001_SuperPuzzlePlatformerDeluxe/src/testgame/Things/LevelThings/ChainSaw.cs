@@ -2,14 +2,12 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using zaltazo;
 using SuperPuzzlePlatformerDeluxe.zaltazo;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.effects.sub;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.effects;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.projectiles.diskgun;
 #endregion
 
 namespace SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings {

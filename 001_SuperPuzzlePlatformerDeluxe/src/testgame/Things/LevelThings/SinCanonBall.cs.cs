@@ -2,7 +2,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using SuperPuzzlePlatformerDeluxe.zaltazo;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.Controls;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.effects;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.effects.sub;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.PlayerThings;

@@ -1,5 +1,4 @@
 using SuperPuzzlePlatformerDeluxe.zaltazo;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.effects.player;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;

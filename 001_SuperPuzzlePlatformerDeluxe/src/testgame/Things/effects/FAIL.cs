@@ -2,12 +2,10 @@ using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Audio;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using zaltazo;
 using SuperPuzzlePlatformerDeluxe.zaltazo;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.brarivan;
 using SuperPuzzlePlatformerDeluxe.testgame.Menus.ChallengesMenu;
 
 namespace SuperPuzzlePlatformerDeluxe.testgame.Things.effects

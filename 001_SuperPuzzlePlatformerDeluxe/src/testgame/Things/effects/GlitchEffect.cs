@@ -7,9 +7,6 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using System;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.effects;
-using SuperPuzzlePlatformerDeluxe.editor;
-using SuperPuzzlePlatformerDeluxe.editor.util;
-using SuperPuzzlePlatformerDeluxe.editor.windows;
 using SuperPuzzlePlatformerDeluxe.testgame.Things;
 using SuperPuzzlePlatformerDeluxe.testgame;
 

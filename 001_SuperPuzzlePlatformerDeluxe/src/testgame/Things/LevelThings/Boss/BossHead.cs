@@ -2,8 +2,6 @@ using System;
 using zaltazo;
 using SuperPuzzlePlatformerDeluxe;
 using SuperPuzzlePlatformerDeluxe.zaltazo;
-using SuperPuzzlePlatformerDeluxe.things;
-using SuperPuzzlePlatformerDeluxe.SPPEngine;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.effects;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;

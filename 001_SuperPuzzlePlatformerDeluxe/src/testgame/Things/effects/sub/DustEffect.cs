@@ -4,13 +4,12 @@ using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Storage;
 
 using SuperPuzzlePlatformerDeluxe.zaltazo;
 
 namespace SuperPuzzlePlatformerDeluxe.testgame.Things.effects.sub {
 	public class DustEffect : SPPSpriteEffect {
-		public DustEffect(float _x, float _y, int _direction, Animation _animation = Animation.oneshot, AnimationCurve _animationCurve = AnimationCurve.none, AnimationEffect _animationEffect = AnimationEffect.none, Effects _effect = Effects.none)
+		public DustEffect(float _x, float _y, int _direction = 0, Animation _animation = Animation.oneshot, AnimationCurve _animationCurve = AnimationCurve.none, AnimationEffect _animationEffect = AnimationEffect.none, Effects _effect = Effects.none)
 		: base(_x, _y, _direction, _animation, _animationCurve, _animationEffect, _effect) {
 			type = "effect";
 			

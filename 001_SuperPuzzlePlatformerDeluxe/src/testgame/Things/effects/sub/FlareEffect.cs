@@ -2,12 +2,10 @@ using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Audio;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using zaltazo;
 using SuperPuzzlePlatformerDeluxe.zaltazo;
-using SuperPuzzlePlatformerDeluxe.testgame.Navigation;
 
 namespace SuperPuzzlePlatformerDeluxe.testgame.Things.effects.sub
 {
@@ -29,7 +27,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things.effects.sub
 
         bool spin;
 
-        public FlareEffect(int _x, int _y, int _angle, float _speed = 3.2f, float _killtime = 7.25f, bool _spin = true)
+        public FlareEffect(int _x, int _y, int _angle = 0, float _speed = 3.2f, float _killtime = 7.25f, bool _spin = true)
             : base(0, 0, null)
         {
             x = _x;

@@ -4,9 +4,8 @@ using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Storage;
 
-using altcade;
+using zaltazo;
 using SuperPuzzlePlatformerDeluxe.zaltazo;
 
 namespace SuperPuzzlePlatformerDeluxe.testgame.Things.effects.sub {

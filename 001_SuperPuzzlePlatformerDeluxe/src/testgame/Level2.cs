@@ -1,0 +1,6 @@
+namespace SuperPuzzlePlatformerDeluxe.testgame
+{
+    class Level2 : Level1
+    {
+    }
+}

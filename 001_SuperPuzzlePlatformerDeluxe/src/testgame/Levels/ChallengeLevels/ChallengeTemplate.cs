@@ -1,0 +1,21 @@
+using System;
+using System.Collections.Generic;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Graphics;
+using SuperPuzzlePlatformerDeluxe.zaltazo;
+using SuperPuzzlePlatformerDeluxe.testgame.Things;
+using SuperPuzzlePlatformerDeluxe.testgame.Things.effects;
+using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings;
+using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings.Boss;
+
+namespace SuperPuzzlePlatformerDeluxe.testgame.Levels.ChallengeLevels
+{
+    class ChallengeTemplate : zaltazo.Level
+    {
+        public ChallengeTemplate(string p0)
+        {
+        }
+        public static bool replay;
+    }
+}

@@ -1,0 +1,6 @@
+namespace SuperPuzzlePlatformerDeluxe.testgame
+{
+    class DrillChallenge : Level1
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace SuperPuzzlePlatformerDeluxe.testgame
+{
+    class GlassBreakLevel : Level1
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace SuperPuzzlePlatformerDeluxe.testgame
+{
+    class IceChallenge : Level1
+    {
+    }
+}

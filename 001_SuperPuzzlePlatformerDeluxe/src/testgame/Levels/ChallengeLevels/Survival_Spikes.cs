@@ -1,0 +1,6 @@
+namespace SuperPuzzlePlatformerDeluxe.testgame
+{
+    class Survival_Spikes : Level1
+    {
+    }
+}

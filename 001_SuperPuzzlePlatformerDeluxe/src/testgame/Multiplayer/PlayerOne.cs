@@ -1,0 +1,17 @@
+using System;
+using System.Collections.Generic;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Graphics;
+using SuperPuzzlePlatformerDeluxe.zaltazo;
+using SuperPuzzlePlatformerDeluxe.testgame.Things;
+using SuperPuzzlePlatformerDeluxe.testgame.Things.effects;
+using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings;
+using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings.Boss;
+
+namespace SuperPuzzlePlatformerDeluxe.testgame.Multiplayer
+{
+    class PlayerOne : zaltazo.Player
+    {
+    }
+}

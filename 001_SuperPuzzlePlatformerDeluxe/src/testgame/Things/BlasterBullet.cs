@@ -1,0 +1,20 @@
+using System;
+using System.Collections.Generic;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Graphics;
+using SuperPuzzlePlatformerDeluxe.zaltazo;
+using SuperPuzzlePlatformerDeluxe.testgame.Things;
+using SuperPuzzlePlatformerDeluxe.testgame.Things.effects;
+using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings;
+using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings.Boss;
+
+namespace SuperPuzzlePlatformerDeluxe.testgame.Things
+{
+    class BlasterBullet : Bullet
+    {
+        public BlasterBullet(float p0, float p1, int p2, int p3, int p4) : base(p0, p1, p2)
+        {
+        }
+    }
+}

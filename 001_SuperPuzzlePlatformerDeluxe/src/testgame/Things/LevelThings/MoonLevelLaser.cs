@@ -1,0 +1,21 @@
+using System;
+using System.Collections.Generic;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Graphics;
+using SuperPuzzlePlatformerDeluxe.zaltazo;
+using SuperPuzzlePlatformerDeluxe.testgame.Things;
+using SuperPuzzlePlatformerDeluxe.testgame.Things.effects;
+using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings;
+using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings.Boss;
+
+namespace SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings
+{
+    class MoonLevelLaser : zaltazo.Thing
+    {
+        public MoonLevelLaser(int p0, int p1, int p2)
+        {
+        }
+        public bool multiplayerForceDown;
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+using System.Collections.Generic;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Graphics;
+using SuperPuzzlePlatformerDeluxe.zaltazo;
+using SuperPuzzlePlatformerDeluxe.testgame.Things;
+using SuperPuzzlePlatformerDeluxe.testgame.Things.effects;
+using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings;
+using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings.Boss;
+
+namespace SuperPuzzlePlatformerDeluxe.testgame.Things.effects.sub
+{
+    class Confetti : SPPSpriteEffect
+    {
+        public Confetti(int p0, int p1, int p2, float p3, Animation p4, AnimationCurve p5, AnimationEffect p6, Effects p7) : base(p0, p1)
+        {
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace SuperPuzzlePlatformerDeluxe.zaltazo
+{
+    /// <summary>
+    /// Horizontal alignment of a line of text about its position.
+    /// </summary>
+    public enum Align
+    {
+        Left,
+        Center,
+        Right
+    }
+}

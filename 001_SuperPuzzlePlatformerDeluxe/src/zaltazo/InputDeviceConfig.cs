@@ -1,0 +1,24 @@
+using System;
+using System.Collections.Generic;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Graphics;
+using SuperPuzzlePlatformerDeluxe.zaltazo;
+using SuperPuzzlePlatformerDeluxe.testgame.Things;
+using SuperPuzzlePlatformerDeluxe.testgame.Things.effects;
+using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings;
+using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings.Boss;
+
+namespace SuperPuzzlePlatformerDeluxe.zaltazo
+{
+    public class InputDeviceConfig
+    {
+        public int GetMapping(SPPKeys key, SPPInputProfiles profile)
+        {
+            return 0;
+        }
+        public SerializableDictionary<SPPKeys, int> mappings;
+        public int deviceNumber;
+        public string deviceID;
+    }
+}
