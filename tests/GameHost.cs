@@ -19,10 +19,16 @@ namespace Tests
     {
         private static readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
         private static Main game;
+        private static bool started;
         public static string SaveFolder;
 
-        static GameHost()
+        /// <summary>
+        /// Started on first use rather than in a static constructor, whose lock the game's thread
+        /// would wait on.
+        /// </summary>
+        private static void Start()
         {
+            started = true;
             SaveFolder = Path.Combine(Path.GetTempPath(), "spp-tests-" + Environment.ProcessId) + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(SaveFolder);
             Exception failed = null;
@@ -56,6 +62,11 @@ namespace Tests
         /// </summary>
         public static void Run(Action body)
         {
+            lock (work)
+            {
+                if (!started)
+                    Start();
+            }
             Exception failed = null;
             using (ManualResetEventSlim done = new ManualResetEventSlim())
             {

@@ -1,22 +1,15 @@
-using System;
-using System.Collections.Generic;
-using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
-using Microsoft.Xna.Framework.Graphics;
-using SuperPuzzlePlatformerDeluxe.zaltazo;
-using SuperPuzzlePlatformerDeluxe.testgame.Things;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.effects;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings.Boss;
-
 namespace SuperPuzzlePlatformerDeluxe.zaltazo
 {
+    /// <summary>
+    /// A generic (DirectInput) pad as SPPInput tracks it: its name, its slot, and the 40-slot
+    /// states (see GamepadButtons) of this frame, the last frame and the one read for the next.
+    /// </summary>
     public class CustomGamepad
     {
-        public int num;
-        public int[] pendingState;
-        public int[] prevState;
-        public int[] state;
         public string guid;
+        public int num;
+        public int[] state;
+        public int[] prevState;
+        public int[] pendingState;
     }
 }

@@ -1,24 +1,25 @@
-using System;
-using System.Collections.Generic;
-using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
-using Microsoft.Xna.Framework.Graphics;
-using SuperPuzzlePlatformerDeluxe.zaltazo;
-using SuperPuzzlePlatformerDeluxe.testgame.Things;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.effects;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings.Boss;
-
 namespace SuperPuzzlePlatformerDeluxe.zaltazo
 {
+    /// <summary>
+    /// One device's bindings for one profile: deviceID is "Keyboard", "XBOX", "Gamepad" (a
+    /// generic pad by list position) or a generic pad's name; each action maps to a Keys, a
+    /// Buttons or a GamepadButtons value by the kind of device. Saved with the game.
+    /// </summary>
     public class InputDeviceConfig
     {
+        public string deviceID;
+        public int deviceNumber;
+        public SerializableDictionary<SPPKeys, int> mappings = new SerializableDictionary<SPPKeys, int>();
+
+        /// <summary>
+        /// The key or button bound to the action, or -1 when it is unbound.
+        /// </summary>
         public int GetMapping(SPPKeys key, SPPInputProfiles profile)
         {
-            return 0;
+            int button;
+            if (mappings != null && mappings.TryGetValue(key, out button))
+                return button;
+            return -1;
         }
-        public SerializableDictionary<SPPKeys, int> mappings;
-        public int deviceNumber;
-        public string deviceID;
     }
 }
