@@ -10,7 +10,11 @@ namespace SuperPuzzlePlatformerDeluxe.zaltazo
     /// </summary>
     public static class InputDefaults
     {
-        public static InputDeviceConfig kDefaultKeyboard = Keyboard(Keys.Left, Keys.Right, Keys.Up, Keys.Down, Keys.None, Keys.None, Keys.None, Keys.Space, Keys.Back, Keys.Escape, Keys.None);
+        /// <summary>
+        /// The keyboard of name entry: letters type themselves, so only the arrows and Enter (the
+        /// same Confirm as single player, which the entry's prompt shows) are bound.
+        /// </summary>
+        public static InputDeviceConfig kDefaultKeyboard = Keyboard(Keys.Left, Keys.Right, Keys.Up, Keys.Down, Keys.None, Keys.None, Keys.None, Keys.Enter, Keys.Back, Keys.Escape, Keys.None);
 
         public static SerializableDictionary<SPPInputProfiles, List<InputDeviceConfig>> defaultMappings = new SerializableDictionary<SPPInputProfiles, List<InputDeviceConfig>>
         {

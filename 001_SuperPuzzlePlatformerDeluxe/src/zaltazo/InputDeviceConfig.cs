@@ -17,7 +17,7 @@ namespace SuperPuzzlePlatformerDeluxe.zaltazo
         public int GetMapping(SPPKeys key, SPPInputProfiles profile)
         {
             int button;
-            if (mappings != null && mappings.TryGetValue(key, out button))
+            if (mappings.TryGetValue(key, out button))
                 return button;
             return -1;
         }

@@ -1,16 +1,9 @@
-using System;
-using System.Collections.Generic;
-using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
-using Microsoft.Xna.Framework.Graphics;
-using SuperPuzzlePlatformerDeluxe.zaltazo;
-using SuperPuzzlePlatformerDeluxe.testgame.Things;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.effects;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings.Boss;
-
 namespace SuperPuzzlePlatformerDeluxe.zaltazo
 {
+    /// <summary>
+    /// Whether the tech mode-7 background has rendered this frame; Level.Draw clears it at the
+    /// start of every frame.
+    /// </summary>
     static class Mode7Tech
     {
         public static bool didRender;

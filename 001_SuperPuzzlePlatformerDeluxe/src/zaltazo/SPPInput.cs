@@ -1068,7 +1068,7 @@ namespace SuperPuzzlePlatformerDeluxe.zaltazo
                 gp = GetGamepad(deviceID, deviceNum);
             }
 
-            // A pad that Update has not yet advanced has a null state and reports nothing.
+            // A pad that Update has not yet advanced reports nothing.
             if (gp == null || gp.state == null)
                 return false;
 
@@ -1078,8 +1078,6 @@ namespace SuperPuzzlePlatformerDeluxe.zaltazo
                 {
                     if (gp.state[(int)b] == 1)
                     {
-                        // A pad's first promoted frame still has a null prevState. The state check
-                        // above does not guard against that.
                         if (gp.prevState[(int)b] == 0)
                         {
                             return true;

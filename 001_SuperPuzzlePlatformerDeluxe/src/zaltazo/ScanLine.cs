@@ -1,17 +1,16 @@
-using System;
-using System.Collections.Generic;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
-using Microsoft.Xna.Framework.Graphics;
-using SuperPuzzlePlatformerDeluxe.zaltazo;
-using SuperPuzzlePlatformerDeluxe.testgame.Things;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.effects;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings.Boss;
 
 namespace SuperPuzzlePlatformerDeluxe.zaltazo
 {
+    /// <summary>
+    /// One line of a mode-7 floor: the screen row it is drawn on, the texture row it shows, its
+    /// horizontal scale and its colour.
+    /// </summary>
     class ScanLine
     {
+        public float y;
+        public int row;
+        public float scale;
+        public Color color;
     }
 }

@@ -1,25 +1,29 @@
 using System;
-using System.Collections.Generic;
-using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
-using Microsoft.Xna.Framework.Graphics;
-using SuperPuzzlePlatformerDeluxe.zaltazo;
-using SuperPuzzlePlatformerDeluxe.testgame.Things;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.effects;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings.Boss;
 
 namespace SuperPuzzlePlatformerDeluxe.zaltazo
 {
     static class TimeFormat
     {
-        public static string formatTime(float seconds)
+        /// <summary>
+        /// Seconds as M:SS, or H:MM:SS from an hour up, followed by the given number of decimals
+        /// of the second (cut, not rounded). Example: formatTime(75.456f, 2) is "1:15.45".
+        /// </summary>
+        public static string formatTime(float seconds, int decimals = 0)
         {
-            return "";
-        }
-        public static string formatTime(float seconds, int p1)
-        {
-            return "";
+            TimeSpan time = TimeSpan.FromSeconds(seconds);
+            int hours = (int)time.TotalHours;
+
+            string text = hours > 0
+                ? hours + ":" + time.Minutes.ToString("00") + ":" + time.Seconds.ToString("00")
+                : time.Minutes + ":" + time.Seconds.ToString("00");
+
+            if (decimals > 0)
+            {
+                double fraction = seconds - Math.Floor(seconds);
+                text += "." + ((int)(fraction * Math.Pow(10, decimals))).ToString(new string('0', decimals));
+            }
+
+            return text;
         }
     }
 }

@@ -1,18 +1,10 @@
-using System;
-using System.Collections.Generic;
-using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
-using Microsoft.Xna.Framework.Graphics;
-using SuperPuzzlePlatformerDeluxe.zaltazo;
-using SuperPuzzlePlatformerDeluxe.testgame.Things;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.effects;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings.Boss;
-
 namespace SuperPuzzlePlatformerDeluxe.zaltazo
 {
     static class Utils
     {
-        public static float ToRad;
+        /// <summary>
+        /// Degrees times this gives radians.
+        /// </summary>
+        public static float ToRad = (float)(System.Math.PI / 180.0);
     }
 }

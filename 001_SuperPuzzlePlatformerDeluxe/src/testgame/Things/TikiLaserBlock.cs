@@ -1,21 +1,17 @@
-using System;
-using System.Collections.Generic;
-using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
-using Microsoft.Xna.Framework.Graphics;
-using SuperPuzzlePlatformerDeluxe.zaltazo;
-using SuperPuzzlePlatformerDeluxe.testgame.Things;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.effects;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings.Boss;
-
 namespace SuperPuzzlePlatformerDeluxe.testgame.Things
 {
-    class TikiLaserBlock : Block
+    /// <summary>
+    /// The ruins' tiki head: a laser block (it charges once landed and fires along its row in
+    /// direction dir) carved as a tiki.
+    /// </summary>
+    class TikiLaserBlock : LaserBlock
     {
-        public TikiLaserBlock(int p0, int p1, int p2, int p3, float p4) : base(p0, p1)
+        public TikiLaserBlock(int x, int y, int _id = 0, int _dir = 1, float _delay = 0) : base(x, y, _id, _dir, _delay)
         {
+            ClearAnimations();
+            AddAnimation("all", 0, new int[] { 42 });
+            AddAnimation("hit", 0, new int[] { 46 });
+            currentAnim = "all";
         }
-        public int dir;
     }
 }

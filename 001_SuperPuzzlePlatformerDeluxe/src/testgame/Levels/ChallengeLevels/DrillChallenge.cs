@@ -1,6 +1,25 @@
+using SuperPuzzlePlatformerDeluxe.zaltazo;
+using SuperPuzzlePlatformerDeluxe.testgame.Things;
+
 namespace SuperPuzzlePlatformerDeluxe.testgame
 {
-    class DrillChallenge : Level1
+    /// <summary>
+    /// Challenge "Drills" (level 104, War of the Woods): drills drop in among plain blocks for 60
+    /// seconds.
+    /// </summary>
+    class DrillChallenge : Survival
     {
+        public DrillChallenge()
+        {
+            environment = "Env/Forest";
+            music = MusicManager.ForestMusic;
+            timeLimit = 60;
+            hazardRarity = 3;
+        }
+
+        protected override void dropHazard(double column)
+        {
+            drop(new Drill(0, 0), column);
+        }
     }
 }

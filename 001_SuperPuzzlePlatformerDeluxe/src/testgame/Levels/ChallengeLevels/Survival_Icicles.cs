@@ -1,6 +1,28 @@
+using zaltazo;
+using SuperPuzzlePlatformerDeluxe.zaltazo;
+using SuperPuzzlePlatformerDeluxe.testgame.Things;
+
 namespace SuperPuzzlePlatformerDeluxe.testgame
 {
-    class Survival_Icicles : Level1
+    /// <summary>
+    /// Challenge "Icicles" (level 114, Icy Island): icicles fall three at a time, each in a column of
+    /// its own and a little higher than the last, among plain blocks for 60 seconds.
+    /// </summary>
+    class Survival_Icicles : Survival
     {
+        public Survival_Icicles()
+        {
+            environment = "Env/Environment04";
+            music = MusicManager.IceMusic;
+            timeLimit = 60;
+            hazardRarity = 2;
+        }
+
+        protected override void dropHazard(double column)
+        {
+            drop(new IceBall(0, 0, 0), column);
+            drop(new IceBall(0, 0, 0), AC.RandomDouble(), 18);
+            drop(new IceBall(0, 0, 0), AC.RandomDouble(), 36);
+        }
     }
 }

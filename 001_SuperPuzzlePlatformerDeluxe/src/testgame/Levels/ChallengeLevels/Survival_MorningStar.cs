@@ -1,6 +1,25 @@
+using SuperPuzzlePlatformerDeluxe.zaltazo;
+using SuperPuzzlePlatformerDeluxe.testgame.Things;
+
 namespace SuperPuzzlePlatformerDeluxe.testgame
 {
-    class Survival_MorningStar : Level1
+    /// <summary>
+    /// Challenge "Morningstar" (level 109, Retro Relic): morning stars drop in among plain blocks for
+    /// 60 seconds.
+    /// </summary>
+    class Survival_MorningStar : Survival
     {
+        public Survival_MorningStar()
+        {
+            environment = "Env/Environment02b";
+            music = MusicManager.RuinsMusic;
+            timeLimit = 60;
+            hazardRarity = 3;
+        }
+
+        protected override void dropHazard(double column)
+        {
+            drop(new MorningStarBlock(0, 0, 0, 1), column);
+        }
     }
 }

@@ -136,7 +136,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.Options
                                     {
                                         // Two entries for one physical gamepad count as duplicates
                                         // even when their device ids or numbers differ.
-                                        if (SPPInput.GetGamepad(dm.deviceID, dm.deviceNumber) == SPPInput.GetGamepad(configMap.deviceNumber))
+                                        if (SPPInput.GetGamepad(dm.deviceID, dm.deviceNumber) != null && SPPInput.GetGamepad(dm.deviceID, dm.deviceNumber) == SPPInput.GetGamepad(configMap.deviceNumber))
                                         {
                                             duplicateGamepadindex = true;
                                         }

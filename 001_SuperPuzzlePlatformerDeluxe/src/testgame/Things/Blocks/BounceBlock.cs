@@ -1,20 +1,35 @@
-using System;
-using System.Collections.Generic;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
-using Microsoft.Xna.Framework.Graphics;
 using SuperPuzzlePlatformerDeluxe.zaltazo;
-using SuperPuzzlePlatformerDeluxe.testgame.Things;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.effects;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings.Boss;
 
 namespace SuperPuzzlePlatformerDeluxe.testgame.Things.Blocks
 {
+    /// <summary>
+    /// A springy block that joins any colour's hit group. Once landed it launches a player who
+    /// stands on it, higher than a jump.
+    /// </summary>
     class BounceBlock : Block
     {
-        public BounceBlock(int p0, int p1) : base(p0, p1)
+        private float bounceStrength = 7f;
+
+        public BounceBlock(int x, int y, int _id = 0) : base(x, y, _id)
         {
+            AddAnimation("all", 0, new int[] { 1, 2, 3 });
+            color = "all";
+            currentAnim = color;
+            r = 120;
+            g = 255;
+            b = 160;
+        }
+
+        public override void updateCollision(GameTime gameTime)
+        {
+            base.updateCollision(gameTime);
+            Player p = checkCollisionPlayer(position.X, position.Y - 1);
+            if (isLanded && p != null && p.onGround && p.y < position.Y)
+            {
+                p.bounce = bounceStrength;
+                bounceSquish = 0.3f;
+            }
         }
     }
 }

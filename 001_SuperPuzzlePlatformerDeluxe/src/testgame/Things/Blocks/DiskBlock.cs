@@ -1,20 +1,40 @@
-using System;
-using System.Collections.Generic;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Graphics;
-using SuperPuzzlePlatformerDeluxe.zaltazo;
-using SuperPuzzlePlatformerDeluxe.testgame.Things;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.effects;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings.Boss;
+using SuperPuzzlePlatformerDeluxe.testgame.Things.Weapons;
+using SuperPuzzlePlatformerDeluxe.testgame.Menus.MainMenu;
 
 namespace SuperPuzzlePlatformerDeluxe.testgame.Things.Blocks
 {
+    /// <summary>
+    /// The disk of the clear-savegame scene. It rests on the scene's floor; a punch breaks it,
+    /// deletes the save and tells the delete-save menu that the disk is broken.
+    /// </summary>
     class DiskBlock : Block
     {
-        public DiskBlock(int p0, int p1) : base(p0, p1)
+        public DiskBlock(int x, int y) : base(x, y)
         {
+            tag = "Disk";
+            sprite = Main.content.Load<Texture2D>("Disk");
+            // One frame replaces the coloured block animations of the base class.
+            ClearAnimations();
+            AddAnimation("default", 0, new int[] { 0 });
+            currentAnim = "default";
+            color = "default";
+        }
+
+        /// <summary>
+        /// The disk stays where it was put. Only melee breaks it; bullets pass by.
+        /// </summary>
+        public override void updateCollision(GameTime gameTime)
+        {
+            MeleeDamage cMelee = checkCollision("Melee", position.X, position.Y + 1) as MeleeDamage;
+            if (cMelee != null)
+            {
+                // Destroyed counts the block in the totals, so the save is cleared after it.
+                Destroyed(false);
+                Main.DeleteSave();
+                MainMenuScreen.optionsMenu.deleteSaveMenu.diskBroken = true;
+            }
         }
     }
 }

@@ -1,19 +1,22 @@
-using System;
-using System.Collections.Generic;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
-using Microsoft.Xna.Framework.Graphics;
-using SuperPuzzlePlatformerDeluxe.zaltazo;
-using SuperPuzzlePlatformerDeluxe.testgame.Things;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.effects;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings.Boss;
 
 namespace SuperPuzzlePlatformerDeluxe.testgame.Things.Blocks
 {
+    /// <summary>
+    /// Block that is never drawn, the floor of the clear-savegame scene. It holds up the player and
+    /// the disk, and it neither falls nor takes hits.
+    /// </summary>
     class InvisibleBlock : Block
     {
-        public InvisibleBlock(int p0, int p1) : base(p0, p1)
+        public InvisibleBlock(int x, int y) : base(x, y)
+        {
+            visible = false;
+        }
+
+        /// <summary>
+        /// A fixed floor: no falling, landing or hits.
+        /// </summary>
+        public override void updateCollision(GameTime gameTime)
         {
         }
     }

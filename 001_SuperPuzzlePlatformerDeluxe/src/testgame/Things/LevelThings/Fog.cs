@@ -1,19 +1,15 @@
-using System;
-using System.Collections.Generic;
-using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Graphics;
-using SuperPuzzlePlatformerDeluxe.zaltazo;
-using SuperPuzzlePlatformerDeluxe.testgame.Things;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.effects;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings.Boss;
 
 namespace SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings
 {
-    class Fog : zaltazo.Thing
+    /// <summary>
+    /// Background fog strip: a Clouds strip that scrolls and wraps the same way. Several strips
+    /// at different speeds, heights and depths give the fog its depth.
+    /// </summary>
+    class Fog : Clouds
     {
-        public Fog(Texture2D p0, int p1, int p2, float p3)
+        public Fog(Texture2D _sprite, int _scrollSpeed, int yOffset, float _layer)
+            : base(_sprite, _scrollSpeed, yOffset, _layer)
         {
         }
     }

@@ -1,20 +1,19 @@
-using System;
-using System.Collections.Generic;
-using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
-using Microsoft.Xna.Framework.Graphics;
 using SuperPuzzlePlatformerDeluxe.zaltazo;
-using SuperPuzzlePlatformerDeluxe.testgame.Things;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.effects;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings.Boss;
 
 namespace SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings
 {
-    class InvisibleWall : zaltazo.Thing
+    /// <summary>
+    /// Undrawn box at the side of a play area. Bullets, rockets and lasers look it up by its type
+    /// and stop on it, so shots cannot leave one player's area into the other's.
+    /// </summary>
+    class InvisibleWall : Thing
     {
-        public InvisibleWall(int p0, int p1, int p2, int p3)
+        public InvisibleWall(int _x, int _y, int _width, int _height)
+            : base(_x, _y, null, 0, 0)
         {
+            type = "InvisibleWall";
+            width = _width;
+            height = _height;
         }
     }
 }

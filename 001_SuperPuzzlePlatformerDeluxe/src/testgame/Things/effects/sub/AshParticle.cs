@@ -1,20 +1,40 @@
 using System;
-using System.Collections.Generic;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
-using Microsoft.Xna.Framework.Graphics;
-using SuperPuzzlePlatformerDeluxe.zaltazo;
-using SuperPuzzlePlatformerDeluxe.testgame.Things;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.effects;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings.Boss;
 
 namespace SuperPuzzlePlatformerDeluxe.testgame.Things.effects.sub
 {
-    class AshParticle : zaltazo.Thing
+    /// <summary>
+    /// Grey ash flake of a burning player: a Particle that passes through blocks, sways sideways by
+    /// up to sway px a 60 Hz frame and fades over its whole life. The angle works as in Particle, so
+    /// 0 falls.
+    /// </summary>
+    class AshParticle : Particle
     {
-        public AshParticle(float p0, float p1, int p2, int p3, int p4, float p5, float p6)
+        private float sway;
+        private float startKillTimer;
+        private float phase;
+
+        public AshParticle(float _x, float _y, int _angle, int _killTimer, int _frame, float _speed, float _sway)
+            : base(_x, _y, _angle, _killTimer, _frame, false)
         {
+            speed = _speed;
+            sway = _sway;
+            startKillTimer = _killTimer;
+            phase = global::zaltazo.AC.RandomInt(360);
+
+            r = 90;
+            g = 90;
+            b = 90;
+        }
+
+        public override void Heartbeat(GameTime gameTime)
+        {
+            base.Heartbeat(gameTime);
+
+            phase += 6 * (float)gameTime.ElapsedGameTime.TotalSeconds * 60;
+            x += (float)Math.Sin(MathHelper.ToRadians(phase)) * sway * (float)gameTime.ElapsedGameTime.TotalSeconds * 60;
+
+            spriteAlpha = killTimer / startKillTimer;
         }
     }
 }

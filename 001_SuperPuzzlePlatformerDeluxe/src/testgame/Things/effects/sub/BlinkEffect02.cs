@@ -1,20 +1,33 @@
-using System;
-using System.Collections.Generic;
-using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Graphics;
 using SuperPuzzlePlatformerDeluxe.zaltazo;
-using SuperPuzzlePlatformerDeluxe.testgame.Things;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.effects;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings.Boss;
 
 namespace SuperPuzzlePlatformerDeluxe.testgame.Things.effects.sub
 {
-    class BlinkEffect02 : SPPSpriteEffect
+    /// <summary>
+    /// The title card's blink: BlinkEffect01's screen-wide flash band at three times the height,
+    /// played once on the menu camera when the card comes to rest.
+    /// </summary>
+    public class BlinkEffect02 : SPPSpriteEffect
     {
-        public BlinkEffect02(int p0, int p1, int p2, Animation p3, AnimationCurve p4, AnimationEffect p5, Effects p6) : base(p0, p1)
+        public BlinkEffect02(float _x, float _y, int _direction = 0, Animation _animation = Animation.oneshot, AnimationCurve _animationCurve = AnimationCurve.none, AnimationEffect _animationEffect = AnimationEffect.none, Effects _effect = Effects.none)
+            : base(_x, _y, _direction, _animation, _animationCurve, _animationEffect, _effect)
         {
+            type = "effect";
+
+            sprite = Main.content.Load<Texture2D>("Effects/BlinkEffect01");
+            spriteWidth = 2;
+            spriteHeight = 16;
+            isAnimated = true;
+            layer = 0;
+
+            AddAnimation("Pwr1", 45, new[] { 0, 1, 2, 3, 4, 5 });
+            currentAnim = "Pwr1";
+
+            camera = Global.CAMERAMENU;
+            scaleXY.X = 600;
+            scaleXY.Y = 3;
+            // Centred on the given height, so the taller band covers the card.
+            spriteOrigin.Y = spriteHeight / 2;
         }
     }
 }

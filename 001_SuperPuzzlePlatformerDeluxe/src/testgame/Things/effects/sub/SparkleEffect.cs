@@ -1,23 +1,26 @@
-using System;
-using System.Collections.Generic;
-using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Graphics;
-using SuperPuzzlePlatformerDeluxe.zaltazo;
-using SuperPuzzlePlatformerDeluxe.testgame.Things;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.effects;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings;
-using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings.Boss;
 
 namespace SuperPuzzlePlatformerDeluxe.testgame.Things.effects.sub
 {
-    class SparkleEffect : SPPSpriteEffect
+    /// <summary>
+    /// Twinkle played once where a coin or a star reaches the combo meter.
+    /// </summary>
+    public class SparkleEffect : SPPSpriteEffect
     {
-        public SparkleEffect(float p0, float p1) : base(p0, p1)
+        public SparkleEffect(float _x, float _y, int _direction = 0, Animation _animation = Animation.oneshot, AnimationCurve _animationCurve = AnimationCurve.none, AnimationEffect _animationEffect = AnimationEffect.none, Effects _effect = Effects.none)
+            : base(_x, _y, _direction, _animation, _animationCurve, _animationEffect, _effect)
         {
-        }
-        public SparkleEffect(float p0, int p1, int p2, Animation p3, AnimationCurve p4, AnimationEffect p5, Effects p6) : base(p0, p1)
-        {
+            type = "effect";
+
+            sprite = Main.content.Load<Texture2D>("Star");
+            spriteWidth = 16;
+            spriteHeight = 16;
+            isAnimated = true;
+
+            layer = 0.09f;
+
+            AddAnimation("sparkle", 80, new[] { 0, 1, 2, 3, 4 });
+            currentAnim = "sparkle";
         }
     }
 }
