@@ -266,6 +266,7 @@ namespace Tests
             GameHost.Run(() =>
             {
                 Defaults();
+                Level start = Main.level;
                 Main.level = new Level();
                 GameHost.Tick(1);
                 SetControlsMenu menu = new SetControlsMenu();
@@ -310,6 +311,7 @@ namespace Tests
                     Frame();
                 }
                 Assert.Equal((int)Keys.Space, Jump());
+                Main.level = start;
                 Defaults();
             });
         }

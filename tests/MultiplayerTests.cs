@@ -20,6 +20,12 @@ namespace Tests
         /// </summary>
         private static Level StartArena(int n, int roundTime = 99)
         {
+            // The splash screen's display makes the music manager the levels play through.
+            if (Main.musicManager == null)
+            {
+                Main.level = new SuperPuzzlePlatformerDeluxe.testgame.Menus.SplashScreen.SplashScreen();
+                GameHost.Tick(1);
+            }
             Global.currentLevel = n;
             MP.roundTime = roundTime;
             MP.startingRows = 2;
@@ -96,6 +102,34 @@ namespace Tests
                 GameHost.Tick(1);
                 Assert.Single(InArea2(Main.level.Things.Cast<Thing>()).Where(t => t.GetType().Name == attack));
                 GameHost.Frames(5);
+            });
+        }
+    
+        /// <summary>
+        /// Ticks and draws (the transitions add what follows from Draw) until pred holds.
+        /// </summary>
+        private static void RunUntil(Func<bool> pred, int maxFrames = 1200)
+        {
+            for (int i = 0; i < maxFrames && !pred(); i++)
+            {
+                GameHost.Tick(1);
+                GameHost.Frames(1);
+            }
+            Assert.True(pred());
+        }
+
+        [Fact]
+        public void DebugRoundEnd()
+        {
+            GameHost.Run(() =>
+            {
+                StartArena(1, 1);
+                MP.PLAYER_TWO_SCORE = 5;
+                RunUntil(() => MP.PLAYER_ONE_STATE == "DEAD");
+                Assert.Equal("ALIVE", MP.PLAYER_TWO_STATE);
+                RunUntil(() => Main.level is SuperPuzzlePlatformerDeluxe.testgame.Menus.MultiplayerEndScreen);
+                Assert.Equal(2, MP.winner);
+                RunUntil(() => Main.level.Things.Cast<Thing>().Any(t => t is SuperPuzzlePlatformerDeluxe.testgame.Menus.MultiplayerEndDisplay));
             });
         }
     }

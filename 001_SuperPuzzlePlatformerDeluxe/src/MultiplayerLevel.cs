@@ -220,7 +220,6 @@ using System; using Microsoft.Xna.Framework; using Microsoft.Xna.Framework.Input
   } else { GamePad.SetVibration(PlayerIndex.One, 0f, 0f);}}
  public void screenShakeP2(GameTime gameTime) {if (Multiplayer.PLAYER_TWO_SHAKE_AMPLITUDE > 0) {float num = (float)Math.Sin(this.shake2 * 3.1415926535897931 / 180.0); this.shake2 += 50.0f * (float)gameTime.ElapsedGameTime.TotalSeconds * 60f;
    Multiplayer.PLAYER_TWO_SHAKE_AMPLITUDE -= 18f * (float)gameTime.ElapsedGameTime.TotalSeconds; Main.cameraPlayer2.offset.Y = num * Multiplayer.PLAYER_TWO_SHAKE_AMPLITUDE * -0.4f; Main.cameraPlayer2.Rotation = num * Multiplayer.PLAYER_TWO_SHAKE_AMPLITUDE * -0.005f;
-   // This vibration is sent to PlayerIndex.One, the same pad as player one.
-   if (zaltazo.Global.enableRumble && zaltazo.SPPInput.GetLastInputDevice(zaltazo.SPPInputProfiles.MPPlayer2).deviceID == "XBOX") {GamePad.SetVibration(PlayerIndex.One, Math.Min(Multiplayer.PLAYER_TWO_SHAKE_AMPLITUDE / 24f, 1f), Math.Min(Multiplayer.PLAYER_TWO_SHAKE_AMPLITUDE / 24f, 1f)); return;}
-  } else { GamePad.SetVibration(PlayerIndex.One, 0f, 0f);}}
+   if (zaltazo.Global.enableRumble && zaltazo.SPPInput.GetLastInputDevice(zaltazo.SPPInputProfiles.MPPlayer2).deviceID == "XBOX") {GamePad.SetVibration(PlayerIndex.Two, Math.Min(Multiplayer.PLAYER_TWO_SHAKE_AMPLITUDE / 24f, 1f), Math.Min(Multiplayer.PLAYER_TWO_SHAKE_AMPLITUDE / 24f, 1f)); return;}
+  } else { GamePad.SetVibration(PlayerIndex.Two, 0f, 0f);}}
 } }

@@ -318,6 +318,14 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
                 Multiplayer.Multiplayer.PLAYER_TWO_HIT_ARRAY = new List<Block>();
                 Hit( cMelee, this, new List<Block>(), this.currentHP, cMelee.power );
             }
+            cBomb = checkCollision( "Melee", position.X, position.Y + 1 ) as BombDamage;
+            if ( cBomb != null )
+            {
+                Global.HIT_ARRAY = new List<Block>();
+                Multiplayer.Multiplayer.PLAYER_ONE_HIT_ARRAY = new List<Block>();
+                Multiplayer.Multiplayer.PLAYER_TWO_HIT_ARRAY = new List<Block>();
+                Hit( cBomb, this, new List<Block>(), this.currentHP, cBomb.power );
+            }
         }
 
         /// <summary>

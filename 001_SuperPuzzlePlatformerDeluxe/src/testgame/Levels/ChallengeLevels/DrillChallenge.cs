@@ -17,9 +17,9 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
             hazardRarity = 3;
         }
 
-        protected override void dropHazard(double column)
+        protected override void dropHazard(double rand)
         {
-            drop(new Drill(0, 0), column);
+            addThing(Place(new Drill(0, 0), rand));
         }
     }
 }

@@ -1,9 +1,9 @@
-using System;
 using Microsoft.Xna.Framework;
 using zaltazo;
 using SuperPuzzlePlatformerDeluxe.zaltazo;
 using SuperPuzzlePlatformerDeluxe.testgame.Things;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.effects;
+using SuperPuzzlePlatformerDeluxe.testgame.Things.Hud;
 
 namespace SuperPuzzlePlatformerDeluxe.testgame
 {
@@ -46,7 +46,8 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
 
         public Survival()
         {
-            Global.resetGlobals();
+            // The HUD without score and combo meter.
+            bh = new Hud(true);
         }
 
         public override void Init()
@@ -75,48 +76,32 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
 
         protected override void SpawnBlock(GameTime gameTime)
         {
-            double column = AC.RandomDouble();
+            double rand = AC.RandomDouble();
             if (AC.RandomInt(hazardRarity) == 0)
             {
-                dropHazard(column);
+                dropHazard(rand);
             }
             else
             {
-                drop(new Block(0, 0, 0), column);
+                addThing(Place(new Block(0, 0, 0), rand));
             }
         }
 
         /// <summary>
-        /// Drops the hazard the challenge is built around in the given column.
+        /// Drops the hazard the challenge is built around in the column rand picks.
         /// </summary>
-        protected virtual void dropHazard(double column)
+        protected virtual void dropHazard(double rand)
         {
-            drop(new TNT(0, 0, 0), column);
+            addThing(Place(new TNT(0, 0, 0), rand));
         }
 
         /// <summary>
-        /// Puts a thing above the play area, lift pixels higher than where every level drops its
-        /// blocks, in the tile column that column (a fraction of the width) falls in.
+        /// 0 (facing left) for a placed shooter right of the middle and 1 (facing right) for the
+        /// others, so it faces the wider side, as the levels aim theirs.
         /// </summary>
-        protected void drop(Thing thing, double column, float lift = 0)
+        protected static int facing(Thing placed)
         {
-            thing.position.X = columnX(column);
-            thing.position.Y = Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - 32 - lift;
-            addThing(thing);
-        }
-
-        protected static float columnX(double column)
-        {
-            return (float)(Math.Floor(column * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
-        }
-
-        /// <summary>
-        /// 0 (facing left) right of the middle and 1 (facing right) left of it, so a shooter faces
-        /// the wider side, as the levels aim theirs.
-        /// </summary>
-        protected static int facing(double column)
-        {
-            return columnX(column) > Global.PLAY_AREA_OFFSET_X + Global.PLAY_AREA_WIDTH / 2 - 32 ? 0 : 1;
+            return placed.position.X > Global.PLAY_AREA_OFFSET_X + Global.PLAY_AREA_WIDTH / 2 - 32 ? 0 : 1;
         }
 
         public override void Heartbeat(GameTime gameTime)

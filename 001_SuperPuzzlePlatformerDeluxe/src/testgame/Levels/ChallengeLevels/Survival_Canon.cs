@@ -17,9 +17,9 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
             hazardRarity = 2;
         }
 
-        protected override void dropHazard(double column)
+        protected override void dropHazard(double rand)
         {
-            drop(new CanonBlock(0, 0, 0, 3), column);
+            addThing(Place(new CanonBlock(0, 0, 0, 3), rand));
         }
     }
 }

@@ -1,6 +1,15 @@
 namespace SuperPuzzlePlatformerDeluxe.testgame
 {
-    class Survival_CavesII : Level1
+    /// <summary>
+    /// Challenge "Fireballs II" (level 112, Cookin' Caves): the "Fireballs" challenge with a
+    /// spawner for every other drop, for 90 seconds.
+    /// </summary>
+    class Survival_CavesII : Survival_Caves
     {
+        public Survival_CavesII()
+        {
+            timeLimit = 90;
+            hazardRarity = 2;
+        }
     }
 }

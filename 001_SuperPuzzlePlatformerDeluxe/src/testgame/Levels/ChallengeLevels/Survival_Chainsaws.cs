@@ -17,9 +17,9 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
             hazardRarity = 2;
         }
 
-        protected override void dropHazard(double column)
+        protected override void dropHazard(double rand)
         {
-            drop(new ChainSawBlock(0, 0, 1, 0), column);
+            addThing(Place(new ChainSawBlock(0, 0, 1, 0), rand));
         }
     }
 }

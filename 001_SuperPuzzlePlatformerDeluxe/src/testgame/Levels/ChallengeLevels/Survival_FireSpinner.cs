@@ -17,11 +17,11 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
             hazardRarity = 3;
         }
 
-        protected override void dropHazard(double column)
+        protected override void dropHazard(double rand)
         {
-            FireSpinner spinner = new FireSpinner(0, 0, 0);
-            spinner.dir = facing(column) == 0 ? -1 : 1;
-            drop(spinner, column);
+            FireSpinner spinner = Place(new FireSpinner(0, 0, 0), rand);
+            spinner.dir = facing(spinner) == 0 ? -1 : 1;
+            addThing(spinner);
         }
     }
 }

@@ -18,11 +18,11 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
             hazardRarity = 2;
         }
 
-        protected override void dropHazard(double column)
+        protected override void dropHazard(double rand)
         {
-            drop(new IceBall(0, 0, 0), column);
-            drop(new IceBall(0, 0, 0), AC.RandomDouble(), 18);
-            drop(new IceBall(0, 0, 0), AC.RandomDouble(), 36);
+            addThing(Place(new IceBall(0, 0, 0), rand));
+            addThing(Place(new IceBall(0, 0, 0), AC.RandomDouble(), 32 + 18));
+            addThing(Place(new IceBall(0, 0, 0), AC.RandomDouble(), 32 + 36));
         }
     }
 }

@@ -17,9 +17,9 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
             hazardRarity = 2;
         }
 
-        protected override void dropHazard(double column)
+        protected override void dropHazard(double rand)
         {
-            drop(new MorningStarBlock(0, 0, 0, 1), column);
+            addThing(Place(new MorningStarBlock(0, 0, 0, 1), rand));
         }
     }
 }

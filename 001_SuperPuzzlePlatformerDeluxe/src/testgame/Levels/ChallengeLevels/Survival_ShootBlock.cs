@@ -17,9 +17,11 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
             hazardRarity = 2;
         }
 
-        protected override void dropHazard(double column)
+        protected override void dropHazard(double rand)
         {
-            drop(new ShootBlock(0, 0, 0, facing(column)), column);
+            ShootBlock shooter = Place(new ShootBlock(0, 0, 0), rand);
+            shooter.dir = facing(shooter);
+            addThing(shooter);
         }
     }
 }

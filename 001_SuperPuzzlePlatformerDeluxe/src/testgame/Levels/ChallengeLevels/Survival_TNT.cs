@@ -17,9 +17,9 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
             hazardRarity = 3;
         }
 
-        protected override void dropHazard(double column)
+        protected override void dropHazard(double rand)
         {
-            drop(new TNT(0, 0, 0), column);
+            addThing(Place(new TNT(0, 0, 0), rand));
         }
     }
 }

@@ -20,12 +20,13 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings
             spriteWidth = 16;
             spriteHeight = 16;
             spriteIndex = 54;
-            origin = new Vector2(8, 8);
-            spriteOffset = new Vector2(8, 8);
-            // The hitbox is the 12 x 8 part of the blade above the block.
+            // The hitbox is the 12 x 8 part of the blade above the block; the blade turns about
+            // its centre, drawn on the tile at position.
             width = 12;
             height = 8;
             spriteOrigin = new Vector2(-2, 0);
+            origin = new Vector2(10, 8);
+            spriteOffset = new Vector2(8, 8);
             layer = 0.2031f;
             position = owner.position - new Vector2(0, 8);
         }

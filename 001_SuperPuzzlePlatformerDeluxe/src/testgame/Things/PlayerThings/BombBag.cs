@@ -57,9 +57,10 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things.PlayerThings
             canThrow = false;
             owner.isAttacking = true;
 
-            // Dropped 4 px ahead of the owner's centre, so it lands on what the owner stands on.
-            int ahead = (dir == Global.LEFT ? -4 : 4);
-            Main.level.addThing(new Bomb((int)owner.x + ahead, (int)owner.y - 4, owner, dir));
+            // Dropped at the owner's feet, so it lands on what the owner stands on. Any further
+            // ahead it would overlap a block the owner stands against and pop up on top of it,
+            // where its blast would pass over that block.
+            Main.level.addThing(new Bomb((int)owner.x, (int)owner.y - 4, owner, dir));
         }
 
         public override void Heartbeat(GameTime gameTime)

@@ -1,0 +1,320 @@
+using System;
+using System.Linq;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
+using SuperPuzzlePlatformerDeluxe;
+using SuperPuzzlePlatformerDeluxe.zaltazo;
+using SuperPuzzlePlatformerDeluxe.testgame;
+using SuperPuzzlePlatformerDeluxe.testgame.Things;
+using SuperPuzzlePlatformerDeluxe.testgame.Things.Blocks;
+using SuperPuzzlePlatformerDeluxe.testgame.Things.Hud;
+using SuperPuzzlePlatformerDeluxe.testgame.Menus.Highscore;
+using SuperPuzzlePlatformerDeluxe.testgame.Menus.PauseScreen;
+using SuperPuzzlePlatformerDeluxe.testgame.Levels.ChallengeLevels;
+using Xunit;
+
+namespace Tests
+{
+    public class LevelTests
+    {
+        /// <summary>
+        /// Builds level n as the pre-level screen does and runs its Init.
+        /// </summary>
+        private static Level Start(int n)
+        {
+            Global.firstTime = false;
+            Global.currentLevel = n;
+            Main.level = Global.loadCurrentLevel();
+            Press();
+            // The first update runs Init; the things it adds join the lists at the end of the next.
+            GameHost.Tick(2);
+            return Main.level;
+        }
+
+        /// <summary>
+        /// Starts level n and runs it past the READY banner into play.
+        /// </summary>
+        private static Level Play(int n)
+        {
+            Level level = Start(n);
+            // READY lasts 2.5 s and its banner keeps setting PLAY for 1.12 s more.
+            GameHost.Tick(60 * 4);
+            Assert.Equal("PLAY", Global.GAMESTATE);
+            return level;
+        }
+
+        private static void Press(params Keys[] keys)
+        {
+            SPPInput.keyStatePrev = new KeyboardState();
+            SPPInput.keyState = new KeyboardState(keys);
+        }
+
+        private static GameTime Seconds(double s)
+        {
+            return new GameTime(TimeSpan.Zero, TimeSpan.FromSeconds(s));
+        }
+
+        // J32: the common frame every single-player level builds.
+        [Fact]
+        public void LevelBuildsPlayerHudBannerPauseAndTwoRows()
+        {
+            GameHost.Run(() =>
+            {
+                Level level = Start(1);
+                Assert.Same(Level.player, level.Things["Player"].Single());
+                Assert.Single(level.Things.Cast<Thing>().OfType<Hud>());
+                Assert.Single(level.Things.Cast<Thing>().OfType<Pause>());
+                Assert.Single(level.Things.Cast<Thing>().OfType<SuperPuzzlePlatformerDeluxe.testgame.Things.effects.ReadyBreak>());
+                Block[] blocks = level.Things["Block"].Cast<Block>().ToArray();
+                Assert.Equal(16, blocks.Length);
+                Assert.Equal(2, blocks.Select(b => b.position.Y).Distinct().Count());
+                Assert.Equal(Global.PLAY_AREA_OFFSET_Y + Global.PLAY_AREA_HEIGHT - Global.TILE_WIDTH, blocks.Max(b => b.position.Y));
+            });
+        }
+
+        // J33-J40: the eight levels as Global.loadCurrentLevel numbers them.
+        [Theory]
+        [InlineData(1, typeof(Level1))]
+        [InlineData(2, typeof(Forest))]
+        [InlineData(3, typeof(RuthlessRuins))]
+        [InlineData(4, typeof(Level2))]
+        [InlineData(5, typeof(Level3))]
+        [InlineData(6, typeof(ManicMansion))]
+        [InlineData(7, typeof(MoonLevel))]
+        [InlineData(8, typeof(GlitchLevel))]
+        public void EachLevelStartsAndDropsBlocks(int n, Type type)
+        {
+            GameHost.Run(() =>
+            {
+                Level level = Start(n);
+                Assert.IsType(type, level);
+                GameHost.Tick(160 + 60 * 3);
+                Assert.True(level.Things["Block"].Count() > 16);
+                GameHost.Frames(2);
+            });
+        }
+
+        // J41: READY for 2.5 seconds, then BREAK into play.
+        [Fact]
+        public void ReadyBannerLeadsIntoPlay()
+        {
+            GameHost.Run(() =>
+            {
+                Start(1);
+                Assert.Equal("READY", Global.GAMESTATE);
+                GameHost.Tick(120);
+                Assert.Equal("READY", Global.GAMESTATE);
+                GameHost.Tick(40);
+                Assert.Equal("PLAY", Global.GAMESTATE);
+            });
+        }
+
+        // J43/J46: keyboard play: the player walks, Escape pauses and unpauses, and a broken group
+        // scores count squared times the multiplier and drops coins that fill the combo.
+        [Fact]
+        public void KeyboardMovesThePlayerAndBrokenGroupsScore()
+        {
+            GameHost.Run(() =>
+            {
+                Level level = Play(1);
+                float x = Level.player.x;
+                Press(Keys.Right);
+                GameHost.Tick(20);
+                Assert.True(Level.player.x > x);
+
+                Press(Keys.Escape);
+                GameHost.Tick(1);
+                Assert.Equal("PAUSED", Global.GAMESTATE);
+                Press(Keys.Escape);
+                GameHost.Tick(1);
+                Assert.Equal("PLAY", Global.GAMESTATE);
+                Press();
+
+                Block[] group = level.Things["Block"].Cast<Block>().Where(b => b.position.Y == Global.PLAY_AREA_OFFSET_Y + Global.PLAY_AREA_HEIGHT - Global.TILE_WIDTH).Take(3).ToArray();
+                foreach (Block b in group)
+                {
+                    b.currentHP = 1;
+                    Global.HIT_ARRAY.Add(b);
+                }
+                int score = Global.SCORE;
+                GameHost.Tick(2);
+                Assert.Equal(score + 3 * 3 * 1, Global.SCORE);
+                Assert.Equal(3, Global.largestCombo);
+                Assert.Empty(Global.HIT_ARRAY);
+                Assert.DoesNotContain(level.Things["Block"], t => group.Contains(t));
+
+                // A coin the player touches flies to the combo meter and adds to the combo.
+                float combo = Global.COMBO;
+                level.addThing(new Collectable(Level.player.x, Level.player.y));
+                GameHost.Tick(120);
+                Assert.True(Global.COMBO > combo);
+            });
+        }
+
+        // J43: where single blocks fall: one of the eight columns FillRow lays.
+        [Fact]
+        public void BlocksFallInThePlayAreaColumnsAndStack()
+        {
+            GameHost.Run(() =>
+            {
+                Level level = Play(1);
+                Level.player.isInvinsible = 1000;
+                GameHost.Tick(60 * 12);
+                float[] columns = Enumerable.Range(0, 8).Select(i => (float)(Global.PLAY_AREA_OFFSET_X - Global.TILE_WIDTH + i * Global.TILE_WIDTH)).ToArray();
+                Block[] blocks = level.Things["Block"].Cast<Block>().ToArray();
+                Assert.All(blocks, b => Assert.Contains(b.position.X, columns));
+                Assert.True(blocks.Select(b => b.position.X).Distinct().Count() > 2);
+                // Some landed on others rather than on the floor.
+                Assert.Contains(blocks, b => b.isLanded && b.position.Y < Global.PLAY_AREA_OFFSET_Y + Global.PLAY_AREA_HEIGHT - 2 * Global.TILE_WIDTH);
+            });
+        }
+
+        // J43: the wave rules: nothing changes at x1; from x2 a quiet wave 0 of 12 s alternates
+        // with a hazard wave and a row wave of 8 s each; x3 and up may bring the level's wave 5.
+        [Fact]
+        public void WavesAlternateHazardsAndRowsFromX2()
+        {
+            GameHost.Run(() =>
+            {
+                Level1 level = (Level1)Start(1);
+                Global.COMBOMULTIPLIER = 1;
+                level.waveControl(Seconds(13));
+                Assert.Equal(0, Global.CURRENT_WAVE);
+
+                Global.COMBOMULTIPLIER = 2;
+                level.waveControl(Seconds(13));
+                Assert.Equal(1, Global.CURRENT_WAVE);
+                level.waveControl(Seconds(7));
+                Assert.Equal(1, Global.CURRENT_WAVE);
+                level.waveControl(Seconds(2));
+                Assert.Equal(0, Global.CURRENT_WAVE);
+                level.waveControl(Seconds(13));
+                Assert.InRange(Global.CURRENT_WAVE, 2, 4);
+                level.waveControl(Seconds(9));
+                Assert.Equal(0, Global.CURRENT_WAVE);
+
+                Global.COMBOMULTIPLIER = 3;
+                level.waveControl(Seconds(13));
+                Assert.Contains(Global.CURRENT_WAVE, new[] { 1, 5 });
+
+                Global.CURRENT_WAVE = -1;
+                level.waveControl(Seconds(20));
+                Assert.Equal(-1, Global.CURRENT_WAVE);
+            });
+        }
+
+        // J44: the gold block needs x4, a score past the minimum and Beelzeblock beaten; it comes
+        // once per run and never once the level's special challenge is unlocked.
+        [Fact]
+        public void GoldBlockConditions()
+        {
+            GameHost.Run(() =>
+            {
+                bool beezle = Global.beezleDead;
+                bool special = SpecialChallenges.challengesUnlocks[0];
+                try
+                {
+                    foreach (bool unlocked in new[] { false, true })
+                    {
+                        foreach (bool beaten in new[] { false, true })
+                        {
+                            SpecialChallenges.challengesUnlocks[0] = unlocked;
+                            Global.beezleDead = beaten;
+                            Level level = Play(1);
+                            Level.player.isInvinsible = 1000;
+                            Global.COMBO = 150;
+                            Global.SCORE = Global.minGoldBlockScore + 50000;
+                            GameHost.Tick(60 * 5);
+                            int golds = level.Things["Block"].Count(b => b is GoldBlock);
+                            Assert.Equal(beaten && !unlocked ? 1 : 0, golds);
+                            Assert.Equal(golds == 1, level.createdGoldBlock);
+                        }
+                    }
+
+                    // Breaking it unlocks the special challenge of the level.
+                    SpecialChallenges.challengesUnlocks[0] = false;
+                    Play(1);
+                    GoldBlock gold = new GoldBlock(0, 0);
+                    Main.level.addThing(gold);
+                    gold.Destroyed();
+                    Assert.True(SpecialChallenges.challengesUnlocks[0]);
+                }
+                finally
+                {
+                    Global.beezleDead = beezle;
+                    SpecialChallenges.challengesUnlocks[0] = special;
+                }
+            });
+        }
+
+        // J44: a broken treasure block stops play for the TREASURE phase while its coins float,
+        // then play resumes and the coins can be collected.
+        [Fact]
+        public void TreasureBlockOpensTheTreasurePhase()
+        {
+            GameHost.Run(() =>
+            {
+                Level level = Play(1);
+                TreasureBlock chest = new TreasureBlock(Global.PLAY_AREA_OFFSET_X, Global.PLAY_AREA_OFFSET_Y + 64);
+                level.addThing(chest);
+                GameHost.Tick(1);
+                chest.Destroyed();
+                Assert.Equal("TREASURE", Global.GAMESTATE);
+                GameHost.Tick(1);
+                Assert.True(level.Things["Collectable"].Count() + level.Things.Cast<Thing>().OfType<Collectable>().Count() >= 20);
+                GameHost.Tick(60 * 2);
+                Assert.Equal("TREASURE", Global.GAMESTATE);
+                GameHost.Tick(60 * 2);
+                Assert.Equal("PLAY", Global.GAMESTATE);
+            });
+        }
+
+        // J45, J50-J52, J54: dying ends the run on the highscore screen with the run's score in the
+        // level's table; Confirm after the name replays the level.
+        [Fact]
+        public void DeathLeadsToTheHighscoreScreenAndReplay()
+        {
+            GameHost.Run(() =>
+            {
+                Play(1);
+                Global.SCORE = 4321;
+                Global.totalGemsPerLevel[0] = Global.requiredGemsPerLevel[0];
+                int deaths = Global.totalDeaths;
+                Level.player.Dying();
+                for (int i = 0; i < 600 && !(Main.level is HighscoreScreen); i++)
+                {
+                    GameHost.Tick(1);
+                }
+                Assert.IsType<HighscoreScreen>(Main.level);
+                Assert.Equal(deaths + 1, Global.totalDeaths);
+                // Each unlock banner waits for a key; the boards come after the last one.
+                HighscoreScreen screen = (HighscoreScreen)Main.level;
+                for (int i = 0; i < 40 && screen.highscoreDisplay == null; i++)
+                {
+                    GameHost.Tick(30);
+                    System.Console.WriteLine("DBG2 " + HighscoreScreen.unlockMessage.state + " " + HighscoreScreen.unlockMessage.x + " " + SPPInput.GetLastInputDevice(SPPInputProfiles.SinglePlayer).deviceID);
+                    if (HighscoreScreen.unlockMessage.state == "IN")
+                    {
+                        Press(Keys.Enter);
+                        GameHost.Tick(1);
+                        Press();
+                    }
+                }
+                GameHost.Tick(60);
+                GameHost.Frames(2);
+                System.Console.WriteLine("DBG " + (screen.highscoreDisplay == null) + " " + HighscoreScreen.unlockMessage.state + " " + Global.SCORE + " " + string.Join(",", Enumerable.Range(0, 10).Select(r => Highscores.level1[r, 1])));
+                Assert.True(Global.levelUnlocks[1]);
+                Assert.Contains(Enumerable.Range(0, 10), r => Highscores.level1[r, 1] == "4321");
+
+                for (int i = 0; i < 3 && !(Main.level is Level1); i++)
+                {
+                    Press(Keys.Enter);
+                    GameHost.Tick(1);
+                    Press();
+                    GameHost.Tick(60 * 3);
+                }
+                Assert.IsType<Level1>(Main.level);
+            });
+        }
+    }
+}

@@ -1,0 +1,249 @@
+using System.Linq;
+using Microsoft.Xna.Framework.Input;
+using SuperPuzzlePlatformerDeluxe;
+using SuperPuzzlePlatformerDeluxe.testgame.Things;
+using SuperPuzzlePlatformerDeluxe.testgame.Things.effects.sub;
+using SuperPuzzlePlatformerDeluxe.testgame.Things.Hud;
+using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings;
+using SuperPuzzlePlatformerDeluxe.zaltazo;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// A bare play area: a floor row of blocks across the bottom, one target block on it to the
+    /// player's right and the player of the chosen outfit beside that block, in PLAY.
+    /// </summary>
+    class WeaponRange : Level
+    {
+        public Player player;
+        public Block target;
+
+        public override void Init()
+        {
+            base.Init();
+            Global.resetGlobals();
+            Global.currentLevel = 1;
+            Global.GAMESTATE = "PLAY";
+            Global.PLAYERSTATE = "ALIVE";
+            int floor = Global.PLAY_AREA_OFFSET_Y + Global.PLAY_AREA_HEIGHT - 16;
+            for (int i = 0; i < 8; i++)
+                addThing(new Block(Global.PLAY_AREA_OFFSET_X + 16 * i, floor));
+            target = addThing(new Block(Global.PLAY_AREA_OFFSET_X + 64, floor - 16)) as Block;
+            player = new Player();
+            player.x = Global.PLAY_AREA_OFFSET_X + 56;
+            player.y = floor - 6;
+            addThing(player);
+        }
+    }
+
+    public class WeaponTests
+    {
+        static WeaponRange Start(Player.playerTypes outfit)
+        {
+            Global.currentPlayerType = outfit;
+            SPPInput.keyState = SPPInput.keyStatePrev = new KeyboardState();
+            WeaponRange level = new WeaponRange();
+            Main.level = level;
+            GameHost.Tick(20);
+            return level;
+        }
+
+        static void Hold(params Keys[] keys)
+        {
+            SPPInput.keyStatePrev = SPPInput.keyState;
+            SPPInput.keyState = new KeyboardState(keys);
+        }
+
+        // J42: every outfit's gear, added by Player.Init, strikes the block in front when the fire
+        // key is held (the Bomber's bomb goes off after its fuse of about three seconds).
+        [Theory]
+        [InlineData(Player.playerTypes.Cape)]
+        [InlineData(Player.playerTypes.Ninja)]
+        [InlineData(Player.playerTypes.Fighter)]
+        [InlineData(Player.playerTypes.Jumpjet)]
+        [InlineData(Player.playerTypes.Bomber)]
+        [InlineData(Player.playerTypes.DuelWield)]
+        [InlineData(Player.playerTypes.Laser)]
+        [InlineData(Player.playerTypes.Rocket)]
+        [InlineData(Player.playerTypes.Red)]
+        [InlineData(Player.playerTypes.Astro)]
+        public void EachOutfitsGearHitsTheBlockInFront(Player.playerTypes outfit)
+        {
+            GameHost.Run(() =>
+            {
+                WeaponRange level = Start(outfit);
+                Hold(Keys.LeftControl);
+                for (int i = 0; i < 240 && level.target.currentHP == 4; i++)
+                    GameHost.Tick(1);
+                Assert.True(level.target.currentHP < 4, outfit + " never hit the block");
+                Assert.Equal("ALIVE", Global.PLAYERSTATE);
+            });
+        }
+
+        // J42: the DuelWield's two guns answer different keys and face opposite ways.
+        [Fact]
+        public void DuelWieldShootsRightOnShootAndLeftOnAltShoot()
+        {
+            GameHost.Run(() =>
+            {
+                WeaponRange level = Start(Player.playerTypes.DuelWield);
+                Hold(Keys.LeftControl);
+                GameHost.Tick(1);
+                Bullet[] shots = level.Things["Bullet"].Cast<Bullet>().ToArray();
+                Assert.NotEmpty(shots);
+                Assert.All(shots, b => Assert.Equal(Global.RIGHT, b.dir));
+
+                level = Start(Player.playerTypes.DuelWield);
+                Hold(Keys.LeftAlt);
+                GameHost.Tick(1);
+                shots = level.Things["Bullet"].Cast<Bullet>().ToArray();
+                Assert.NotEmpty(shots);
+                Assert.All(shots, b => Assert.Equal(Global.LEFT, b.dir));
+            });
+        }
+
+        // Weapons copy the combo multiplier into the bullet power, and the power is the damage:
+        // at x3 one punch takes a fresh block from 4 hit points to 1.
+        [Fact]
+        public void ComboMultiplierSetsTheDamage()
+        {
+            GameHost.Run(() =>
+            {
+                WeaponRange level = Start(Player.playerTypes.Fighter);
+                Global.COMBOMULTIPLIER = 3;
+                Hold(Keys.LeftControl);
+                GameHost.Tick(3);
+                Assert.Equal(3, Global.BULLET_POWER);
+                Assert.Equal(1, level.target.currentHP);
+            });
+        }
+
+        // A held fire key fires once per cooldown, not once a frame.
+        [Fact]
+        public void HoldingFireRespectsTheCooldown()
+        {
+            GameHost.Run(() =>
+            {
+                WeaponRange level = Start(Player.playerTypes.Rocket);
+                Hold(Keys.LeftControl);
+                int fired = 0;
+                for (int i = 0; i < 30; i++)
+                {
+                    int before = level.Things["Bullet"].Count();
+                    GameHost.Tick(1);
+                    if (level.Things["Bullet"].Count() > before) fired++;
+                }
+                // 0.43 s between rockets at power 1: two in half a second.
+                Assert.Equal(2, fired);
+            });
+        }
+
+        // The Blaster fires its charged shot on release, with the charge as its damage.
+        [Fact]
+        public void BlasterReleaseFiresAChargedShot()
+        {
+            GameHost.Run(() =>
+            {
+                WeaponRange level = Start(Player.playerTypes.Astro);
+                Hold(Keys.LeftControl);
+                GameHost.Tick(120);
+                Hold();
+                GameHost.Tick(1);
+                BlasterBullet shot = level.Things["Bullet"].OfType<BlasterBullet>().Single();
+                Assert.Equal(4, shot.power);
+            });
+        }
+
+        // Nothing fires for a dead player or outside play.
+        [Fact]
+        public void NoFireWhileDyingOrPaused()
+        {
+            GameHost.Run(() =>
+            {
+                WeaponRange level = Start(Player.playerTypes.Cape);
+                Global.GAMESTATE = "PAUSED";
+                Hold(Keys.LeftControl);
+                GameHost.Tick(5);
+                Assert.Empty(level.Things["Bullet"]);
+
+                // The player's own state follows the global one on its next update.
+                Global.GAMESTATE = "PLAY";
+                Hold();
+                level.player.Dying();
+                GameHost.Tick(1);
+                Hold(Keys.LeftControl);
+                GameHost.Tick(5);
+                Assert.Empty(level.Things["Bullet"]);
+            });
+        }
+
+        // J43: the combo meter shows LevelUp when the multiplier steps up and LevelDown when it
+        // falls back, and the HUD's combo number follows the multiplier.
+        [Fact]
+        public void ComboMeterShowsLevelUpAndLevelDown()
+        {
+            GameHost.Run(() =>
+            {
+                WeaponRange level = Start(Player.playerTypes.Cape);
+                level.addThing(new Hud());
+                GameHost.Tick(1);
+                Global.COMBO = 40;
+                GameHost.Tick(1);
+                Assert.Equal(2, Global.COMBOMULTIPLIER);
+                Assert.Single(level.Things[""].OfType<LevelUp>());
+                Assert.Equal(1, level.Things[""].OfType<ComboNumber>().Single().spriteIndex);
+
+                Global.COMBO = 10;
+                GameHost.Tick(1);
+                Assert.Equal(1, Global.COMBOMULTIPLIER);
+                Assert.Single(level.Things[""].OfType<LevelDown>());
+
+                GameHost.Tick(60);
+                Assert.Empty(level.Things[""].OfType<LevelUp>());
+                Assert.Empty(level.Things[""].OfType<LevelDown>());
+            });
+        }
+
+        // J43: enemy shots kill the player they touch.
+        [Fact]
+        public void EnemyShotsKillTheirTarget()
+        {
+            GameHost.Run(() =>
+            {
+                WeaponRange level = Start(Player.playerTypes.Cape);
+                level.addThing(new CanonBall((int)level.player.x - 20, (int)level.player.y, Global.RIGHT));
+                for (int i = 0; i < 120 && Global.PLAYERSTATE == "ALIVE"; i++)
+                    GameHost.Tick(1);
+                Assert.True(Global.PLAYERSTATE == "DYING", "canon " + Global.PLAYERSTATE + " " + level.player.x + "," + level.player.y + " " + string.Join(";", level.Things[""].Select(t => t.GetType().Name + "@" + t.x + "," + t.y)));
+
+                level = Start(Player.playerTypes.Cape);
+                level.addThing(new HomingRocket((int)level.player.x - 40, (int)level.player.y - 10, 270, 0));
+                for (int i = 0; i < 240 && Global.PLAYERSTATE == "ALIVE"; i++)
+                    GameHost.Tick(1);
+                Assert.Equal("DYING", Global.PLAYERSTATE);
+            });
+        }
+
+        // J43: a LaserBlock's charge line is harmless, its firing beam kills, and it stops at the
+        // first block in its row.
+        [Fact]
+        public void LaserBlockBeamKillsOnlyWhenFiring()
+        {
+            GameHost.Run(() =>
+            {
+                WeaponRange level = Start(Player.playerTypes.Cape);
+                int row = (int)level.target.y;
+                LaserBlock laser = level.addThing(new LaserBlock(Global.PLAY_AREA_OFFSET_X + 16, row)) as LaserBlock;
+                laser.dir = 1;
+                // Charging (2.5-3.25 s into its cycle) for a second: the line reaches the player.
+                for (int i = 0; i < 60; i++)
+                    GameHost.Tick(1);
+                Assert.Equal("ALIVE", Global.PLAYERSTATE);
+                for (int i = 0; i < 90 && Global.PLAYERSTATE == "ALIVE"; i++)
+                    GameHost.Tick(1);
+                Assert.Equal("DYING", Global.PLAYERSTATE);
+            });
+        }
+    }
+}
