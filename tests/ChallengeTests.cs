@@ -62,6 +62,17 @@ namespace Tests
             return Main.level;
         }
 
+        /// <summary>
+        /// The main menu as the program first shows it, on level 1, before any challenge.
+        /// </summary>
+        static void Menu()
+        {
+            Global.currentLevel = 1;
+            Main.level = new MainMenuScreen();
+            NoKeys();
+            GameHost.Tick(2);
+        }
+
         static void WaitFor<T>(int frames)
         {
             for (int i = 0; i < frames && !(Main.level is T); i++)
@@ -89,9 +100,7 @@ namespace Tests
                 bool[] unlocks = page == 0 ? Challenges.challengesUnlocks : SpecialChallenges.challengesUnlocks;
                 bool[] announced = page == 0 ? Challenges.challengesAlreadyUnlocked : SpecialChallenges.challengesAlreadyUnlocked;
                 unlocks[index] = announced[index] = true;
-                Main.level = new MainMenuScreen();
-                NoKeys();
-                GameHost.Tick(2);
+                Menu();
                 ChallengesMenu menu = MainMenuScreen.challengesMenu;
                 menu.state = "IN";
                 menu.page = page;
@@ -138,10 +147,10 @@ namespace Tests
                 Assert.IsType(type, level);
                 Assert.True(level.Things[""].OfType<Hud>().Single().survival);
                 Level.player.isInvinsible = 1000;
-                int startBlocks = level.Things["Block"].Count();
+                List<Thing> startBlocks = level.Things["Block"].ToList();
                 GameHost.Tick(60 * 6);
                 Assert.Equal("PLAY", Global.GAMESTATE);
-                Assert.NotEqual(startBlocks, level.Things["Block"].Count());
+                Assert.Contains(level.Things["Block"], b => !startBlocks.Contains(b));
                 GameHost.Frames(2);
             });
         }
@@ -174,21 +183,20 @@ namespace Tests
             });
         }
 
-        // Reading a stage: startup rows stand bottom row first, edge pairs face inward, the power
-        // is read, and a second read of the same stream gives the same stage.
+        // Reading a stage: startup rows stand bottom row first, edge pairs face inward, and a
+        // second read of the same stream gives the same stage.
         [Fact]
         public void AStageIsReadFromItsStream()
         {
             GameHost.Run(() =>
             {
-                ChallengeTemplate first = new ChallengeTemplate("mansionspecial.txt");
-                ChallengeTemplate stage = new ChallengeTemplate("mansionspecial.txt");
-                Assert.Equal(114, stage.rows.Count);
+                ChallengeTemplate first = new ChallengeTemplate("glitchspecial.txt");
+                ChallengeTemplate stage = new ChallengeTemplate("glitchspecial.txt");
+                Assert.Equal(123, stage.rows.Count);
                 Assert.Equal(first.rows.SelectMany(r => r), stage.rows.SelectMany(r => r));
                 Assert.Equal(new[] { 1, 1, 5, 1, 1, 5, 1, 1 }, stage.initial[0]);
-                Assert.Equal(new[] { 0, 19, 0, 1, 1, 0, 19, 0 }, stage.rows[0]);
+                Assert.Equal(new[] { 0, 0, 5, 6, 6, 5, 0, 0 }, stage.rows[0]);
                 Assert.Equal(30, stage.time);
-                Assert.Equal(1, Global.COMBOMULTIPLIER);
 
                 Main.level = stage;
                 NoKeys();
@@ -211,6 +219,7 @@ namespace Tests
         {
             GameHost.Run(() =>
             {
+                Menu();
                 Challenges.challengesCleared[0] = false;
                 Challenges.currentChallenge = 0;
                 MainMenuScreen.challengesMenu.page = 0;

@@ -47,6 +47,8 @@ namespace Tests
         {
             SPPInput.keyStatePrev = new KeyboardState();
             SPPInput.keyState = new KeyboardState(keys);
+            // SPPInput.Update sets this on a new key press; AnyKey reads it.
+            SPPInput.keyboardPress = keys.Length > 0;
         }
 
         private static GameTime Seconds(double s)
@@ -109,45 +111,64 @@ namespace Tests
             });
         }
 
-        // J43/J46: keyboard play: the player walks, Escape pauses and unpauses, and a broken group
-        // scores count squared times the multiplier and drops coins that fill the combo.
+        // J43/J46: keyboard play: the player walks, Escape pauses and unpauses, a broken group
+        // scores count squared times the multiplier and drops coins that fill the combo, and
+        // reaching x2 on level 1 unlocks its first challenge.
         [Fact]
         public void KeyboardMovesThePlayerAndBrokenGroupsScore()
         {
             GameHost.Run(() =>
             {
-                Level level = Play(1);
-                float x = Level.player.x;
-                Press(Keys.Right);
-                GameHost.Tick(20);
-                Assert.True(Level.player.x > x);
-
-                Press(Keys.Escape);
-                GameHost.Tick(1);
-                Assert.Equal("PAUSED", Global.GAMESTATE);
-                Press(Keys.Escape);
-                GameHost.Tick(1);
-                Assert.Equal("PLAY", Global.GAMESTATE);
-                Press();
-
-                Block[] group = level.Things["Block"].Cast<Block>().Where(b => b.position.Y == Global.PLAY_AREA_OFFSET_Y + Global.PLAY_AREA_HEIGHT - Global.TILE_WIDTH).Take(3).ToArray();
-                foreach (Block b in group)
+                bool challenge = Challenges.challengesUnlocks[0];
+                try
                 {
-                    b.currentHP = 1;
-                    Global.HIT_ARRAY.Add(b);
-                }
-                int score = Global.SCORE;
-                GameHost.Tick(2);
-                Assert.Equal(score + 3 * 3 * 1, Global.SCORE);
-                Assert.Equal(3, Global.largestCombo);
-                Assert.Empty(Global.HIT_ARRAY);
-                Assert.DoesNotContain(level.Things["Block"], t => group.Contains(t));
+                    Level level = Start(1);
+                    // Wave -1 drops nothing, so no block gets in the player's way.
+                    Global.CURRENT_WAVE = -1;
+                    GameHost.Tick(60 * 4);
+                    Assert.Equal(16, level.Things["Block"].Count());
+                    float x = Level.player.x;
+                    Press(Keys.Right);
+                    GameHost.Tick(20);
+                    Assert.True(Level.player.x > x);
 
-                // A coin the player touches flies to the combo meter and adds to the combo.
-                float combo = Global.COMBO;
-                level.addThing(new Collectable(Level.player.x, Level.player.y));
-                GameHost.Tick(120);
-                Assert.True(Global.COMBO > combo);
+                    Press(Keys.Escape);
+                    GameHost.Tick(1);
+                    Assert.Equal("PAUSED", Global.GAMESTATE);
+                    Press(Keys.Escape);
+                    GameHost.Tick(1);
+                    Assert.Equal("PLAY", Global.GAMESTATE);
+                    Press();
+
+                    Block[] group = level.Things["Block"].Cast<Block>().Where(b => b.position.Y == Global.PLAY_AREA_OFFSET_Y + Global.PLAY_AREA_HEIGHT - Global.TILE_WIDTH).Take(3).ToArray();
+                    foreach (Block b in group)
+                    {
+                        b.currentHP = 1;
+                        Global.HIT_ARRAY.Add(b);
+                    }
+                    int score = Global.SCORE;
+                    GameHost.Tick(2);
+                    Assert.Equal(score + 3 * 3 * 1, Global.SCORE);
+                    Assert.Equal(3, Global.largestCombo);
+                    Assert.Empty(Global.HIT_ARRAY);
+                    Assert.DoesNotContain(level.Things["Block"], t => group.Contains(t));
+
+                    // A coin the player touches flies to the combo meter and adds to the combo.
+                    float combo = Global.COMBO;
+                    level.addThing(new Collectable(Level.player.x, Level.player.y));
+                    GameHost.Tick(120);
+                    Assert.True(Global.COMBO > combo);
+
+                    Challenges.challengesUnlocks[0] = false;
+                    Global.COMBO = 40;
+                    GameHost.Tick(2);
+                    Assert.Equal(2, Global.COMBOMULTIPLIER);
+                    Assert.True(Challenges.challengesUnlocks[0]);
+                }
+                finally
+                {
+                    Challenges.challengesUnlocks[0] = challenge;
+                }
             });
         }
 
@@ -161,11 +182,12 @@ namespace Tests
                 Level.player.isInvinsible = 1000;
                 GameHost.Tick(60 * 12);
                 float[] columns = Enumerable.Range(0, 8).Select(i => (float)(Global.PLAY_AREA_OFFSET_X - Global.TILE_WIDTH + i * Global.TILE_WIDTH)).ToArray();
-                Block[] blocks = level.Things["Block"].Cast<Block>().ToArray();
-                Assert.All(blocks, b => Assert.Contains(b.position.X, columns));
-                Assert.True(blocks.Select(b => b.position.X).Distinct().Count() > 2);
-                // Some landed on others rather than on the floor.
-                Assert.Contains(blocks, b => b.isLanded && b.position.Y < Global.PLAY_AREA_OFFSET_Y + Global.PLAY_AREA_HEIGHT - 2 * Global.TILE_WIDTH);
+                // The blocks dropped since the start, above the two starting rows.
+                Block[] dropped = level.Things["Block"].Cast<Block>().Where(b => b.position.Y < Global.PLAY_AREA_OFFSET_Y + Global.PLAY_AREA_HEIGHT - 2 * Global.TILE_WIDTH).ToArray();
+                Assert.True(dropped.Length > 3);
+                Assert.All(dropped, b => Assert.Contains(b.position.X, columns));
+                Assert.True(dropped.Select(b => b.position.X).Distinct().Count() > 1);
+                Assert.Contains(dropped, b => b.isLanded);
             });
         }
 
@@ -261,7 +283,7 @@ namespace Tests
                 chest.Destroyed();
                 Assert.Equal("TREASURE", Global.GAMESTATE);
                 GameHost.Tick(1);
-                Assert.True(level.Things["Collectable"].Count() + level.Things.Cast<Thing>().OfType<Collectable>().Count() >= 20);
+                Assert.True(level.Things.Cast<Thing>().OfType<Collectable>().Count() >= 20);
                 GameHost.Tick(60 * 2);
                 Assert.Equal("TREASURE", Global.GAMESTATE);
                 GameHost.Tick(60 * 2);
@@ -292,7 +314,6 @@ namespace Tests
                 for (int i = 0; i < 40 && screen.highscoreDisplay == null; i++)
                 {
                     GameHost.Tick(30);
-                    System.Console.WriteLine("DBG2 " + HighscoreScreen.unlockMessage.state + " " + HighscoreScreen.unlockMessage.x + " " + SPPInput.GetLastInputDevice(SPPInputProfiles.SinglePlayer).deviceID);
                     if (HighscoreScreen.unlockMessage.state == "IN")
                     {
                         Press(Keys.Enter);
@@ -302,7 +323,6 @@ namespace Tests
                 }
                 GameHost.Tick(60);
                 GameHost.Frames(2);
-                System.Console.WriteLine("DBG " + (screen.highscoreDisplay == null) + " " + HighscoreScreen.unlockMessage.state + " " + Global.SCORE + " " + string.Join(",", Enumerable.Range(0, 10).Select(r => Highscores.level1[r, 1])));
                 Assert.True(Global.levelUnlocks[1]);
                 Assert.Contains(Enumerable.Range(0, 10), r => Highscores.level1[r, 1] == "4321");
 

@@ -209,35 +209,5 @@ namespace Tests
                 Assert.False(Global.levelUnlocks[1]);
             });
         }
-
-        [Fact]
-        public void ScratchWalk()
-        {
-            GameHost.Run(() =>
-            {
-                Level menu = Main.level;
-                Main.level = new SplashScreen();
-                GameHost.Tick(1);
-                for (int i = 0; i < 13; i++)
-                    Main.level.addThing(new InvisibleBlock(51 + 16 * i, 126));
-                DiskBlock d = new DiskBlock(180, 110);
-                Main.level.addThing(d);
-                Global.currentPlayerType = Player.playerTypes.Fighter;
-                Player fighter = (Player)Main.level.addThing(new Player(-25));
-                fighter.position.X -= 30;
-                Global.GAMESTATE = "PLAY";
-                var log = new System.Text.StringBuilder();
-                for (int t = 0; t < 150; t++)
-                {
-                    SPPInput.keyState = t > 40 ? new KeyboardState(Keys.Right) : new KeyboardState();
-                    GameHost.Tick(1);
-                    log.AppendLine(t + " p=" + fighter.position + " state=" + fighter.playerState + " " + Global.PLAYERSTATE + " onG=" + fighter.onGround + " disk=" + d.position + " " + d.isLanded);
-                }
-                File.WriteAllText("/tmp/steam/walk.txt", log.ToString());
-                SPPInput.keyState = new KeyboardState();
-                Global.GAMESTATE = "";
-                Main.level = menu;
-            });
-        }
     }
 }

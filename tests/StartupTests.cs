@@ -31,9 +31,19 @@ namespace Tests
             GameHost.Tick(framesAfter);
         }
 
+        static Keys ConfirmKey(SPPInputProfiles profile)
+        {
+            return (Keys)SPPInput.mappings[profile].First(d => d.deviceID == "Keyboard").GetMapping(SPPKeys.Confirm, profile);
+        }
+
         static object Field(object owner, string name)
         {
             return owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
+        }
+
+        static void SetField(object owner, string name, object value)
+        {
+            owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).SetValue(owner, value);
         }
 
         /// <summary>
@@ -43,11 +53,17 @@ namespace Tests
         {
             Global.characterUnlocks = new bool[] { true, false, false, false, false, false, false, false, true };
             Global.AstroCharUnlocked = false;
+            Global.AstroCharALREADYUnlocked = false;
+            MainMenuScreen.unlockMessage.state = "OUT";
             MainMenuScreen.title.state = "START";
             MainMenuScreen.mainMenu.state = "OUT";
             MainMenuScreen.playMenu.state = "OUT";
             MainMenuScreen.characterSelect.state = "OUT";
             MainMenuScreen.levelSelect.state = "OUT";
+            MainMenuScreen.message.state = "OUT";
+            MainMenuScreen.characterSelect.isMultiplayer = false;
+            SetField(MainMenuScreen.mainMenu, "currentSelection", 0);
+            SetField(MainMenuScreen.playMenu, "currentSelection", 0);
             Main.level = new MainMenuScreen();
             GameHost.Tick(150);
         }
@@ -92,14 +108,15 @@ namespace Tests
                 Assert.False(MainMenuScreen.characterSelect.isMultiplayer);
 
                 CharacterSelectScreen.currentSelection = 1;
-                Console.Error.WriteLine("DBG " + MainMenuScreen.characterSelect.x + " " + Field(MainMenuScreen.characterSelect, "destination") + " " + Field(MainMenuScreen.characterSelect, "canSelect") + " " + MainMenuScreen.unlockMessage.state + MainMenuScreen.multiplayerOptionsMenu.state + MainMenuScreen.message.state);
                 Press(Keys.Enter, 60);
                 Assert.Equal(Player.playerTypes.Cape, Global.currentPlayerType);
                 Assert.Equal("IN", MainMenuScreen.levelSelect.state);
 
                 MainMenuScreen.levelSelect.currentSelection = 0;
-                Press(Keys.Enter, 60);
+                Press(Keys.Enter, 1);
                 Assert.Equal(1, Global.currentLevel);
+                for (int i = 0; i < 300 && !(Main.level is PreLevelScreen); i++)
+                    GameHost.Tick(1);
                 Assert.IsType<PreLevelScreen>(Main.level);
 
                 GameHost.Tick(80);
@@ -107,6 +124,7 @@ namespace Tests
                 Assert.Equal("TROUBLESOME TECH", Field(card, "text"));
                 Assert.InRange(card.x, 0, Main.gameWidth / 2);
                 Assert.Equal(SoundState.Playing, Main.musicManager.currentCue.State);
+                ((ACTimer)Field(Main.level.Things.OfType<PreLevelDisplay>().First(), "goTimer")).Stop();
             });
         }
 
@@ -137,6 +155,7 @@ namespace Tests
                 Assert.True(spaceSuit.r < 255);
 
                 Global.AstroCharUnlocked = true;
+                Global.AstroCharALREADYUnlocked = true;
                 Press(Keys.Enter, 2);
                 Assert.Equal(255, spaceSuit.r);
                 Assert.Equal("OUT", MainMenuScreen.characterSelect.state);
@@ -178,6 +197,205 @@ namespace Tests
                 music.Update(second);
                 Assert.Equal(SoundState.Stopped, music.currentCue.State);
                 music.pausedCue.Stop();
+            });
+        }
+
+        /// <summary>
+        /// J20, J21, J25, J26: the other rows of the main and play menus open their panels; a
+        /// multiplayer start without a pad also shows the gamepad hint. The album's times are
+        /// written M:SS, or H:MM:SS from an hour up.
+        /// </summary>
+        [Fact]
+        public void J20_J21_J25_J26_MenuRowsOpenTheirPanels()
+        {
+            GameHost.Run(() =>
+            {
+                var rows = new (Thing menu, int row, Func<string> opened)[]
+                {
+                    (MainMenuScreen.mainMenu, 1, () => MainMenuScreen.albumScreen.state),
+                    (MainMenuScreen.mainMenu, 2, () => MainMenuScreen.optionsMenu.state),
+                    (MainMenuScreen.playMenu, 2, () => MainMenuScreen.challengesMenu.state),
+                    (MainMenuScreen.playMenu, 1, () => MainMenuScreen.characterSelect.isMultiplayer ? MainMenuScreen.characterSelect.state : "single"),
+                };
+                foreach (var (menu, row, opened) in rows)
+                {
+                    OpenMainMenu();
+                    MainMenuScreen.title.state = "IN";
+                    MainMenuScreen.albumScreen.state = "OUT";
+                    MainMenuScreen.optionsMenu.state = "OUT";
+                    MainMenuScreen.challengesMenu.state = "OUT";
+                    SetField(menu, "state", "IN");
+                    GameHost.Tick(60);
+                    SetField(menu, "currentSelection", row);
+                    Press(Keys.Enter, 30);
+                    Assert.Equal("IN", opened());
+                }
+                Assert.Equal("IN", MainMenuScreen.message.state);
+
+                Assert.Equal("1:15", TimeFormat.formatTime(75.9f));
+                Assert.Equal("1:02:05", TimeFormat.formatTime(3725f));
+                Assert.Equal("0:07.25", TimeFormat.formatTime(7.25f, 2));
+            });
+        }
+
+        /// <summary>
+        /// J28: in multiplayer each player confirms on their own keys; level select opens only
+        /// once both have.
+        /// </summary>
+        [Fact]
+        public void J28_LevelSelectOpensWhenBothPlayersConfirm()
+        {
+            GameHost.Run(() =>
+            {
+                OpenMainMenu();
+                MainMenuScreen.title.state = "OUT";
+                MainMenuScreen.characterSelect.isMultiplayer = true;
+                MainMenuScreen.characterSelect.state = "IN";
+                GameHost.Tick(60);
+                CharacterSelectScreen.currentSelection = 1;
+                CharacterSelectScreen.currentSelectionPlayerTwo = 1;
+
+                Press(ConfirmKey(SPPInputProfiles.MPPlayer1), 2);
+                Assert.Equal("IN", MainMenuScreen.characterSelect.state);
+                Press(ConfirmKey(SPPInputProfiles.MPPlayer2), 2);
+                Assert.Equal("OUT", MainMenuScreen.characterSelect.state);
+                Assert.Equal("IN", MainMenuScreen.levelSelect.state);
+                Assert.Equal(Player.playerTypes.Cape, Global.currentPlayerTwoType);
+                MainMenuScreen.characterSelect.isMultiplayer = false;
+            });
+        }
+
+        /// <summary>
+        /// J18, J29, J30: a locked node ignores Confirm; once level 1 has its 4 gems the next
+        /// level is unlocked, announced once, and starts. Special opens the node's highscores.
+        /// </summary>
+        [Fact]
+        public void J18_J29_J30_GemsUnlockTheNextLevelWhichIsAnnouncedAndStarts()
+        {
+            GameHost.Run(() =>
+            {
+                OpenMainMenu();
+                Global.levelUnlocks = new bool[] { true, false, false, false, false, false };
+                Global.levelAlreadyUnlocked = new bool[] { true, false, false, false, false, false };
+                Global.totalGemsPerLevel = new int[] { 0, 0, 0, 0, 0, 0 };
+                MainMenuScreen.title.state = "OUT";
+                MainMenuScreen.levelSelect.state = "IN";
+                GameHost.Tick(60);
+
+                MainMenuScreen.levelSelect.currentSelection = 1;
+                Press(Keys.Enter, 2);
+                Assert.True(MainMenuScreen.levelSelect.canSelect);
+
+                Press(Keys.LeftShift, 30);
+                Assert.Equal("IN", MainMenuScreen.levelSelectHighscore.state);
+                MainMenuScreen.levelSelectHighscore.state = "OUT";
+
+                Global.totalGemsPerLevel[0] = 4;
+                GameHost.Tick(2);
+                Assert.True(Global.levelUnlocks[1]);
+                Assert.True(Global.levelAlreadyUnlocked[1]);
+                Assert.Equal("IN", MainMenuScreen.unlockMessage.state);
+                MainMenuScreen.unlockMessage.state = "OUT";
+
+                Press(Keys.Enter, 2);
+                Assert.False(MainMenuScreen.levelSelect.canSelect);
+                Assert.Equal(2, Global.currentLevel);
+                Transition.step.Stop();
+            });
+        }
+
+        /// <summary>
+        /// J02: with -windowed a save that says fullscreen still starts in a window.
+        /// </summary>
+        [Fact]
+        public void J02_WindowedFlagOverridesTheSavedFullscreen()
+        {
+            GameHost.Run(() =>
+            {
+                typeof(Main).GetMethod("Save", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Main.theGame, null);
+                string path = GameHost.SaveFolder + "savegame.sav";
+                System.IO.File.WriteAllText(path, System.IO.File.ReadAllText(path).Replace("<isFullscreen>false</isFullscreen>", "<isFullscreen>true</isFullscreen>"));
+
+                Global.forceWindow = true;
+                typeof(Main).GetMethod("loadData", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(Main.theGame, new object[] { false, new Global.SaveGameData() });
+                Global.forceWindow = false;
+
+                Assert.False(Main.isFullscreen);
+                Assert.False(Main.graphicsDevice.PresentationParameters.IsFullScreen);
+            });
+        }
+
+        /// <summary>
+        /// J07, J08: whole frames of the game update and draw the menu; F4 and Alt+Enter toggle
+        /// fullscreen and back to the 1280x800 window.
+        /// </summary>
+        [Fact]
+        public void J07_J08_FramesRunAndF4AndAltEnterToggleFullscreen()
+        {
+            GameHost.Run(() =>
+            {
+                OpenMainMenu();
+                float wave = (float)Field(Main.level, "wave");
+                GameHost.Frames(3);
+                Assert.NotEqual(wave, (float)Field(Main.level, "wave"));
+
+                SPPInput.keyStatePrev = new KeyboardState();
+                SPPInput.keyState = new KeyboardState(Keys.F4);
+                GameHost.Frames(1);
+                Assert.True(Main.isFullscreen);
+
+                SPPInput.keyStatePrev = new KeyboardState(Keys.LeftAlt);
+                SPPInput.keyState = new KeyboardState(Keys.LeftAlt, Keys.Enter);
+                GameHost.Frames(1);
+                SPPInput.keyState = SPPInput.keyStatePrev = new KeyboardState();
+                Assert.False(Main.isFullscreen);
+                Assert.Equal(1280, Main.graphicsDevice.PresentationParameters.BackBufferWidth);
+            });
+        }
+
+        /// <summary>
+        /// A first play waits in TUTORIAL until Confirm; then READY counts down to PLAY.
+        /// </summary>
+        [Fact]
+        public void TutorialEndsOnConfirmAndTheCountdownStarts()
+        {
+            GameHost.Run(() =>
+            {
+                Main.level = new Level();
+                GameHost.Tick(1);
+                Global.firstTime = true;
+                Main.level.addThing(new ReadyBreak());
+                GameHost.Tick(30);
+                Assert.Equal("TUTORIAL", Global.GAMESTATE);
+
+                Press(Keys.Enter, 2);
+                Assert.Equal("READY", Global.GAMESTATE);
+                Assert.False(Global.firstTime);
+                GameHost.Tick(160);
+                Assert.Equal("PLAY", Global.GAMESTATE);
+            });
+        }
+
+        /// <summary>
+        /// The mode-7 floors of the menu scroll, and fade out towards their horizon.
+        /// </summary>
+        [Fact]
+        public void MenuFloorScrollsAndFadesTowardsItsHorizon()
+        {
+            GameHost.Run(() =>
+            {
+                OpenMainMenu();
+                Mode7b water = (Mode7b)Field(Main.level, "water");
+                var lines = (System.Collections.Generic.List<ScanLine>)Field(water, "scanList");
+                Assert.Equal(180, lines.Count);
+                Assert.Equal(0, lines[0].color.A);
+                Assert.Equal(255, lines[179].color.A);
+                Assert.Equal(1, lines[1].y - lines[0].y);
+
+                int[] rows = lines.Select(l => l.row).ToArray();
+                GameHost.Tick(30);
+                Assert.NotEqual(rows, lines.Select(l => l.row).ToArray());
             });
         }
     }

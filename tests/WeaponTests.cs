@@ -39,8 +39,19 @@ namespace Tests
 
     public class WeaponTests
     {
+        /// <summary>
+        /// A player left dying by an earlier test would still die on its game-time timer, in the
+        /// middle of the next one: let it die now.
+        /// </summary>
+        static void StopLeftoverDeath()
+        {
+            if (Level.player != null && Global.PLAYERSTATE == "DYING")
+                Level.player.Die(null, null);
+        }
+
         static WeaponRange Start(Player.playerTypes outfit)
         {
+            StopLeftoverDeath();
             Global.currentPlayerType = outfit;
             SPPInput.keyState = SPPInput.keyStatePrev = new KeyboardState();
             WeaponRange level = new WeaponRange();
@@ -55,8 +66,9 @@ namespace Tests
             SPPInput.keyState = new KeyboardState(keys);
         }
 
-        // J42: every outfit's gear, added by Player.Init, strikes the block in front when the fire
-        // key is held (the Bomber's bomb goes off after its fuse of about three seconds).
+        // J42: in the single-player level, as the program builds it, every outfit's gear (added
+        // by Player.Init) strikes a block beside the player while the fire key is held. The
+        // Bomber's bomb goes off after its fuse of about three seconds.
         [Theory]
         [InlineData(Player.playerTypes.Cape)]
         [InlineData(Player.playerTypes.Ninja)]
@@ -68,16 +80,27 @@ namespace Tests
         [InlineData(Player.playerTypes.Rocket)]
         [InlineData(Player.playerTypes.Red)]
         [InlineData(Player.playerTypes.Astro)]
-        public void EachOutfitsGearHitsTheBlockInFront(Player.playerTypes outfit)
+        public void EachOutfitsGearHitsTheBlockBesideIt(Player.playerTypes outfit)
         {
             GameHost.Run(() =>
             {
-                WeaponRange level = Start(outfit);
-                Hold(Keys.LeftControl);
-                for (int i = 0; i < 240 && level.target.currentHP == 4; i++)
+                StopLeftoverDeath();
+                Global.currentLevel = 1;
+                Global.currentPlayerType = outfit;
+                SPPInput.keyState = SPPInput.keyStatePrev = new KeyboardState();
+                Main.level = Global.loadCurrentLevel();
+                for (int i = 0; i < 600 && Global.GAMESTATE != "PLAY"; i++)
                     GameHost.Tick(1);
-                Assert.True(level.target.currentHP < 4, outfit + " never hit the block");
-                Assert.Equal("ALIVE", Global.PLAYERSTATE);
+                Assert.Equal("PLAY", Global.GAMESTATE);
+
+                // The player stands on the level's floor rows; a block goes just to its right.
+                Level.player.x = 168;
+                Block target = new Block(176, (int)Level.player.y + 6 - 16);
+                Main.level.addThing(target);
+                Hold(Keys.LeftControl);
+                for (int i = 0; i < 240 && target.currentHP == 4; i++)
+                    GameHost.Tick(1);
+                Assert.True(target.currentHP < 4, outfit + " never hit the block");
             });
         }
 

@@ -39,8 +39,12 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
         public override void Init()
         {
             base.Init();
-            // Centred so the sprite turns about the middle of the rocket.
-            spriteOrigin = new Vector2(8, 4);
+            // A small square box centred on the position, as the rocket points any way, and the
+            // 16 px frame drawn and turned about its middle.
+            width = 8;
+            height = 8;
+            spriteOrigin = new Vector2(4, 4);
+            origin = new Vector2(4, 4);
             spriteRotation = MathHelper.ToRadians(angle);
         }
 
