@@ -75,12 +75,16 @@ namespace Tests
         private static Level StartArena(int n, int roundTime = 99)
         {
             EnsureStarted();
+            // A player of an earlier round still dying would, through the shared state, kill
+            // this round's player when its timer runs out; the current level plays that out first.
+            GameHost.Tick(30);
             Global.currentLevel = n;
             MP.roundTime = roundTime;
             MP.startingRows = 2;
             MP.startingPower = 1;
             Level arena = MP.loadCurrentLevel();
             Main.level = arena;
+            GameHost.Tick(1);
             RunUntil(() => Global.GAMESTATE == "PLAY", tick: true, draw: false);
             return arena;
         }
@@ -163,6 +167,7 @@ namespace Tests
                 Global.currentPlayerTwoType = Player.playerTypes.Astro;
 
                 Press(Key(SPPInputProfiles.MPPlayer1, SPPKeys.Confirm));
+                Assert.Equal("OUT", MainMenuScreen.multiplayerOptionsMenu.state);
                 Assert.Equal("OUT", MainMenuScreen.levelSelect.state);
                 Press(Key(SPPInputProfiles.MPPlayer2, SPPKeys.Confirm));
                 Assert.Equal("IN", MainMenuScreen.levelSelect.state);

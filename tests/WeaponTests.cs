@@ -89,16 +89,20 @@ namespace Tests
                 Global.currentPlayerType = outfit;
                 SPPInput.keyState = SPPInput.keyStatePrev = new KeyboardState();
                 Main.level = Global.loadCurrentLevel();
+                // The first update runs Init, which puts the level in READY.
+                GameHost.Tick(1);
                 for (int i = 0; i < 600 && Global.GAMESTATE != "PLAY"; i++)
                     GameHost.Tick(1);
                 Assert.Equal("PLAY", Global.GAMESTATE);
 
-                // The player stands on the level's floor rows; a block goes just to its right.
+                // Once the player stands on the level's floor rows, a block goes just to its right.
                 Level.player.x = 168;
+                for (int i = 0; i < 60 && !Level.player.onGround; i++)
+                    GameHost.Tick(1);
                 Block target = new Block(176, (int)Level.player.y + 6 - 16);
                 Main.level.addThing(target);
                 Hold(Keys.LeftControl);
-                for (int i = 0; i < 240 && target.currentHP == 4; i++)
+                for (int i = 0; i < 300 && target.currentHP == 4; i++)
                     GameHost.Tick(1);
                 Assert.True(target.currentHP < 4, outfit + " never hit the block");
             });

@@ -110,9 +110,12 @@ namespace SuperPuzzlePlatformerDeluxe.zaltazo
             base.Heartbeat(gameTime);
         }
 
+        /// <summary>
+        /// A floor faded out to nothing (the menu's cross-fade takes alpha below 0) draws nothing.
+        /// </summary>
         public override void Draw()
         {
-            if (visible)
+            if (visible && spriteAlpha > 0)
             {
                 int width = sprite.Width - cutOffLeft - cutOffRight;
 
