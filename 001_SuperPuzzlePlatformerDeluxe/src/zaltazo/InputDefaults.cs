@@ -22,7 +22,7 @@ namespace SuperPuzzlePlatformerDeluxe.zaltazo
                 Keyboard(Keys.Left, Keys.Right, Keys.Up, Keys.Down, Keys.Space, Keys.LeftControl, Keys.LeftAlt, Keys.Enter, Keys.Back, Keys.Escape, Keys.LeftShift),
                 Xbox(0), Gamepad(0) } },
             { SPPInputProfiles.MPPlayer1, new List<InputDeviceConfig> {
-                Keyboard(Keys.A, Keys.D, Keys.W, Keys.S, Keys.Space, Keys.LeftControl, Keys.LeftAlt, Keys.LeftShift, Keys.Tab, Keys.Escape, Keys.Q),
+                Keyboard(Keys.A, Keys.D, Keys.W, Keys.S, Keys.Space, Keys.LeftControl, Keys.LeftAlt, Keys.E, Keys.Tab, Keys.Escape, Keys.Q),
                 Xbox(0), Gamepad(0) } },
             { SPPInputProfiles.MPPlayer2, new List<InputDeviceConfig> {
                 Keyboard(Keys.Left, Keys.Right, Keys.Up, Keys.Down, Keys.RightShift, Keys.RightControl, Keys.RightAlt, Keys.Enter, Keys.Back, Keys.Escape, Keys.None),

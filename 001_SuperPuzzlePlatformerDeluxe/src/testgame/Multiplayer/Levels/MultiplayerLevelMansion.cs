@@ -5,7 +5,8 @@ using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings;
 namespace SuperPuzzlePlatformerDeluxe.testgame.Multiplayer.Levels
 {
     /// <summary>
-    /// Mansion versus stage: a chandelier hangs over each play area, and attacks send the
+    /// Mansion versus stage, built from ManicMansion's environment: the moon in the night sky, the
+    /// mansion around each play area and a chandelier hanging over each. Attacks send the
     /// mansion's hazards, the biggest dropping the rival's chandelier.
     /// </summary>
     class MultiplayerLevelMansion : MultiplayerLevel
@@ -24,6 +25,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Multiplayer.Levels
 
         protected override void levelSetup()
         {
+            addThing(new Moon());
             chandelier1.position.X = Multiplayer.PLAY_AREA_1_OFFSET_X + Global.PLAY_AREA_WIDTH / 2;
             addThing(chandelier1);
             chandelier2.position.X = Multiplayer.PLAY_AREA_2_OFFSET_X + Global.PLAY_AREA_WIDTH / 2;
