@@ -148,10 +148,31 @@ namespace Tests
                 Assert.True(level.Things[""].OfType<Hud>().Single().survival);
                 Level.player.isInvinsible = 1000;
                 List<Thing> startBlocks = level.Things["Block"].ToList();
-                GameHost.Tick(60 * 6);
+                GameHost.Tick(60 * 4);
                 Assert.Equal("PLAY", Global.GAMESTATE);
+                // Some drops are hazards that are no blocks (the caves' fireball spawners).
+                for (int i = 0; i < 60 * 10 && level.Things["Block"].All(b => startBlocks.Contains(b)); i++)
+                {
+                    GameHost.Tick(1);
+                }
                 Assert.Contains(level.Things["Block"], b => !startBlocks.Contains(b));
                 GameHost.Frames(2);
+            });
+        }
+
+        [Fact]
+        public void ZZDebugCaves()
+        {
+            GameHost.Run(() =>
+            {
+                Level level = Start(112);
+                Level.player.isInvinsible = 1000;
+                for (int k = 0; k < 8; k++)
+                {
+                    GameHost.Tick(60 * 2);
+                    var groups = level.Things.Cast<Thing>().GroupBy(t => t.GetType().Name + ":" + t.type).Select(g => g.Key + "=" + g.Count());
+                    System.Console.WriteLine("T" + k + " " + Global.GAMESTATE + " " + Global.PLAYERSTATE + " " + string.Join(",", groups));
+                }
             });
         }
 
