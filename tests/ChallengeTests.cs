@@ -15,6 +15,7 @@ using SuperPuzzlePlatformerDeluxe.testgame.Menus.MainMenu;
 using SuperPuzzlePlatformerDeluxe.testgame.Things;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.effects;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.Hud;
+using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings.Boss;
 using Xunit;
 
@@ -116,6 +117,9 @@ namespace Tests
                     GameHost.Tick(1);
                 }
                 Assert.IsType(type, Main.level);
+                // The menu panels are shared by every later main menu.
+                menu.state = "OUT";
+                menu.page = 0;
             });
         }
 
@@ -150,29 +154,14 @@ namespace Tests
                 List<Thing> startBlocks = level.Things["Block"].ToList();
                 GameHost.Tick(60 * 4);
                 Assert.Equal("PLAY", Global.GAMESTATE);
-                // Some drops are hazards that are no blocks (the caves' fireball spawners).
-                for (int i = 0; i < 60 * 10 && level.Things["Block"].All(b => startBlocks.Contains(b)); i++)
+                // The caves' hazard, a fireball spawner, is no block.
+                Func<bool> dropped = () => level.Things["Block"].Any(b => !startBlocks.Contains(b)) || level.Things[""].Any(t => t is FireballSpawner);
+                for (int i = 0; i < 60 * 10 && !dropped(); i++)
                 {
                     GameHost.Tick(1);
                 }
-                Assert.Contains(level.Things["Block"], b => !startBlocks.Contains(b));
+                Assert.True(dropped());
                 GameHost.Frames(2);
-            });
-        }
-
-        [Fact]
-        public void ZZDebugCaves()
-        {
-            GameHost.Run(() =>
-            {
-                Level level = Start(112);
-                Level.player.isInvinsible = 1000;
-                for (int k = 0; k < 8; k++)
-                {
-                    GameHost.Tick(60 * 2);
-                    var groups = level.Things.Cast<Thing>().GroupBy(t => t.GetType().Name + ":" + t.type).Select(g => g.Key + "=" + g.Count());
-                    System.Console.WriteLine("T" + k + " " + Global.GAMESTATE + " " + Global.PLAYERSTATE + " " + string.Join(",", groups));
-                }
             });
         }
 
@@ -262,6 +251,7 @@ namespace Tests
                 GameHost.Tick(3);
                 HashSet<string> achievements = (HashSet<string>)Field(Field(typeof(SteamAPICLI), "_core"), "achievements");
                 Assert.Contains("spikeChallenge", achievements);
+                MainMenuScreen.challengesMenu.state = "OUT";
             });
         }
 
@@ -341,6 +331,8 @@ namespace Tests
                 Assert.True(Global.characterUnlocks[7]);
                 Assert.True(Challenges.challengesCleared[17]);
                 GameHost.Frames(2);
+                Challenges.challengesCleared[17] = false;
+                Global.characterUnlocks[7] = false;
             });
         }
     }

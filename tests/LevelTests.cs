@@ -234,6 +234,8 @@ namespace Tests
             {
                 bool beezle = Global.beezleDead;
                 bool special = SpecialChallenges.challengesUnlocks[0];
+                // Playing at x4 unlocks the level's challenges on the way.
+                bool[] challenges = (bool[])Challenges.challengesUnlocks.Clone();
                 try
                 {
                     foreach (bool unlocked in new[] { false, true })
@@ -265,6 +267,7 @@ namespace Tests
                 {
                     Global.beezleDead = beezle;
                     SpecialChallenges.challengesUnlocks[0] = special;
+                    challenges.CopyTo(Challenges.challengesUnlocks, 0);
                 }
             });
         }
