@@ -93,6 +93,8 @@ namespace Tests
             {
                 elapsed += step;
                 GameTime time = new GameTime(elapsed, step);
+                // As Game.Tick does, so sounds that have finished give their voices back.
+                FrameworkDispatcher.Update();
                 Main.level.Update(time);
                 Main.level.FixedUpdate(time);
                 Main.UpdateTimers(time);

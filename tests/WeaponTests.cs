@@ -37,8 +37,25 @@ namespace Tests
         }
     }
 
-    public class WeaponTests
+    public class WeaponTests : System.IDisposable
     {
+        /// <summary>
+        /// Leaves the shared game state as other tests expect it: no player left dying (its
+        /// timer would kill the next test's player), no key held, Global's default outfit, combo x1.
+        /// </summary>
+        public void Dispose()
+        {
+            GameHost.Run(() =>
+            {
+                StopLeftoverDeath();
+                Global.PLAYERSTATE = "ALIVE";
+                SPPInput.keyState = SPPInput.keyStatePrev = new KeyboardState();
+                Global.currentPlayerType = Player.playerTypes.Astro;
+                Global.COMBO = 0;
+                Global.COMBOMULTIPLIER = 1;
+            });
+        }
+
         /// <summary>
         /// A player left dying by an earlier test would still die on its game-time timer, in the
         /// middle of the next one: let it die now.
