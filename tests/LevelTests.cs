@@ -28,6 +28,8 @@ namespace Tests
             Press();
             // The first update runs Init; the things it adds join the lists at the end of the next.
             GameHost.Tick(2);
+            // No stray death: its transition to the highscore screen would fire in a later test.
+            Level.player.isInvinsible = 1000;
             return Main.level;
         }
 
@@ -179,7 +181,6 @@ namespace Tests
             GameHost.Run(() =>
             {
                 Level level = Play(1);
-                Level.player.isInvinsible = 1000;
                 GameHost.Tick(60 * 12);
                 float[] columns = Enumerable.Range(0, 8).Select(i => (float)(Global.PLAY_AREA_OFFSET_X - Global.TILE_WIDTH + i * Global.TILE_WIDTH)).ToArray();
                 // The blocks dropped since the start, above the two starting rows.
@@ -245,7 +246,6 @@ namespace Tests
                             SpecialChallenges.challengesUnlocks[0] = unlocked;
                             Global.beezleDead = beaten;
                             Level level = Play(1);
-                            Level.player.isInvinsible = 1000;
                             Global.COMBO = 150;
                             Global.SCORE = Global.minGoldBlockScore + 50000;
                             GameHost.Tick(60 * 5);
@@ -305,6 +305,7 @@ namespace Tests
                 Global.SCORE = 4321;
                 Global.totalGemsPerLevel[0] = Global.requiredGemsPerLevel[0];
                 int deaths = Global.totalDeaths;
+                Level.player.isInvinsible = 0;
                 Level.player.Dying();
                 for (int i = 0; i < 600 && !(Main.level is HighscoreScreen); i++)
                 {

@@ -102,6 +102,7 @@ namespace Tests
             GameHost.Run(() =>
             {
                 StopLeftoverDeath();
+                Global.firstTime = false;
                 Global.currentLevel = 1;
                 Global.currentPlayerType = outfit;
                 SPPInput.keyState = SPPInput.keyStatePrev = new KeyboardState();
