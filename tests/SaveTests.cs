@@ -7,7 +7,6 @@ using SuperPuzzlePlatformerDeluxe;
 using SuperPuzzlePlatformerDeluxe.zaltazo;
 using SuperPuzzlePlatformerDeluxe.testgame.Menus.Highscore;
 using SuperPuzzlePlatformerDeluxe.testgame.Menus.MainMenu;
-using SuperPuzzlePlatformerDeluxe.testgame.Menus.SplashScreen;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.Blocks;
 using Xunit;
 
@@ -37,6 +36,24 @@ namespace Tests
         {
             typeof(Main).GetMethod("loadData", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(Main.theGame, new object[] { false, new Global.SaveGameData() });
+        }
+
+        static void Press(Keys key)
+        {
+            Hold(key, 1);
+            GameHost.Tick(1);
+        }
+
+        static void Hold(Keys key, int frames)
+        {
+            SPPInput.keyStatePrev = new KeyboardState();
+            SPPInput.keyState = new KeyboardState(key);
+            GameHost.Tick(1);
+            SPPInput.keyStatePrev = SPPInput.keyState;
+            GameHost.Tick(frames - 1);
+            SPPInput.keyState = new KeyboardState();
+            GameHost.Tick(1);
+            SPPInput.keyStatePrev = SPPInput.keyState;
         }
 
         static object Field(object owner, string name)
@@ -178,28 +195,36 @@ namespace Tests
                 Global.levelUnlocks[1] = true;
                 Save();
 
-                // The clear-savegame scene: a floor, a Fighter and the disk, in a level of its own.
-                Level menu = Main.level;
-                Main.level = new SplashScreen();
-                GameHost.Tick(1);
-                for (int i = 0; i < 13; i++)
-                    Main.level.addThing(new InvisibleBlock(51 + 16 * i, 126));
-                Main.level.addThing(new DiskBlock(180, 110));
-                Global.currentPlayerType = Player.playerTypes.Fighter;
-                Player fighter = (Player)Main.level.addThing(new Player(-25));
-                Global.GAMESTATE = "PLAY";
+                // Title, main menu row 2 (OPTIONS), then CLEAR SAVEGAME (Up from the first row)
+                // builds the scene.
+                Level before = Main.level;
+                Main.level = new MainMenuScreen();
+                GameHost.Tick(180);
+                Press(Keys.Enter);
                 GameHost.Tick(60);
-                fighter.position.X = 166;
-                GameHost.Tick(2);
+                Press(Keys.Down);
+                Press(Keys.Down);
+                Press(Keys.Enter);
+                GameHost.Tick(120);
+                Press(Keys.Up);
+                Press(Keys.Enter);
+                GameHost.Tick(180);
+                Player fighter = Level.player;
+                Assert.Equal(Player.playerTypes.Fighter, fighter.playerType);
                 Assert.False(MainMenuScreen.optionsMenu.deleteSaveMenu.diskBroken);
 
-                SPPInput.keyState = new KeyboardState((Keys)SPPInput.mappings[SPPInputProfiles.SinglePlayer][0].mappings[SPPKeys.Shoot]);
-                GameHost.Tick(3);
-                SPPInput.keyState = new KeyboardState();
-                Global.GAMESTATE = "";
-                Main.level = menu;
+                // The Fighter walks up to the disk and punches it.
+                Hold(Keys.Right, 40);
+                Hold((Keys)SPPInput.mappings[SPPInputProfiles.SinglePlayer][0].mappings[SPPKeys.Shoot], 3);
                 Assert.True(MainMenuScreen.optionsMenu.deleteSaveMenu.diskBroken);
                 Assert.Equal(0, Global.totalDeaths);
+
+                // 4.4 s later the scene closes and the options come back.
+                GameHost.Tick(280);
+                Assert.Equal("IN", MainMenuScreen.optionsMenu.state);
+                Assert.Equal("", Global.GAMESTATE);
+                MainMenuScreen.optionsMenu.state = "OUT";
+                Main.level = before;
 
                 GameHost.Frames(1);
                 Global.totalDeaths = 4;

@@ -13,13 +13,11 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things.Blocks
     {
         public DiskBlock(int x, int y) : base(x, y)
         {
-            tag = "Disk";
             sprite = Main.content.Load<Texture2D>("Disk");
             // One frame replaces the coloured block animations of the base class.
             ClearAnimations();
             AddAnimation("default", 0, new int[] { 0 });
             currentAnim = "default";
-            color = "default";
         }
 
         /// <summary>

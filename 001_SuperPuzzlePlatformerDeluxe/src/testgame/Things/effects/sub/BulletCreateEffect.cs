@@ -17,7 +17,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things.effects.sub
     /// Muzzle flash at the point where a shot is fired; the animation frames and sprite size depend
     /// on Global.BULLET_POWER at the moment of creation.
     /// </summary>
-    public class BulletCreateEffect : SPPSpriteEffect
+    public class BulletCreateEffect : effects.SPPSpriteEffect
     {
         public BulletCreateEffect(float _x, float _y, int _direction = 0,
             effects.SPPSpriteEffect.Animation _animation = effects.SPPSpriteEffect.Animation.oneshot,
