@@ -1,5 +1,3 @@
-using Microsoft.Xna.Framework;
-using zaltazo;
 using SuperPuzzlePlatformerDeluxe.zaltazo;
 using SuperPuzzlePlatformerDeluxe.testgame.Things;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings;
@@ -21,38 +19,28 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
             addThing(new LightRay(30));
             addThing(new LightRay(36));
             addThing(new LightRay(41));
-            addThing(new LevelEnvironment("Env/Forest"));
-            addThing(bh);
-            FillRow(2);
+            FinishSetup("Env/Forest");
         }
 
-        protected override void SpawnBlock(GameTime gameTime)
+        protected override Thing WaveOneHazard(int pick, double rand)
         {
-            double rand = AC.RandomDouble();
-            if (Global.CURRENT_WAVE == 1)
+            if (pick < 4)
             {
-                int pick = AC.ChooseInt(0, 1, 2, 3, 4, 5, 6);
-                if (pick < 4)
-                {
-                    addThing(Place(new ChainSawBlock(0, 0, 1, 0), rand));
-                }
-                else if (pick < 6)
-                {
-                    addThing(Place(new SawBlock(0, 0, 0), rand));
-                }
-                else
-                {
-                    addThing(Place(new CanonBlock(0, 0, 0, 3f), rand));
-                }
+                return Place(new ChainSawBlock(0, 0, 1, 0), rand);
             }
-            else if (Global.CURRENT_WAVE == 5)
+            else if (pick < 6)
             {
-                addThing(Place(new WoodSaw(0, 0), rand));
+                return Place(new SawBlock(0, 0, 0), rand);
             }
             else
             {
-                base.SpawnBlock(gameTime);
+                return Place(new CanonBlock(0, 0, 0, 3f), rand);
             }
+        }
+
+        protected override Thing WaveFiveHazard(double rand)
+        {
+            return Place(new WoodSaw(0, 0), rand);
         }
     }
 }

@@ -16,7 +16,8 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
     /// <summary>
     /// The single-player level: one player in the 128 by 128 play area, blocks dropped by the wave
     /// in play, hit groups scored as count squared times the multiplier. It is level 1 (the tech
-    /// level) itself and the base of the other levels, which override levelSetup and SpawnBlock.
+    /// level) itself and the base of the other levels, which override levelSetup and either
+    /// SpawnBlock or just its wave 1 and wave 5 hazards.
     /// </summary>
     class Level1 : Level
     {
@@ -78,7 +79,20 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
                 addThing(background);
             }
             addThing(new MidForeground("MidForeground_01"));
-            addThing(new LevelEnvironment("Env/Environment01b"));
+            FinishSetup("Env/Environment01b");
+        }
+
+        /// <summary>
+        /// The end of each story level's levelSetup: the level's environment frame, then the
+        /// things given (in that order), the HUD and the two bottom rows of blocks.
+        /// </summary>
+        protected void FinishSetup(string environment, params Thing[] things)
+        {
+            addThing(new LevelEnvironment(environment));
+            foreach (Thing thing in things)
+            {
+                addThing(thing);
+            }
             addThing(bh);
             FillRow(2);
         }
@@ -201,8 +215,9 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
         }
 
         /// <summary>
-        /// Wave 0 drops plain blocks (now and then a gold, treasure or glass block), wave 1 the
-        /// tech hazards, waves 2 to 4 full rows with a gap over the player, wave 5 drills.
+        /// Wave 0 drops plain blocks (now and then a gold, treasure or glass block), waves 1 and 5
+        /// the level's hazards (WaveOneHazard, WaveFiveHazard), waves 2 to 4 full rows with a gap
+        /// over the player.
         /// </summary>
         protected virtual void SpawnBlock(GameTime gameTime)
         {
@@ -241,22 +256,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
             }
             else if (Global.CURRENT_WAVE == 1)
             {
-                int pick = AC.ChooseInt(0, 1, 2, 3, 4, 5, 6);
-                if (pick < 4)
-                {
-                    addThing(Place(new SpikeBlock(0, 0, 0), rand));
-                }
-                else if (pick < 6)
-                {
-                    ShootBlock shooter = Place(new ShootBlock(0, 0, 0, 0, 0f, 3f), rand);
-                    // Shooters right of the centre face left (0), the others right (1).
-                    shooter.dir = shooter.position.X > Global.PLAY_AREA_OFFSET_X + Global.PLAY_AREA_WIDTH / 2 - 32 ? 0 : 1;
-                    addThing(shooter);
-                }
-                else
-                {
-                    addThing(Place(new TNT(0, 0, 0), rand));
-                }
+                addThing(WaveOneHazard(AC.ChooseInt(0, 1, 2, 3, 4, 5, 6), rand));
             }
             else if (Global.CURRENT_WAVE >= 2 && Global.CURRENT_WAVE <= 4)
             {
@@ -283,8 +283,41 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
             }
             else if (Global.CURRENT_WAVE == 5)
             {
-                addThing(Place(new Drill(0, 0), rand, 44));
+                addThing(WaveFiveHazard(rand));
             }
+        }
+
+        /// <summary>
+        /// Wave 1's hazard, placed at the column rand picks, for a pick of 0 to 6: here a spike
+        /// block below 4, a shooter below 6, otherwise TNT. A level that keeps this SpawnBlock
+        /// overrides it with its own three.
+        /// </summary>
+        protected virtual Thing WaveOneHazard(int pick, double rand)
+        {
+            if (pick < 4)
+            {
+                return Place(new SpikeBlock(0, 0, 0), rand);
+            }
+            else if (pick < 6)
+            {
+                ShootBlock shooter = Place(new ShootBlock(0, 0, 0, 0, 0f, 3f), rand);
+                // Shooters right of the centre face left (0), the others right (1).
+                shooter.dir = shooter.position.X > Global.PLAY_AREA_OFFSET_X + Global.PLAY_AREA_WIDTH / 2 - 32 ? 0 : 1;
+                return shooter;
+            }
+            else
+            {
+                return Place(new TNT(0, 0, 0), rand);
+            }
+        }
+
+        /// <summary>
+        /// Wave 5's hazard, placed at the column rand picks: here a drill. A level that keeps this
+        /// SpawnBlock overrides it with its own.
+        /// </summary>
+        protected virtual Thing WaveFiveHazard(double rand)
+        {
+            return Place(new Drill(0, 0), rand, 44);
         }
 
         /// <summary>

@@ -19,10 +19,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
         {
             addThing(new MidForeground("MidForeground_01"));
             addThing(new MidBackground("Env/bg/CaveBG", 0, 0, false, 0));
-            addThing(new LevelEnvironment("Env/Environment03c"));
-            addThing(lava);
-            addThing(bh);
-            FillRow(2);
+            FinishSetup("Env/Environment03c", lava);
         }
 
         protected override void SpawnBlock(GameTime gameTime)

@@ -1,5 +1,3 @@
-using Microsoft.Xna.Framework;
-using zaltazo;
 using SuperPuzzlePlatformerDeluxe.zaltazo;
 using SuperPuzzlePlatformerDeluxe.testgame.Things;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings;
@@ -18,41 +16,30 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
         {
             addThing(new MidForeground("MidForeground_01"));
             addThing(new Moon());
-            addThing(new LevelEnvironment("Env/Environment05"));
-            addThing(chandelier);
-            addThing(bh);
-            FillRow(2);
+            FinishSetup("Env/Environment05", chandelier);
         }
 
-        protected override void SpawnBlock(GameTime gameTime)
+        protected override Thing WaveOneHazard(int pick, double rand)
         {
-            double rand = AC.RandomDouble();
-            if (Global.CURRENT_WAVE == 1)
+            if (pick < 3)
             {
-                int pick = AC.ChooseInt(0, 1, 2, 3, 4, 5, 6);
-                if (pick < 3)
-                {
-                    addThing(Place(new GraveBlock(0, 0, 0), rand));
-                }
-                else if (pick < 6)
-                {
-                    addThing(Place(new GhostGraveBlock(0, 0, 0), rand));
-                }
-                else
-                {
-                    addThing(Place(new MorningStarBlock(0, 0, 0, 1), rand, 48));
-                }
+                return Place(new GraveBlock(0, 0, 0), rand);
             }
-            else if (Global.CURRENT_WAVE == 5)
+            else if (pick < 6)
             {
-                // Eight seconds of falling, as a wave lasts.
-                chandelier.fallTimer = 8;
-                addThing(Place(new CastleDebris(0, 0, 0), rand));
+                return Place(new GhostGraveBlock(0, 0, 0), rand);
             }
             else
             {
-                base.SpawnBlock(gameTime);
+                return Place(new MorningStarBlock(0, 0, 0, 1), rand, 48);
             }
+        }
+
+        protected override Thing WaveFiveHazard(double rand)
+        {
+            // Eight seconds of falling, as a wave lasts.
+            chandelier.fallTimer = 8;
+            return Place(new CastleDebris(0, 0, 0), rand);
         }
     }
 }

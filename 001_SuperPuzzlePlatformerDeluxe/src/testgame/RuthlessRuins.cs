@@ -1,6 +1,4 @@
-using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using zaltazo;
 using SuperPuzzlePlatformerDeluxe.zaltazo;
 using SuperPuzzlePlatformerDeluxe.testgame.Things;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings;
@@ -21,41 +19,31 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
             addThing(new Fog(fogSprite, 4, 8, 0.863f));
             addThing(new Fog(fogSprite, 7, 0, 0.862f));
             addThing(new Fog(fogSprite, 8, -10, 0.860f));
-            addThing(new LevelEnvironment("Env/Environment02b"));
-            addThing(bh);
-            FillRow(2);
+            FinishSetup("Env/Environment02b");
         }
 
-        protected override void SpawnBlock(GameTime gameTime)
+        protected override Thing WaveOneHazard(int pick, double rand)
         {
-            double rand = AC.RandomDouble();
-            if (Global.CURRENT_WAVE == 1)
+            if (pick < 4)
             {
-                int pick = AC.ChooseInt(0, 1, 2, 3, 4, 5, 6);
-                if (pick < 4)
-                {
-                    addThing(Place(new TNT(0, 0, 0), rand));
-                }
-                else if (pick < 6)
-                {
-                    addThing(Place(new TurretBlock(0, 0, 0), rand));
-                }
-                else
-                {
-                    TikiLaserBlock tiki = Place(new TikiLaserBlock(0, 0, 0, 1, 0f), rand, 48);
-                    // Right of the centre it faces left (0), otherwise right (1).
-                    tiki.dir = tiki.position.X > Global.PLAY_AREA_OFFSET_X + Global.PLAY_AREA_WIDTH / 2 - 32 ? 0 : 1;
-                    addThing(tiki);
-                }
+                return Place(new TNT(0, 0, 0), rand);
             }
-            else if (Global.CURRENT_WAVE == 5)
+            else if (pick < 6)
             {
-                addThing(Place(new MorningStarBlock(0, 0, 0, 1), rand, 48));
+                return Place(new TurretBlock(0, 0, 0), rand);
             }
             else
             {
-                base.SpawnBlock(gameTime);
+                TikiLaserBlock tiki = Place(new TikiLaserBlock(0, 0, 0, 1, 0f), rand, 48);
+                // Right of the centre it faces left (0), otherwise right (1).
+                tiki.dir = tiki.position.X > Global.PLAY_AREA_OFFSET_X + Global.PLAY_AREA_WIDTH / 2 - 32 ? 0 : 1;
+                return tiki;
             }
+        }
+
+        protected override Thing WaveFiveHazard(double rand)
+        {
+            return Place(new MorningStarBlock(0, 0, 0, 1), rand, 48);
         }
     }
 }

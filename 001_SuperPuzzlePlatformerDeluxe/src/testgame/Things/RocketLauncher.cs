@@ -1,8 +1,4 @@
-using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
 using SuperPuzzlePlatformerDeluxe.zaltazo;
-using SuperPuzzlePlatformerDeluxe.testgame.Multiplayer;
-using AC = zaltazo.AC;
 
 namespace SuperPuzzlePlatformerDeluxe.testgame.Things
 {
@@ -11,106 +7,34 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
     /// sprite) and fires a Rocket while a shoot key is held, with a longer cooldown and a stronger
     /// kick than the Gun.
     /// </summary>
-    class RocketLauncher : Thing
+    class RocketLauncher : PlayerWeapon
     {
-        protected int dir;
-        protected Player player;
-        protected bool canShoot = true;
-        protected float shootDelay = 0;
-        protected int power;
-
-        private SoundEffect shoot;
-
         public RocketLauncher(int id)
-            : base(0, 0, null, 0, 0)
+            : base(id, "audio/shoot_p3")
         {
-            type = "Gun";
-            width = 6;
-            height = 6;
-            visible = false;
-
-            // id 0 is the single player, 1 and 2 the multiplayer players.
-            switch (id)
-            {
-                case 0: player = Level.player; break;
-                case 1: player = Level.playerOne; break;
-                case 2: player = Level.playerTwo; break;
-            }
-
-            layer = 0.1f;
-            shoot = Main.content.Load<SoundEffect>("audio/shoot_p3");
         }
 
-        private void updatePosition()
+        protected override void Shoot()
         {
-            position.X = player.position.X;
-            position.Y = player.position.Y - 2;
-            dir = player.direction;
-        }
-
-        protected void Shoot()
-        {
-            canShoot = false;
-
-            Rocket rocket = new Rocket(position.X, position.Y, player.direction, player.id);
-            player.isAttacking = true;
-
-            shoot.Play(Global.sfxVolume * 0.65f, AC.ChooseFloat(0, 0.2f, -0.2f), 0);
+            Throw(new Rocket(position.X, position.Y, player.direction, player.id), 0.65f);
 
             // The same kick as the Blaster's rocket, growing with power.
             if (dir == Global.LEFT)
             {
-                rocket.position.X -= 2;
-                Main.level.addThing(rocket);
                 player.v.X += 0.1f * (1f + power / 4f);
             }
             else if (dir == Global.RIGHT)
             {
-                rocket.position.X += 2;
-                Main.level.addThing(rocket);
                 player.v.X -= 0.1f * (1f + power / 4f);
             }
         }
 
-        public override void Heartbeat(GameTime gameTime)
+        /// <summary>
+        /// 0.4 s between rockets plus 0.03 s per power step.
+        /// </summary>
+        protected override float Cooldown()
         {
-            if (Global.GAMESTATE == "PLAY" || Global.GAMESTATE == "READY" || Global.GAMESTATE == "TUTORIAL")
-            {
-                Global.BULLET_POWER = Global.COMBOMULTIPLIER;
-                Multiplayer.Multiplayer.PLAYER_ONE_BULLET_POWER = Multiplayer.Multiplayer.PLAYER_ONE_COMBOMULTIPLIER;
-                Multiplayer.Multiplayer.PLAYER_TWO_BULLET_POWER = Multiplayer.Multiplayer.PLAYER_TWO_COMBOMULTIPLIER;
-
-                switch (player.id)
-                {
-                    case 0: power = Global.BULLET_POWER; break;
-                    case 1: power = Multiplayer.Multiplayer.PLAYER_ONE_BULLET_POWER; break;
-                    case 2: power = Multiplayer.Multiplayer.PLAYER_TWO_BULLET_POWER; break;
-                }
-
-                if (SPPInput.CheckDown(SPPKeys.Shoot, player.inputProfile) || SPPInput.CheckDown(SPPKeys.AltShoot, player.inputProfile))
-                {
-                    if (canShoot && player.playerState == "ALIVE")
-                    {
-                        Shoot();
-                    }
-                }
-
-                // 0.4 s between rockets plus 0.03 s per power step.
-                if (!canShoot)
-                {
-                    if (shootDelay < 0.4f + (power * 0.03f))
-                    {
-                        shootDelay += (float)gameTime.ElapsedGameTime.TotalSeconds;
-                    }
-                    else
-                    {
-                        canShoot = true;
-                        shootDelay = 0;
-                    }
-                }
-
-                updatePosition();
-            }
+            return 0.4f + (power * 0.03f);
         }
     }
 }
