@@ -25,7 +25,7 @@ namespace Tests
     /// The challenges: the menu, the eighteen regular challenges, the eight special stages, CLEAR,
     /// FAIL and retry, and the final boss, each through the game's own code.
     /// </summary>
-    public class ChallengeTests
+    public class ChallengeTests : GameTest
     {
         /// <summary>
         /// A challenge with a one-second limit, so its ending comes quickly.

@@ -22,7 +22,7 @@ namespace Tests
     /// The input model: keys and pads read through SPPInput, button prompts, rebinding in SET
     /// CONTROLS, -resetcontrols, and the bindings kept in the save.
     /// </summary>
-    public class InputTests
+    public class InputTests : GameTest
     {
         const SPPInputProfiles SP = SPPInputProfiles.SinglePlayer;
 

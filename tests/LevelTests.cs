@@ -15,7 +15,7 @@ using Xunit;
 
 namespace Tests
 {
-    public class LevelTests
+    public class LevelTests : GameTest
     {
         /// <summary>
         /// Builds level n as the pre-level screen does and runs its Init.

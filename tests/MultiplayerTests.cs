@@ -16,7 +16,7 @@ using MP = SuperPuzzlePlatformerDeluxe.testgame.Multiplayer.Multiplayer;
 
 namespace Tests
 {
-    public class MultiplayerTests
+    public class MultiplayerTests : GameTest
     {
         /// <summary>
         /// The splash screen's display makes the music manager every later screen plays through.

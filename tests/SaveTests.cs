@@ -16,7 +16,7 @@ namespace Tests
     /// Saving, loading, the Steam stand-in's achievements and leaderboards, crash logging and
     /// clearing the save, each through the game's own code.
     /// </summary>
-    public class SaveTests
+    public class SaveTests : GameTest
     {
         static string SaveFile { get { return GameHost.SaveFolder + "savegame.sav"; } }
 

@@ -15,7 +15,7 @@ using Xunit;
 
 namespace Tests
 {
-    public class StartupTests
+    public class StartupTests : GameTest
     {
         /// <summary>
         /// One press of key through SPPInput as the menus read it, held for one frame.

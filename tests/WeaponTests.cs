@@ -37,7 +37,7 @@ namespace Tests
         }
     }
 
-    public class WeaponTests : System.IDisposable
+    public class WeaponTests : GameTest, System.IDisposable
     {
         /// <summary>
         /// Leaves the shared game state as other tests expect it: no player left dying (its
