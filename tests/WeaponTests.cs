@@ -16,7 +16,7 @@ namespace Tests
     /// </summary>
     class WeaponRange : Level
     {
-        public Player player;
+        public new Player player;
         public Block target;
 
         public override void Init()
