@@ -10,11 +10,15 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things.effects.sub
     /// </summary>
     class AshParticle : Particle
     {
+        /// <summary>
+        /// Degrees the sway's phase moves a 60 Hz frame.
+        /// </summary>
+        protected float swayStep = 6;
         private float sway;
         private float startKillTimer;
         private float phase;
 
-        public AshParticle(float _x, float _y, int _angle, int _killTimer, int _frame, float _speed, float _sway)
+        public AshParticle(float _x, float _y, float _angle, int _killTimer, int _frame, float _speed, float _sway)
             : base(_x, _y, _angle, _killTimer, _frame, false)
         {
             speed = _speed;
@@ -31,7 +35,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things.effects.sub
         {
             base.Heartbeat(gameTime);
 
-            phase += 6 * (float)gameTime.ElapsedGameTime.TotalSeconds * 60;
+            phase += swayStep * (float)gameTime.ElapsedGameTime.TotalSeconds * 60;
             x += (float)Math.Sin(MathHelper.ToRadians(phase)) * sway * (float)gameTime.ElapsedGameTime.TotalSeconds * 60;
 
             spriteAlpha = killTimer / startKillTimer;
