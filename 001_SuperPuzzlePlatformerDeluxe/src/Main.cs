@@ -277,6 +277,17 @@ namespace SuperPuzzlePlatformerDeluxe
 
         }
 
+        protected override void OnExiting(object sender, ExitingEventArgs args)
+        {
+            // No Update follows Exit, so a save still pending is written here.
+            if (isSaving)
+            {
+                isSaving = false;
+                Save();
+            }
+            base.OnExiting(sender, args);
+        }
+
         private void Save()
         {
             // Each level table is flattened into three 10-entry string arrays (names, scores,
