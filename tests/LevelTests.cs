@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
@@ -9,6 +10,7 @@ using SuperPuzzlePlatformerDeluxe.testgame.Things;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.Blocks;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.Hud;
 using SuperPuzzlePlatformerDeluxe.testgame.Menus.Highscore;
+using SuperPuzzlePlatformerDeluxe.testgame.Menus.MainMenu;
 using SuperPuzzlePlatformerDeluxe.testgame.Menus.PauseScreen;
 using SuperPuzzlePlatformerDeluxe.testgame.Levels.ChallengeLevels;
 using Xunit;
@@ -113,8 +115,7 @@ namespace Tests
             });
         }
 
-        // J43/J46: keyboard play: the player walks, Escape pauses and unpauses, a broken group
-        // scores count squared times the multiplier and drops coins that fill the combo, and
+        // J43: keyboard play: the player walks, a broken group scores count squared times the multiplier and drops coins that fill the combo, and
         // reaching x2 on level 1 unlocks its first challenge.
         [Fact]
         public void KeyboardMovesThePlayerAndBrokenGroupsScore()
@@ -134,12 +135,6 @@ namespace Tests
                     GameHost.Tick(20);
                     Assert.True(Level.player.x > x);
 
-                    Press(Keys.Escape);
-                    GameHost.Tick(1);
-                    Assert.Equal("PAUSED", Global.GAMESTATE);
-                    Press(Keys.Escape);
-                    GameHost.Tick(1);
-                    Assert.Equal("PLAY", Global.GAMESTATE);
                     Press();
 
                     Block[] group = level.Things["Block"].Cast<Block>().Where(b => b.position.Y == Global.PLAY_AREA_OFFSET_Y + Global.PLAY_AREA_HEIGHT - Global.TILE_WIDTH).Take(3).ToArray();
@@ -171,6 +166,61 @@ namespace Tests
                 {
                     Challenges.challengesUnlocks[0] = challenge;
                 }
+            });
+        }
+
+        private static void Tap(Keys key)
+        {
+            Press(key);
+            GameHost.Tick(1);
+            Press();
+            GameHost.Tick(1);
+        }
+
+        // J46-J49: Escape pauses and stops the play clock; RESUME plays on; OPTIONS steps the SFX
+        // and MUSIC volumes; MAIN MENU saves and goes back to the main menu's character select.
+        [Fact]
+        public void J46_to_J49_PauseStopsTheClockResumesSetsVolumesAndLeavesForTheMainMenu()
+        {
+            GameHost.Run(() =>
+            {
+                Play(1);
+                Tap(Keys.Escape);
+                Assert.Equal("PAUSED", Global.GAMESTATE);
+                float played = Global.currentPlayTime;
+                GameHost.Tick(60);
+                Assert.Equal(played, Global.currentPlayTime);
+
+                Tap(Keys.Enter);
+                Assert.Equal("PLAY", Global.GAMESTATE);
+                GameHost.Tick(10);
+                Assert.True(Global.currentPlayTime > played);
+
+                Tap(Keys.Escape);
+                GameHost.Tick(60);
+                Tap(Keys.Down);
+                Tap(Keys.Enter);
+                GameHost.Tick(60);
+                Global.sfxVolume = 0.5f;
+                Global.volumeMusic = 0.5f;
+                Tap(Keys.Up);
+                Tap(Keys.Right);
+                Assert.Equal(0.6f, Global.sfxVolume, 3);
+                Tap(Keys.Down);
+                Tap(Keys.Left);
+                Assert.Equal(0.4f, Global.volumeMusic, 3);
+                Assert.Equal("PAUSED", Global.GAMESTATE);
+
+                Tap(Keys.Back);
+                GameHost.Tick(60);
+                Tap(Keys.Down);
+                Tap(Keys.Enter);
+                for (int i = 0; i < 300 && !(Main.level is MainMenuScreen); i++)
+                    GameHost.Tick(1);
+                Assert.IsType<MainMenuScreen>(Main.level);
+                Assert.Equal("IN", MainMenuScreen.characterSelect.state);
+                GameHost.Frames(1);
+                Assert.Contains("<musicVolume>0.4</musicVolume>", File.ReadAllText(GameHost.SaveFolder + "savegame.sav"));
             });
         }
 
@@ -295,7 +345,8 @@ namespace Tests
         }
 
         // J45, J50-J52, J54: dying ends the run on the highscore screen with the run's score in the
-        // level's table; Confirm after the name replays the level.
+        // level's table; the letters typed, cut to 8, become that row's name, which the save
+        // holds; Confirm after the name replays the level.
         [Fact]
         public void DeathLeadsToTheHighscoreScreenAndReplay()
         {
@@ -328,7 +379,9 @@ namespace Tests
                 GameHost.Tick(60);
                 GameHost.Frames(2);
                 Assert.True(Global.levelUnlocks[1]);
-                Assert.Contains(Enumerable.Range(0, 10), r => Highscores.level1[r, 1] == "4321");
+                int row = Enumerable.Range(0, 10).Single(r => Highscores.level1[r, 1] == "4321");
+                foreach (Keys letter in new[] { Keys.A, Keys.B, Keys.C, Keys.D, Keys.E, Keys.F, Keys.G, Keys.H, Keys.I })
+                    Tap(letter);
 
                 for (int i = 0; i < 3 && !(Main.level is Level1); i++)
                 {
@@ -338,6 +391,11 @@ namespace Tests
                     GameHost.Tick(60 * 3);
                 }
                 Assert.IsType<Level1>(Main.level);
+                Assert.Equal("ABCDEFGH", Highscores.level1[row, 0]);
+                GameHost.Frames(1);
+                string save = File.ReadAllText(GameHost.SaveFolder + "savegame.sav");
+                int names = save.IndexOf("<level1Names>");
+                Assert.Contains("<string>ABCDEFGH</string>", save.Substring(names, save.IndexOf("</level1Names>") - names));
             });
         }
     }

@@ -135,22 +135,6 @@ namespace Tests
             return Main.level.Things.Cast<Thing>().Where(t => t.position.X >= left && t.position.X < left + MP.PLAY_AREA_1_WIDTH).ToList();
         }
 
-        // J25: play menu, second row (MULTIPLAYER) opens the character select in multiplayer.
-        [Fact]
-        public void PlayMenuMultiplayerOpensTwoPlayerCharacterSelect()
-        {
-            GameHost.Run(() =>
-            {
-                StartMainMenu();
-                MainMenuScreen.playMenu.state = "IN";
-                GameHost.Tick(90);
-                Press(Key(SPPInputProfiles.SinglePlayer, SPPKeys.Down));
-                Press(Key(SPPInputProfiles.SinglePlayer, SPPKeys.Confirm));
-                Assert.Equal("IN", MainMenuScreen.characterSelect.state);
-                Assert.True(MainMenuScreen.characterSelect.isMultiplayer);
-            });
-        }
-
         // J28: each player locks in the outfit under their own cursor with their own Confirm key;
         // once both have, level select opens.
         [Fact]

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using Microsoft.Xna.Framework;
@@ -29,11 +31,6 @@ namespace Tests
             SPPInput.keyStatePrev = SPPInput.keyState;
             SPPInput.keyState = new KeyboardState();
             GameHost.Tick(framesAfter);
-        }
-
-        static Keys ConfirmKey(SPPInputProfiles profile)
-        {
-            return (Keys)SPPInput.mappings[profile].First(d => d.deviceID == "Keyboard").GetMapping(SPPKeys.Confirm, profile);
         }
 
         static object Field(object owner, string name)
@@ -239,29 +236,80 @@ namespace Tests
         }
 
         /// <summary>
-        /// J28: in multiplayer each player confirms on their own keys; level select opens only
-        /// once both have.
+        /// J22: EXIT asks for a save and closes the game in the same frame; what changed since the
+        /// last save is written as the game exits, with no Update after it.
         /// </summary>
         [Fact]
-        public void J28_LevelSelectOpensWhenBothPlayersConfirm()
+        public void J22_ExitWritesWhatChangedBeforeTheGameCloses()
+        {
+            GameHost.Run(() =>
+            {
+                OpenMainMenu();
+                Press(Keys.Enter, 60);
+                SetField(MainMenuScreen.mainMenu, "currentSelection", 3);
+                Global.totalDeaths = 42;
+
+                // Enter down on the keyboard as SDL reports it, for one whole frame of the game.
+                List<Keys> keys = (List<Keys>)typeof(Keyboard).GetField("_keys", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                keys.Add(Keys.Enter);
+                GameHost.Frames(1);
+                keys.Remove(Keys.Enter);
+
+                Assert.Contains("<totalDeaths>42</totalDeaths>", File.ReadAllText(GameHost.SaveFolder + "savegame.sav"));
+            });
+        }
+
+        /// <summary>
+        /// J97-J101, J104: in OPTIONS, Right and Left step the SFX and MUSIC volumes by a tenth and
+        /// stop at 1 and 0; FULLSCREEN, RUMBLE and BLAST PROCESSING toggle; Cancel goes back to the
+        /// main menu and saves the volumes.
+        /// </summary>
+        [Fact]
+        public void J97_to_J101_J104_OptionsChangeTheSettingsAndCancelSavesThem()
         {
             GameHost.Run(() =>
             {
                 OpenMainMenu();
                 MainMenuScreen.title.state = "OUT";
-                MainMenuScreen.characterSelect.isMultiplayer = true;
-                MainMenuScreen.characterSelect.state = "IN";
-                GameHost.Tick(60);
-                CharacterSelectScreen.currentSelection = 1;
-                CharacterSelectScreen.currentSelectionPlayerTwo = 1;
+                MainMenuScreen.optionsMenu.state = "IN";
+                GameHost.Tick(90);
 
-                Press(ConfirmKey(SPPInputProfiles.MPPlayer1), 2);
-                Assert.Equal("IN", MainMenuScreen.characterSelect.state);
-                Press(ConfirmKey(SPPInputProfiles.MPPlayer2), 2);
-                Assert.Equal("OUT", MainMenuScreen.characterSelect.state);
-                Assert.Equal("IN", MainMenuScreen.levelSelect.state);
-                Assert.Equal(Player.playerTypes.Cape, Global.currentPlayerTwoType);
-                MainMenuScreen.characterSelect.isMultiplayer = false;
+                Global.sfxVolume = 0.9f;
+                Global.volumeMusic = 0.1f;
+                Press(Keys.Right);
+                Assert.Equal(1f, Global.sfxVolume, 3);
+                Press(Keys.Right);
+                Assert.Equal(1f, Global.sfxVolume);
+                Press(Keys.Down);
+                Press(Keys.Left);
+                Assert.Equal(0f, Global.volumeMusic, 3);
+                Global.volumeMusic = 0;
+                Press(Keys.Left);
+                Assert.Equal(0f, Global.volumeMusic);
+                Press(Keys.Right);
+                Assert.Equal(0.1f, Global.volumeMusic, 3);
+
+                Press(Keys.Down);
+                Press(Keys.Enter);
+                Assert.True(Main.isFullscreen);
+                Press(Keys.Left);
+                Assert.False(Main.isFullscreen);
+                bool rumble = Global.enableRumble, blast = Global.effectsQuality;
+                Press(Keys.Down);
+                Press(Keys.Enter);
+                Assert.Equal(!rumble, Global.enableRumble);
+                Press(Keys.Down);
+                Press(Keys.Right);
+                Assert.Equal(!blast, Global.effectsQuality);
+
+                Press(Keys.Back);
+                Assert.Equal("IN", MainMenuScreen.mainMenu.state);
+                Assert.Equal("IN", MainMenuScreen.title.state);
+                Assert.Equal("OUT", MainMenuScreen.optionsMenu.state);
+                GameHost.Frames(1);
+                string save = File.ReadAllText(GameHost.SaveFolder + "savegame.sav");
+                Assert.Contains("<sfxVolume>1</sfxVolume>", save);
+                Assert.Contains("<musicVolume>0.1</musicVolume>", save);
             });
         }
 

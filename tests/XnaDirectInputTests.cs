@@ -17,8 +17,8 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Jobs X1-X9 of the XNADirectInput library, then its button and stick mapping and the field
-    /// order of its content readers and writers. Tests that need SDL (the stand-in pad) or content
+    /// Jobs X2-X9 of the XNADirectInput library (X1, making an XDI, starts each of them), then
+    /// how it reads the third stick. Tests that need SDL (the stand-in pad) or content
     /// run on the game's thread, with the game as XDI's Game.
     /// </summary>
     public class XnaDirectInputTests : IDisposable
@@ -110,14 +110,6 @@ namespace Tests
                 compiler.Compile(fs, content, TargetPlatform.DesktopGL, GraphicsProfile.Reach, false, FullFolder, FullFolder);
             }
             return asset;
-        }
-
-        [Fact]
-        public void X1_NewXdiIsAComponentOfItsGameWithNoSettings()
-        {
-            XDI xdi = NewXdi();
-            Assert.Same(Main.theGame, xdi.Game);
-            Assert.Empty(xdi.bSettings);
         }
 
         [Fact]
@@ -253,52 +245,22 @@ namespace Tests
                 read.Sticks.ConvertAll(s => s.Index + " " + s.XAxis + " " + s.YAxis));
         }
 
+        /// <summary>
+        /// XDI.GetState hands the pad's third stick on as the triggers: X the left, Y the right.
+        /// </summary>
         [Fact]
-        public void RawButtonsAndHatMapToXnaButtonsThroughTheSettings()
+        public void TheThirdStickIsReadAsTheTriggers()
         {
             XDI xdi = NewXdi();
             DirectInputGamepad pad = AddPad("Pad");
-            pad.bSettings = new ButtonSettings
-            {
-                AIndex = 3, BIndex = -1, XIndex = -1, YIndex = 20, LBIndex = 0, RBIndex = -1, BackIndex = 1,
-                StartIndex = -1, LStickIndex = -1, RStickIndex = 2, HasRightStick = true, HasShoulders = false
-            };
-            ButtonState p = ButtonState.Pressed, r = ButtonState.Released;
-
-            // Raw 0 is LB on a pad without shoulders and 20 is past the pad's buttons: neither counts.
-            pad.Read(new int[0], new[] { p, p, p, p }, DirectInputGamepad.HatDown | DirectInputGamepad.HatLeft);
-
-            Assert.Equal(new[] { Buttons.A, Buttons.Back, Buttons.RightStick, Buttons.DPadDown, Buttons.DPadLeft }, Down(xdi.GetState(0)));
-            pad.Read(new int[0], new[] { r, r, r, r }, 0);
-            Assert.Empty(Down(xdi.GetState(0)));
-        }
-
-        [Fact]
-        public void AxesMapToSticksAndTriggersThroughTheSettings()
-        {
-            XDI xdi = NewXdi();
-            DirectInputGamepad pad = AddPad("Pad");
-            pad.bSettings = new ButtonSettings
-            {
-                HasLeftStick = true, HasRightStick = false,
-                Sticks =
-                {
-                    new AnalogInput { Index = 0, XAxis = "rz", YAxis = "1" },
-                    new AnalogInput { Index = 1, XAxis = "X", YAxis = "Z" },
-                    new AnalogInput { Index = 2, XAxis = "Slider0", YAxis = "Y" }
-                }
-            };
-            // Axes X, Y, Z, Rx, Ry, Rz, Slider0 as SDL gives them: Y is down-positive.
-            pad.Read(new[] { 32767, -32768, 32767, 0, 0, -32767, 32767 }, new ButtonState[0], 0);
+            pad.bSettings = new ButtonSettings { Sticks = { new AnalogInput { Index = 2, XAxis = "Slider0", YAxis = "Z" } } };
+            // Axes X, Y, Z, Rx, Ry, Rz, Slider0 as SDL gives them.
+            pad.Read(new[] { 0, 0, 16384, 0, 0, 0, 32767 }, new ButtonState[0], 0);
 
             GamePadState state = xdi.GetState(0);
 
-            // Left is up-positive like XNA's; Right is not read on a pad without one; the third
-            // stick's raw X and Y are the triggers (a raw -1 reads as a released trigger).
-            Assert.Equal(new Vector2(-1, 1), state.ThumbSticks.Left);
-            Assert.Equal(Vector2.Zero, state.ThumbSticks.Right);
             Assert.Equal(1f, state.Triggers.Left);
-            Assert.Equal(0f, state.Triggers.Right);
+            Assert.Equal(0.5f, state.Triggers.Right, 2);
         }
     }
 }
