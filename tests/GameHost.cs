@@ -95,11 +95,11 @@ namespace Tests
 
         /// <summary>
         /// Steps the current level as Main.Update does while the window is active: one update and
-        /// one fixed step of 1/60 s per frame, with input left as the test set it.
+        /// one fixed step of 1/fps s per frame, with input left as the test set it.
         /// </summary>
-        public static void Tick(int frames)
+        public static void Tick(int frames, int fps = 60)
         {
-            TimeSpan step = TimeSpan.FromTicks(TimeSpan.TicksPerSecond / 60);
+            TimeSpan step = TimeSpan.FromTicks(TimeSpan.TicksPerSecond / fps);
             for (int i = 0; i < frames; i++)
             {
                 elapsed += step;

@@ -9,6 +9,7 @@ using SuperPuzzlePlatformerDeluxe.testgame;
 using SuperPuzzlePlatformerDeluxe.testgame.Things;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.Blocks;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.Hud;
+using SuperPuzzlePlatformerDeluxe.testgame.Things.effects;
 using SuperPuzzlePlatformerDeluxe.testgame.Menus.Highscore;
 using SuperPuzzlePlatformerDeluxe.testgame.Menus.MainMenu;
 using SuperPuzzlePlatformerDeluxe.testgame.Menus.PauseScreen;
@@ -344,8 +345,8 @@ namespace Tests
             });
         }
 
-        // J45, J50-J52, J54: dying ends the run on the highscore screen with the run's score in the
-        // level's table; the letters typed, cut to 8, become that row's name, which the save
+        // J45, J50-J52, J54: dying ends the run on the highscore screen, which draws its boards,
+        // with the run's score in the level's table; the letters typed, cut to 8, become that row's name, which the save
         // holds; Confirm after the name replays the level.
         [Fact]
         public void DeathLeadsToTheHighscoreScreenAndReplay()
@@ -358,9 +359,14 @@ namespace Tests
                 int deaths = Global.totalDeaths;
                 Level.player.isInvinsible = 0;
                 Level.player.Dying();
-                for (int i = 0; i < 600 && !(Main.level is HighscoreScreen); i++)
+                for (int i = 0; i < 600 && !Main.level.Things.Cast<Thing>().Any(t => t is Transition); i++)
                 {
                     GameHost.Tick(1);
+                }
+                // The hand-over at the seven frames a second software rendering can fall to.
+                for (int i = 0; i < 100 && !(Main.level is HighscoreScreen); i++)
+                {
+                    GameHost.Tick(1, 7);
                 }
                 Assert.IsType<HighscoreScreen>(Main.level);
                 Assert.Equal(deaths + 1, Global.totalDeaths);
@@ -378,6 +384,7 @@ namespace Tests
                 }
                 GameHost.Tick(60);
                 GameHost.Frames(2);
+                Assert.Contains(screen.highscoreDisplay, Main.level.GetLayer("MENU").Cast<Thing>());
                 Assert.True(Global.levelUnlocks[1]);
                 int row = Enumerable.Range(0, 10).Single(r => Highscores.level1[r, 1] == "4321");
                 foreach (Keys letter in new[] { Keys.A, Keys.B, Keys.C, Keys.D, Keys.E, Keys.F, Keys.G, Keys.H, Keys.I })

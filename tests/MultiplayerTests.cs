@@ -92,12 +92,12 @@ namespace Tests
         /// <summary>
         /// Ticks (and draws: the wipes add what follows from Draw) until pred holds.
         /// </summary>
-        private static void RunUntil(Func<bool> pred, bool tick = true, bool draw = true, int maxFrames = 1500)
+        private static void RunUntil(Func<bool> pred, bool tick = true, bool draw = true, int maxFrames = 1500, int fps = 60)
         {
             for (int i = 0; i < maxFrames && !pred(); i++)
             {
                 if (tick)
-                    GameHost.Tick(1);
+                    GameHost.Tick(1, fps);
                 if (draw)
                     GameHost.Frames(1);
             }
@@ -243,7 +243,8 @@ namespace Tests
         }
 
         // J96: player one dies; the wipe gives the round to player two, whose win is counted, and
-        // the results screen opens; Cancel there goes back to the menu with character select open.
+        // the results screen opens and draws its display, also when its hand-over runs at the seven
+        // frames a second software rendering can fall to; Cancel there goes back to the menu with character select open.
         [Fact]
         public void DeathEndsTheRoundAndResultsReturnToTheMenu()
         {
@@ -252,10 +253,13 @@ namespace Tests
                 StartArena(1);
                 int wins = MP.player2Wins;
                 Level.playerOne.Dying();
-                RunUntil(() => Main.level is MultiplayerEndScreen);
+                RunUntil(() => Main.level.Things.Cast<Thing>().Any(t => t is SuperPuzzlePlatformerDeluxe.testgame.Things.effects.Transition));
+                RunUntil(() => Main.level is MultiplayerEndScreen, draw: false, fps: 7);
                 Assert.Equal(2, MP.winner);
                 Assert.Equal(wins + 1, MP.player2Wins);
-                RunUntil(() => Main.level.Things.Cast<Thing>().Any(t => t is MultiplayerEndDisplay));
+                RunUntil(() => Main.level.Things.Cast<Thing>().Any(t => t is MultiplayerEndDisplay), draw: false, fps: 7);
+                GameHost.Frames(1);
+                Assert.Single(Main.level.GetLayer("MENU").Cast<Thing>(), t => t is MultiplayerEndDisplay);
                 GameHost.Tick(30);
                 Press(Key(SPPInputProfiles.SinglePlayer, SPPKeys.Cancel));
                 RunUntil(() => Main.level is MainMenuScreen);

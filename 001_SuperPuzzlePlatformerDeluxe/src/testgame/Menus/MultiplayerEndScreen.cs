@@ -19,10 +19,9 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus
         public MultiplayerEndScreen()
             : base()
         {
-            // The end display appears 2000 ms after construction; the handler disables and stops
-            // the timer so it is added only once.
+            // The end display appears 2000 ms after Init, once this is the level whose layers it
+            // joins; the handler disables and stops the timer so it is added only once.
             wait.Interval = 2000d;
-            wait.Enabled = true;
             wait.Elapsed += new TickEventHandler(timer);
         }
 
@@ -72,6 +71,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus
         public override void Init()
         {
             base.Init();
+            wait.Enabled = true;
 
             // Progress is saved before the highscore music and background start.
             Main.SaveGame();

@@ -31,8 +31,8 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.Highscore
 
         public HighscoreScreen() : base()
         {
+            // Heartbeat starts the wait once this is the level whose layers the boards join.
             wait.Interval = 2000;
-            wait.Enabled = true;
             wait.Elapsed += new TickEventHandler(timer);
         }
 
