@@ -244,7 +244,8 @@ namespace Tests
 
         // J96: player one dies; the wipe gives the round to player two, whose win is counted, and
         // the results screen opens and draws its display, also when its hand-over runs at the seven
-        // frames a second software rendering can fall to; Cancel there goes back to the menu with character select open.
+        // frames a second software rendering can fall to; Cancel there goes back to the menu with
+        // character select open.
         [Fact]
         public void DeathEndsTheRoundAndResultsReturnToTheMenu()
         {
