@@ -116,8 +116,9 @@ namespace Tests
             });
         }
 
-        // J43: keyboard play: the player walks, a broken group scores count squared times the multiplier and drops coins that fill the combo, and
-        // reaching x2 on level 1 unlocks its first challenge.
+        // J43: keyboard play: the player walks, a broken group scores count squared times the
+        // multiplier and drops coins that fill the combo, and reaching x2 on level 1 unlocks its
+        // first challenge.
         [Fact]
         public void KeyboardMovesThePlayerAndBrokenGroupsScore()
         {
@@ -346,8 +347,8 @@ namespace Tests
         }
 
         // J45, J50-J52, J54: dying ends the run on the highscore screen, which draws its boards,
-        // with the run's score in the level's table; the letters typed, cut to 8, become that row's name, which the save
-        // holds; Confirm after the name replays the level.
+        // with the run's score in the level's table; the letters typed, cut to 8, become that
+        // row's name, which the save holds; Confirm after the name replays the level.
         [Fact]
         public void DeathLeadsToTheHighscoreScreenAndReplay()
         {

@@ -282,8 +282,7 @@ namespace Tests
                 Assert.Equal(1f, Global.sfxVolume);
                 Press(Keys.Down);
                 Press(Keys.Left);
-                Assert.Equal(0f, Global.volumeMusic, 3);
-                Global.volumeMusic = 0;
+                Assert.Equal(0f, Global.volumeMusic);
                 Press(Keys.Left);
                 Assert.Equal(0f, Global.volumeMusic);
                 Press(Keys.Right);
