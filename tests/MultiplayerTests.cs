@@ -136,7 +136,7 @@ namespace Tests
         }
 
         // J28: each player locks in the outfit under their own cursor with their own Confirm key;
-        // once both have, level select opens.
+        // once both have, level select opens. Player two's random tile rolls an unlocked outfit.
         [Fact]
         public void BothPlayersConfirmTheirOutfitsThenLevelSelectOpens()
         {
@@ -146,9 +146,10 @@ namespace Tests
                 MainMenuScreen.characterSelect.isMultiplayer = true;
                 MainMenuScreen.characterSelect.state = "IN";
                 CharacterSelectScreen.currentSelection = 1;
+                CharacterSelectScreen.currentSelectionPlayerTwo = 10;
                 GameHost.Tick(90);
                 Global.currentPlayerType = Player.playerTypes.Astro;
-                Global.currentPlayerTwoType = Player.playerTypes.Astro;
+                Global.currentPlayerTwoType = Player.playerTypes.Ninja;
 
                 Press(Key(SPPInputProfiles.MPPlayer1, SPPKeys.Confirm));
                 Assert.Equal("OUT", MainMenuScreen.multiplayerOptionsMenu.state);
@@ -156,7 +157,8 @@ namespace Tests
                 Press(Key(SPPInputProfiles.MPPlayer2, SPPKeys.Confirm));
                 Assert.Equal("IN", MainMenuScreen.levelSelect.state);
                 Assert.Equal(Player.playerTypes.Cape, Global.currentPlayerType);
-                Assert.Equal(Player.playerTypes.Cape, Global.currentPlayerTwoType);
+                // A fresh save unlocks slots 1 and 9.
+                Assert.Contains(Global.currentPlayerTwoType, new[] { Player.playerTypes.Cape, Player.playerTypes.Astro });
             });
         }
 

@@ -295,8 +295,9 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
                                     playerOneSelected = true;
                                     selector.select();
 
-                                    // Slot 10 matches none of these branches, so confirming random
-                                    // in multiplayer leaves currentPlayerType unchanged.
+                                    // Slot 10 is first replaced by a rolled slot, which the chain
+                                    // below then maps to a type.
+                                    if (currentSelection == 10) { currentSelection = RollRandomSlot(); }
                                     if (currentSelection == 1) { Global.currentPlayerType = Player.playerTypes.Cape; }
                                     else if (currentSelection == 2) { Global.currentPlayerType = Player.playerTypes.Ninja; }
                                     else if (currentSelection == 3) { Global.currentPlayerType = Player.playerTypes.Jumpjet; }
@@ -331,8 +332,8 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
                     // when confirming.
                     if (SPPInput.CheckPressed(SPPKeys.Confirm, SPPInputProfiles.MPPlayer2))
                     {
-                        // Player two can confirm slot 10, but no branch below maps 10 to a type.
-                        // currentPlayerTwoType keeps whatever it held before.
+                        // Player two can confirm slot 10. It is replaced by a rolled slot before
+                        // the chain below maps it to a type.
                         if (currentSelectionPlayerTwo == 10 || Global.characterUnlocks[currentSelectionPlayerTwo - 1] == true)
                         {
                             if (currentSelectionPlayerTwo != 9 || Global.AstroCharUnlocked == true)
@@ -344,6 +345,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
                                     playerTwoSelected = true;
                                     selector2.select();
 
+                                    if (currentSelectionPlayerTwo == 10) { currentSelectionPlayerTwo = RollRandomSlot(); }
                                     if (currentSelectionPlayerTwo == 1) { Global.currentPlayerTwoType = Player.playerTypes.Cape; }
                                     else if (currentSelectionPlayerTwo == 2) { Global.currentPlayerTwoType = Player.playerTypes.Ninja; }
                                     else if (currentSelectionPlayerTwo == 3) { Global.currentPlayerTwoType = Player.playerTypes.Jumpjet; }
@@ -420,6 +422,28 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
         }
 
         int _mpXOffset = 0;
+
+        /// <summary>
+        /// Picks a 1-based slot from the unlocked outfits, the same way as the single player roll.
+        /// </summary>
+        private int RollRandomSlot()
+        {
+            List<int> allPossibles = new List<int>();
+            int index = 0;
+            foreach (bool b in Global.characterUnlocks)
+            {
+                if (b)
+                {
+                    allPossibles.Add(index + 1);
+                }
+                index++;
+            }
+            if (Global.AstroCharUnlocked)
+            {
+                allPossibles.Add(9);
+            }
+            return global::zaltazo.AC.ChooseInt(allPossibles.ToArray());
+        }
 
         private void SelectionUpdate(GameTime gameTime)
         {
