@@ -49,7 +49,10 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Multiplayer
             // and then shrinks.
             if (scale == _scale) _scale = 1;
             if (scale > 3) _scale = 1;
-            scale = MathHelper.Lerp(scale, _scale, 3 * (float)gameTime.ElapsedGameTime.TotalSeconds);
+            float nextScale = MathHelper.Lerp(scale, _scale, 3 * (float)gameTime.ElapsedGameTime.TotalSeconds);
+            // Settle exactly on 1 once easing back makes no further progress.
+            if (nextScale == scale && _scale == 1) nextScale = 1;
+            scale = nextScale;
 
             // exit animation
             if (Global.GAMESTATE == "READY")

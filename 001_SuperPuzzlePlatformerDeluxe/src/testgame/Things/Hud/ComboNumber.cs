@@ -47,7 +47,10 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things.Hud
 
             if (scale == _scale) _scale = 1;
             if (scale > 3) _scale = 1;
-            scale = MathHelper.Lerp(scale, _scale, 3 * (float)gameTime.ElapsedGameTime.TotalSeconds);
+            float nextScale = MathHelper.Lerp(scale, _scale, 3 * (float)gameTime.ElapsedGameTime.TotalSeconds);
+            // Settle exactly on 1 once easing back makes no further progress.
+            if (nextScale == scale && _scale == 1) nextScale = 1;
+            scale = nextScale;
 
             // Slides 128 px up with the HUD in READY, TUTORIAL and TREASURE, and back in PLAY.
             if (Global.GAMESTATE == "READY" || Global.GAMESTATE == "TUTORIAL" || Global.GAMESTATE == "TREASURE")
