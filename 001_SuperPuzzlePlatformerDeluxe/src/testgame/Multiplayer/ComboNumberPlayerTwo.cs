@@ -1,3 +1,4 @@
+using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using SuperPuzzlePlatformerDeluxe.zaltazo;
@@ -67,6 +68,11 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Multiplayer
             }
 
             scale = MathHelper.Lerp(scale, _scale, 3f * (float)gameTime.ElapsedGameTime.TotalSeconds);
+
+            if (_scale == 1f && Math.Abs(scale - 1f) < 0.001f)
+            {
+                scale = 1f;
+            }
 
             if (Global.GAMESTATE == "READY")
             {
