@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using SuperPuzzlePlatformerDeluxe;
@@ -138,6 +139,22 @@ namespace Tests
                     Assert.True(Level.player.x > x);
 
                     Press();
+
+                    // A hit spreads once through a same-coloured square. Here it reaches the block
+                    // beside the hit one through the far corner first, and does not hit it again:
+                    // damage 2 takes that block from 4 to 2 hit points.
+                    Block[] square = level.Things["Block"].Cast<Block>().OrderBy(b => b.position.X).ThenBy(b => b.position.Y).Skip(10).Take(4).ToArray();
+                    foreach (Block b in level.Things["Block"].Cast<Block>())
+                        b.color = "red";
+                    foreach (Block b in square)
+                    {
+                        b.color = "green";
+                        b.currentHP = 1;
+                    }
+                    square[2].currentHP = 4;
+                    square[0].Hit(null, square[0], new List<Block>(), 1, 2);
+                    Assert.Equal(2, square[2].currentHP);
+                    Global.HIT_ARRAY.Clear();
 
                     Block[] group = level.Things["Block"].Cast<Block>().Where(b => b.position.Y == Global.PLAY_AREA_OFFSET_Y + Global.PLAY_AREA_HEIGHT - Global.TILE_WIDTH).Take(3).ToArray();
                     foreach (Block b in group)

@@ -206,6 +206,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
             else if ( !isLanded )
             {
                 position.Y += (float)( speed * gameTime.ElapsedGameTime.TotalSeconds );
+                moveVelocity.Y = (float)( speed * gameTime.ElapsedGameTime.TotalSeconds );
                 if ( position.Y > Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - height + 6 )
                 {
                     // Speed grows only once the block is below the top edge of the play area.
@@ -422,7 +423,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
         public void Hit( Thing b, Block push, List<Block> array, int _hp, int damage )
         {
             bool mustHaveNotHit = true;
-            array.Add( push );
+            array.Add( this );
             this.addToHitArray();
 
             onBlink.Start();

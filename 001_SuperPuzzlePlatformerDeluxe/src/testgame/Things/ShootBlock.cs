@@ -164,6 +164,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
             else if (!isLanded)
             {
                 position.Y += (float)(speed * gameTime.ElapsedGameTime.TotalSeconds);
+                moveVelocity.Y = (float)(speed * gameTime.ElapsedGameTime.TotalSeconds);
                 // Acceleration only applies below the spawn line; above it the block keeps its
                 // starting speed.
                 if (position.Y > Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - height + 6)

@@ -119,6 +119,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
                 if (!isLanded)
                 {
                     position.Y += speed * (float)gameTime.ElapsedGameTime.TotalSeconds;
+                    moveVelocity.Y = speed * (float)gameTime.ElapsedGameTime.TotalSeconds;
                     // Above the play area the block falls at its starting speed; acceleration
                     // begins 6 px lower than the skeleton's threshold, scaled by deltaAccel.
                     if (y > Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - height + 6)
