@@ -53,9 +53,8 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things.Hud
             // Every call starts a new fade-out watcher tied to this word.
             Main.level.addThing(new AdjectiveFadeout(this));
 
-            // The word is added to the current spriteIndex rather than assigned, so this relies on
-            // the index being reset to -1 after the previous word faded out.
-            spriteIndex += word;
+            // Words are numbered from 1, so word 1 shows frame 0; any previous word is replaced.
+            spriteIndex = word - 1;
             aliveTimer = defaultAlivetime;
 
             scaleXY.Y = 0.5f;
@@ -97,7 +96,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things.Hud
 
             if(spriteAlpha < 0.01f)
             {
-                // A spriteIndex of -1 hides the word and gives setWord its base for the next word.
+                // A spriteIndex of -1 hides the word.
                 spriteIndex = -1;
             }
         }
