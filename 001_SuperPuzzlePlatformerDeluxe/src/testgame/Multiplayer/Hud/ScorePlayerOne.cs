@@ -37,7 +37,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Multiplayer.Hud {
 				
 			}
 			
-			this.text = "" + this.scoreApproach;
+			this.text = "" + (long)this.scoreApproach;
 			
 			this.prefix = ""; 
 			for (int i = 0; i < this.prefixLength - this.text.Length; i++) {

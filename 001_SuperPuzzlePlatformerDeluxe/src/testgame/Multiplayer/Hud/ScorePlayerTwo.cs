@@ -32,7 +32,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Multiplayer.Hud
                 // 1; from 0 to 500 the first step is 5. It never counts down.
                 scoreApproach += (float)Math.Ceiling((Multiplayer.PLAYER_TWO_SCORE - scoreApproach) / 100f);
             }
-            text = scoreApproach.ToString();
+            text = ((long)scoreApproach).ToString();
 
             //add 0s
             prefix = "";

@@ -77,7 +77,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things.Hud {
 			
 			// Rebuilt every heartbeat from the current value, so prefix and textB always match
 			// what FixedUpdate left.
-			text = "" + this.scoreApproach;
+			text = "" + (long)this.scoreApproach;
 			
 			prefix = ""; 
 			// Example: with prefixLength 9 and a score of 1234, five zeros are added, giving
