@@ -54,8 +54,8 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings
 
             base.Heartbeat(gameTime);
         
-            // Moves toward lavaLevel + yOffset at 0.05 px per 1/60 s, which is 3 px/s.
-            position.Y = (y + 0.5f < lavaLevel + yOffset) ? y + 0.05f * (float)gameTime.ElapsedGameTime.TotalSeconds * 60f : y - 0.05f * (float)gameTime.ElapsedGameTime.TotalSeconds * 60f;
+            // Moves toward lavaLevel at 0.05 px per 1/60 s, which is 3 px/s.
+            position.Y = (y + 0.5f < lavaLevel) ? y + 0.05f * (float)gameTime.ElapsedGameTime.TotalSeconds * 60f : y - 0.05f * (float)gameTime.ElapsedGameTime.TotalSeconds * 60f;
 
             // The lava stays raised while the current wave is 5 or upTimer has time left; upTimer
             // is in seconds.
