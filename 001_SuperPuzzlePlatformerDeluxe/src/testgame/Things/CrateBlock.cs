@@ -176,7 +176,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
                 checkBlock2.Kill();
                 this.Boom();
             }
-            Things.Weapons.MeleeDamage checkBlock3 = this.checkCollision("Melee", this.position.X, this.position.Y + 1) as Things.Weapons.MeleeDamage;
+            zaltazo.Thing checkBlock3 = this.checkCollision("Melee", this.position.X, this.position.Y + 1);
             if (checkBlock3 != null)
             {
                 Global.HIT_ARRAY = new List<Block>();

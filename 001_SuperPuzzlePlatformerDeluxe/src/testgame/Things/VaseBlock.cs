@@ -26,7 +26,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things {
 		float newY;
 		bool matched = false;
 		Thing cBullet;
-		MeleeDamage cMelee;
+		Thing cMelee;
 		
 		public VaseBlock(int x, int y, int _id = 0) : base(x, y, _id) {
 			type = "Block";
@@ -134,7 +134,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things {
 				cBullet.Kill();
 				Boom();
 			}
-			cMelee = checkCollision("Melee", position.X, position.Y + 1) as MeleeDamage;
+			cMelee = checkCollision("Melee", position.X, position.Y + 1);
 			if(cMelee != null) {
 				Global.HIT_ARRAY = new List<Block>();
 				Multiplayer.Multiplayer.PLAYER_ONE_HIT_ARRAY = new List<Block>();

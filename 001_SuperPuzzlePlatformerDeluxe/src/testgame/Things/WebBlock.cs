@@ -29,7 +29,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things {
         float newY;
         bool matched = false;
         Thing cBullet;
-        MeleeDamage cMelee;
+        Thing cMelee;
 
         public WebBlock(int x, int y, int _id = 0) : base(x, y, _id) {
             type = "Block";
@@ -158,7 +158,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things {
                 Main.level.addThing(new Debris((int)x + 4, (int)y, 190, 23, true));
                 Main.level.addThing(new Debris((int)x + 4, (int)y, 280, 22, true));
             }
-            cMelee = checkCollision("Melee", position.X, position.Y + 1) as MeleeDamage;
+            cMelee = checkCollision("Melee", position.X, position.Y + 1);
             if (cMelee != null) {
                 Global.HIT_ARRAY = new List<Block>();
                 Multiplayer.Multiplayer.PLAYER_ONE_HIT_ARRAY = new List<Block>();
