@@ -267,7 +267,9 @@ namespace Tests
                 Main.level = new QuickTowerDown();
                 NoKeys();
                 GameHost.Tick(60 * 4);
-                Assert.Single(Main.level.Things[""].OfType<FAIL>());
+                FAIL fail = Assert.Single(Main.level.Things[""].OfType<FAIL>());
+                GameHost.Tick(30);
+                Assert.True(fail.visible);
                 WaitFor<ChallengeEndScreen>(60 * 5);
                 GameHost.Tick(60);
                 Press(Keys.Enter);

@@ -70,6 +70,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things.effects
                     }
                     position.Y = MathHelper.Lerp(position.Y, Main.gameHeight / 4, 12 * (float)gameTime.ElapsedGameTime.TotalSeconds);
                     isAnimated = true;
+                    visible = true;
                 }
                 else
                 {
