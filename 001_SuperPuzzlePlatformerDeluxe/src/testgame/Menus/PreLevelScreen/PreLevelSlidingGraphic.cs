@@ -54,7 +54,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.PreLevelScreen
             }
 
 
-            if (position == exitPos)
+            if (Math.Round(x) == Math.Round(exitPos.X) && Math.Round(y) == Math.Round(exitPos.Y))
             {
                 Kill();
             }

@@ -50,8 +50,8 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.PreLevelScreen
                     counter += (float)(1 * (float)gameTime.ElapsedGameTime.TotalSeconds);
             }
 
-            // Exact equality with exitPos is only met if the easing ends exactly on that point.
-            if (position == exitPos)
+            // Rounded like the arrival check, because the easing only approaches exitPos.
+            if (Math.Round(x) == Math.Round(exitPos.X) && Math.Round(y) == Math.Round(exitPos.Y))
             {
                 Kill();
             }

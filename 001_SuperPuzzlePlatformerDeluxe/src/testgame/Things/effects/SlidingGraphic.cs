@@ -70,9 +70,9 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things.effects
                 }
             }
 
-            // Exact equality with exitPos, unlike the rounded check above; removal waits until the
-            // lerp lands exactly on that point.
-            if (position == exitPos)
+            // Rounded comparison with exitPos, like the check above; removal happens once the
+            // lerp is near that point.
+            if (Math.Round(x) == Math.Round(exitPos.X) && Math.Round(y) == Math.Round(exitPos.Y))
             {
                 Kill();
             }
