@@ -13,6 +13,7 @@ using SuperPuzzlePlatformerDeluxe.testgame.Menus.MainMenu;
 using SuperPuzzlePlatformerDeluxe.testgame.Menus.PreLevelScreen;
 using SuperPuzzlePlatformerDeluxe.testgame.Menus.SplashScreen;
 using SuperPuzzlePlatformerDeluxe.testgame.Things.effects;
+using SuperPuzzlePlatformerDeluxe.testgame.Things.effects.Transitions;
 using Xunit;
 
 namespace Tests
@@ -105,7 +106,12 @@ namespace Tests
                 Assert.False(MainMenuScreen.characterSelect.isMultiplayer);
 
                 CharacterSelectScreen.currentSelection = 1;
-                Press(Keys.Enter, 60);
+                // The swipe over the screen ends on its target even at 7 frames a second, where
+                // one step is 128 px.
+                Press(Keys.Enter, 1);
+                GameHost.Tick(30, 7);
+                Assert.Empty(Main.level.Things.OfType<Swipe>());
+                GameHost.Tick(60);
                 Assert.Equal(Player.playerTypes.Cape, Global.currentPlayerType);
                 Assert.Equal("IN", MainMenuScreen.levelSelect.state);
 

@@ -34,28 +34,27 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things.effects.Transitions
         {
             base.Heartbeat(gameTime);
 
-            // Steps are 16 per 60th of a second horizontally and 15 vertically, so a target that
-            // is not on the step grid is overshot and then approached from the other side.
+            // Steps are 16 per 60th of a second horizontally and 15 vertically, clamped so a
+            // target that is not on the step grid is reached rather than overshot.
             if (x < destination.X)
             {
-                x += (16f * (float)gameTime.ElapsedGameTime.TotalSeconds) * 60f;
+                x = Math.Min(x + (16f * (float)gameTime.ElapsedGameTime.TotalSeconds) * 60f, destination.X);
             }
             else if (x > destination.X)
             {
-                x -= (16f * (float)gameTime.ElapsedGameTime.TotalSeconds) * 60f;
+                x = Math.Max(x - (16f * (float)gameTime.ElapsedGameTime.TotalSeconds) * 60f, destination.X);
             }
 
             if (y < destination.Y)
             {
-                y += (15f * (float)gameTime.ElapsedGameTime.TotalSeconds) * 60f;
+                y = Math.Min(y + (15f * (float)gameTime.ElapsedGameTime.TotalSeconds) * 60f, destination.Y);
             }
             else if (y > destination.Y)
             {
-                y -= (15f * (float)gameTime.ElapsedGameTime.TotalSeconds) * 60f;
+                y = Math.Max(y - (15f * (float)gameTime.ElapsedGameTime.TotalSeconds) * 60f, destination.Y);
             }
 
-            // Removal uses Manhattan distance under 8, which exceeds a single 60 fps step in
-            // either axis, so the swipe stops instead of oscillating past the target.
+            // Removal uses Manhattan distance under 8; the clamped steps above always get there.
             if (Math.Abs(destination.X - x) + Math.Abs(destination.Y - y) < 8)
             {
                 Main.level.removeThing(this);
