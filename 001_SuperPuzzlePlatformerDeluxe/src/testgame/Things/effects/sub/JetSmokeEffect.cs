@@ -88,9 +88,9 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things.effects.sub
                 }
             }
 
-            // A puff that starts at scale 0 grows past 0.1 on its first step; removal happens once
-            // shrinking brings it back below 0.1.
-            if (scale < .1)
+            // A puff that starts at scale 0 is still below 0.1 after its first step; removal happens
+            // only once shrinking brings it back below 0.1.
+            if (killTime <= 0 && scale < .1)
             {
                 Main.level.removeThing(this);
             }
