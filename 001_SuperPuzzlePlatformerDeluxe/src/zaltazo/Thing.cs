@@ -383,7 +383,7 @@ namespace SuperPuzzlePlatformerDeluxe.zaltazo
 						return;
 					}
 				}
-				if (animIndex <= Animations[_currentAnim].Count && animIndex >= 0)
+				if (animIndex < Animations[_currentAnim].Count && animIndex >= 0)
 				{
 					spriteIndex = Animations[_currentAnim].ElementAt(animIndex);
 				}
