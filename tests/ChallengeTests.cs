@@ -90,7 +90,7 @@ namespace Tests
                 .GetValue(owner is Type ? null : owner);
         }
 
-        // J55: Confirm on an unlocked entry of either page starts that challenge.
+        // Confirm on an unlocked entry of either page starts that challenge.
         [Theory]
         [InlineData(0, 3, 104, typeof(DrillChallenge))]
         [InlineData(1, 2, 202, typeof(ChallengeTemplate))]
@@ -123,7 +123,7 @@ namespace Tests
             });
         }
 
-        // J56-J73: each regular challenge starts with the survival HUD and drops blocks in play.
+        // Each regular challenge starts with the survival HUD and drops blocks in play.
         [Theory]
         [InlineData(101, typeof(Survival_Spikes))]
         [InlineData(102, typeof(Survival_ShootBlock))]
@@ -165,7 +165,7 @@ namespace Tests
             });
         }
 
-        // J74-J81: each special stage stands its startup blocks, wears its outfit and drops its rows.
+        // Each special stage stands its startup blocks, wears its outfit and drops its rows.
         [Theory]
         [InlineData(200, "factory", Player.playerTypes.Ninja)]
         [InlineData(201, "forest", Player.playerTypes.Cape)]
@@ -222,7 +222,7 @@ namespace Tests
             });
         }
 
-        // J82: lasting the time clears the challenge once, saves it, and back in the menu the
+        // Lasting the time clears the challenge once, saves it, and back in the menu the
         // Steam stand-in gets its achievement.
         [Fact]
         public void ClearingAChallengeMarksSavesAndAchievesIt()
@@ -255,7 +255,7 @@ namespace Tests
             });
         }
 
-        // J83: a goal missed in time adds FAIL and the end screen, whose YES retries the same
+        // A goal missed in time adds FAIL and the end screen, whose YES retries the same
         // challenge; dying in a challenge goes to the same screen.
         [Fact]
         public void FailingOrDyingOffersARetry()
@@ -312,7 +312,7 @@ namespace Tests
             });
         }
 
-        // J84: the boss brings its fists and orbs; once its health is gone it rises, falls, dies,
+        // The boss brings its fists and orbs; once its health is gone it rises, falls, dies,
         // unlocks the skull outfit and ends on the end screen with challenge 17 cleared.
         [Fact]
         public void TheFinalBossEndsOnTheEndScreen()

@@ -124,7 +124,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J12_KeysDriveTheChecksAndPromptsDrawTheBoundKeysImage()
+        public void KeysDriveTheChecksAndPromptsDrawTheBoundKeysImage()
         {
             GameHost.Run(() =>
             {
@@ -152,7 +152,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J14_AGenericJoystickIsPolledIntoTheGamepadBindings()
+        public void AGenericJoystickIsPolledIntoTheGamepadBindings()
         {
             GameHost.Run(() =>
             {
@@ -205,7 +205,7 @@ namespace Tests
         static int lastRumble;
 
         [Fact]
-        public void J14_RumbleReachesPlayerOnesPadWhilePlayerTwoIsStill()
+        public void RumbleReachesPlayerOnesPadWhilePlayerTwoIsStill()
         {
             GameHost.Run(() =>
             {
@@ -241,7 +241,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J03_ResetControlsStartsWithTheDefaults()
+        public void ResetControlsStartsWithTheDefaults()
         {
             GameHost.Run(() =>
             {
@@ -261,7 +261,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J102_AKeyReboundInSetControlsWorksAndSurvivesARestart()
+        public void AKeyReboundInSetControlsWorksAndSurvivesARestart()
         {
             GameHost.Run(() =>
             {

@@ -62,7 +62,7 @@ namespace Tests
             return new GameTime(TimeSpan.Zero, TimeSpan.FromSeconds(s));
         }
 
-        // J32: the common frame every single-player level builds.
+        // The common frame every single-player level builds.
         [Fact]
         public void LevelBuildsPlayerHudBannerPauseAndTwoRows()
         {
@@ -80,7 +80,7 @@ namespace Tests
             });
         }
 
-        // J33-J40: the eight levels as Global.loadCurrentLevel numbers them.
+        // The eight levels as Global.loadCurrentLevel numbers them.
         [Theory]
         [InlineData(1, typeof(Level1))]
         [InlineData(2, typeof(Forest))]
@@ -102,7 +102,7 @@ namespace Tests
             });
         }
 
-        // J41: READY for 2.5 seconds, then BREAK into play.
+        // READY for 2.5 seconds, then BREAK into play.
         [Fact]
         public void ReadyBannerLeadsIntoPlay()
         {
@@ -117,7 +117,7 @@ namespace Tests
             });
         }
 
-        // J43: keyboard play: the player walks, a broken group scores count squared times the
+        // Keyboard play: the player walks, a broken group scores count squared times the
         // multiplier and drops coins that fill the combo, and reaching x2 on level 1 unlocks its
         // first challenge.
         [Fact]
@@ -196,10 +196,10 @@ namespace Tests
             GameHost.Tick(1);
         }
 
-        // J46-J49: Escape pauses and stops the play clock; RESUME plays on; OPTIONS steps the SFX
+        // Escape pauses and stops the play clock; RESUME plays on; OPTIONS steps the SFX
         // and MUSIC volumes; MAIN MENU saves and goes back to the main menu's character select.
         [Fact]
-        public void J46_to_J49_PauseStopsTheClockResumesSetsVolumesAndLeavesForTheMainMenu()
+        public void PauseStopsTheClockResumesSetsVolumesAndLeavesForTheMainMenu()
         {
             GameHost.Run(() =>
             {
@@ -243,7 +243,7 @@ namespace Tests
             });
         }
 
-        // J43: where single blocks fall: one of the eight columns FillRow lays.
+        // Where single blocks fall: one of the eight columns FillRow lays.
         [Fact]
         public void BlocksFallInThePlayAreaColumnsAndStack()
         {
@@ -261,7 +261,7 @@ namespace Tests
             });
         }
 
-        // J43: the wave rules: nothing changes at x1; from x2 a quiet wave 0 of 12 s alternates
+        // The wave rules: nothing changes at x1; from x2 a quiet wave 0 of 12 s alternates
         // with a hazard wave and a row wave of 8 s each; x3 and up may bring the level's wave 5.
         [Fact]
         public void WavesAlternateHazardsAndRowsFromX2()
@@ -295,7 +295,7 @@ namespace Tests
             });
         }
 
-        // J44: the gold block needs x4, a score past the minimum and Beelzeblock beaten; it comes
+        // The gold block needs x4, a score past the minimum and Beelzeblock beaten; it comes
         // once per run and never once the level's special challenge is unlocked.
         [Fact]
         public void GoldBlockConditions()
@@ -341,7 +341,7 @@ namespace Tests
             });
         }
 
-        // J44: a broken treasure block stops play for the TREASURE phase while its coins float,
+        // A broken treasure block stops play for the TREASURE phase while its coins float,
         // then play resumes and the coins can be collected.
         [Fact]
         public void TreasureBlockOpensTheTreasurePhase()
@@ -363,7 +363,7 @@ namespace Tests
             });
         }
 
-        // J45, J50-J52, J54: dying ends the run on the highscore screen, which draws its boards,
+        // Dying ends the run on the highscore screen, which draws its boards,
         // with the run's score in the level's table; the letters typed, cut to 8, become that
         // row's name, which the save holds; Confirm after the name replays the level.
         [Fact]

@@ -135,7 +135,7 @@ namespace Tests
             return Main.level.Things.Cast<Thing>().Where(t => t.position.X >= left && t.position.X < left + MP.PLAY_AREA_1_WIDTH).ToList();
         }
 
-        // J28: each player locks in the outfit under their own cursor with their own Confirm key;
+        // Each player locks in the outfit under their own cursor with their own Confirm key;
         // once both have, level select opens. Player two's random tile rolls an unlocked outfit.
         [Fact]
         public void BothPlayersConfirmTheirOutfitsThenLevelSelectOpens()
@@ -162,7 +162,7 @@ namespace Tests
             });
         }
 
-        // J85: the single-player Special key opens the multiplayer options over the two-player
+        // The single-player Special key opens the multiplayer options over the two-player
         // character select; Right raises the starting rows, Cancel closes it.
         [Fact]
         public void MultiplayerOptionsChangeStartingRows()
@@ -184,7 +184,7 @@ namespace Tests
             });
         }
 
-        // J86: the multiplayer pre-level screen hands on to the arena of Global.currentLevel.
+        // The multiplayer pre-level screen hands on to the arena of Global.currentLevel.
         [Fact]
         public void PreLevelScreenLeadsIntoTheArena()
         {
@@ -197,7 +197,7 @@ namespace Tests
             });
         }
 
-        // J87-J94: each arena starts with both players in their own areas and the starting rows
+        // Each arena starts with both players in their own areas and the starting rows
         // on both sides, and a cleared group of three on player one's side sends that arena's
         // smallest attack into player two's area.
         [Theory]
@@ -228,7 +228,7 @@ namespace Tests
             });
         }
 
-        // J95: player two clears a group of three: it scores 3 x 3 at multiplier 1, the blocks
+        // Player two clears a group of three: it scores 3 x 3 at multiplier 1, the blocks
         // break, and the attack lands in player one's area.
         [Fact]
         public void PlayerTwosClearedGroupScoresAndAttacksPlayerOne()
@@ -244,7 +244,7 @@ namespace Tests
             });
         }
 
-        // J96: player one dies; the wipe gives the round to player two, whose win is counted, and
+        // Player one dies; the wipe gives the round to player two, whose win is counted, and
         // the results screen opens and draws its display, also when its hand-over runs at the seven
         // frames a second software rendering can fall to; Cancel there goes back to the menu with
         // character select open.

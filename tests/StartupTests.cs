@@ -67,7 +67,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J01_J15_J16_SplashCreatesTheMusicPreloadsAndHandsOverToTheMainMenu()
+        public void SplashCreatesTheMusicPreloadsAndHandsOverToTheMainMenu()
         {
             GameHost.Run(() =>
             {
@@ -85,11 +85,11 @@ namespace Tests
         }
 
         /// <summary>
-        /// J17, J19, J24, J27, J29, J31: the title waits for Confirm, then each Confirm opens the
+        /// The title waits for Confirm, then each Confirm opens the
         /// next panel down to the pre-level screen and its title card.
         /// </summary>
         [Fact]
-        public void J17_to_J31_ConfirmWalksFromTheTitleToThePreLevelTitleCard()
+        public void ConfirmWalksFromTheTitleToThePreLevelTitleCard()
         {
             GameHost.Run(() =>
             {
@@ -132,11 +132,11 @@ namespace Tests
         }
 
         /// <summary>
-        /// J27: a slot is picked only when its outfit is unlocked, the Space Suit also needing
+        /// A slot is picked only when its outfit is unlocked, the Space Suit also needing
         /// AstroCharUnlocked; a tile that can't be picked is drawn dark.
         /// </summary>
         [Fact]
-        public void J27_LockedOutfitsAreRefusedAndShownDark()
+        public void LockedOutfitsAreRefusedAndShownDark()
         {
             GameHost.Run(() =>
             {
@@ -167,11 +167,11 @@ namespace Tests
         }
 
         /// <summary>
-        /// J13: a track fades in from silence to the music volume, is silenced while ducked, is
+        /// A track fades in from silence to the music volume, is silenced while ducked, is
         /// paused (not lost) under another track, and fadeMusic stops it.
         /// </summary>
         [Fact]
-        public void J13_MusicFadesInDucksPausesAndFadesOut()
+        public void MusicFadesInDucksPausesAndFadesOut()
         {
             GameHost.Run(() =>
             {
@@ -204,12 +204,12 @@ namespace Tests
         }
 
         /// <summary>
-        /// J20, J21, J25, J26: the other rows of the main and play menus open their panels; a
+        /// The other rows of the main and play menus open their panels; a
         /// multiplayer start without a pad also shows the gamepad hint. The album's times are
         /// written M:SS, or H:MM:SS from an hour up.
         /// </summary>
         [Fact]
-        public void J20_J21_J25_J26_MenuRowsOpenTheirPanels()
+        public void MenuRowsOpenTheirPanels()
         {
             GameHost.Run(() =>
             {
@@ -242,11 +242,11 @@ namespace Tests
         }
 
         /// <summary>
-        /// J22: EXIT asks for a save and closes the game in the same frame; what changed since the
+        /// EXIT asks for a save and closes the game in the same frame; what changed since the
         /// last save is written as the game exits, with no Update after it.
         /// </summary>
         [Fact]
-        public void J22_ExitWritesWhatChangedBeforeTheGameCloses()
+        public void ExitWritesWhatChangedBeforeTheGameCloses()
         {
             GameHost.Run(() =>
             {
@@ -266,12 +266,12 @@ namespace Tests
         }
 
         /// <summary>
-        /// J97-J101, J104: in OPTIONS, Right and Left step the SFX and MUSIC volumes by a tenth and
+        /// In OPTIONS, Right and Left step the SFX and MUSIC volumes by a tenth and
         /// stop at 1 and 0; FULLSCREEN, RUMBLE and BLAST PROCESSING toggle; Cancel goes back to the
         /// main menu and saves the volumes.
         /// </summary>
         [Fact]
-        public void J97_to_J101_J104_OptionsChangeTheSettingsAndCancelSavesThem()
+        public void OptionsChangeTheSettingsAndCancelSavesThem()
         {
             GameHost.Run(() =>
             {
@@ -319,11 +319,11 @@ namespace Tests
         }
 
         /// <summary>
-        /// J18, J29, J30: a locked node ignores Confirm; once level 1 has its 4 gems the next
+        /// A locked node ignores Confirm; once level 1 has its 4 gems the next
         /// level is unlocked, announced once, and starts. Special opens the node's highscores.
         /// </summary>
         [Fact]
-        public void J18_J29_J30_GemsUnlockTheNextLevelWhichIsAnnouncedAndStarts()
+        public void GemsUnlockTheNextLevelWhichIsAnnouncedAndStarts()
         {
             GameHost.Run(() =>
             {
@@ -358,10 +358,10 @@ namespace Tests
         }
 
         /// <summary>
-        /// J02: with -windowed a save that says fullscreen still starts in a window.
+        /// With -windowed a save that says fullscreen still starts in a window.
         /// </summary>
         [Fact]
-        public void J02_WindowedFlagOverridesTheSavedFullscreen()
+        public void WindowedFlagOverridesTheSavedFullscreen()
         {
             GameHost.Run(() =>
             {
@@ -380,11 +380,11 @@ namespace Tests
         }
 
         /// <summary>
-        /// J07, J08: whole frames of the game update and draw the menu; F4 and Alt+Enter toggle
+        /// Whole frames of the game update and draw the menu; F4 and Alt+Enter toggle
         /// fullscreen and back to the 1280x800 window.
         /// </summary>
         [Fact]
-        public void J07_J08_FramesRunAndF4AndAltEnterToggleFullscreen()
+        public void FramesRunAndF4AndAltEnterToggleFullscreen()
         {
             GameHost.Run(() =>
             {

@@ -83,7 +83,7 @@ namespace Tests
             SPPInput.keyState = new KeyboardState(keys);
         }
 
-        // J42: in the single-player level, as the program builds it, every outfit's gear (added
+        // In the single-player level, as the program builds it, every outfit's gear (added
         // by Player.Init) strikes a block beside the player while the fire key is held. The
         // Bomber's bomb goes off after its fuse of about three seconds.
         [Theory]
@@ -126,7 +126,7 @@ namespace Tests
             });
         }
 
-        // J42: the DuelWield's two guns answer different keys and face opposite ways.
+        // The DuelWield's two guns answer different keys and face opposite ways.
         [Fact]
         public void DuelWieldShootsRightOnShootAndLeftOnAltShoot()
         {
@@ -223,7 +223,7 @@ namespace Tests
             });
         }
 
-        // J43: the combo meter shows LevelUp when the multiplier steps up and LevelDown when it
+        // The combo meter shows LevelUp when the multiplier steps up and LevelDown when it
         // falls back, and the HUD's combo number follows the multiplier.
         [Fact]
         public void ComboMeterShowsLevelUpAndLevelDown()
@@ -250,7 +250,7 @@ namespace Tests
             });
         }
 
-        // J43: enemy shots kill the player they touch.
+        // Enemy shots kill the player they touch.
         [Fact]
         public void EnemyShotsKillTheirTarget()
         {
@@ -270,7 +270,7 @@ namespace Tests
             });
         }
 
-        // J43: a LaserBlock's charge line is harmless, its firing beam kills, and it stops at the
+        // A LaserBlock's charge line is harmless, its firing beam kills, and it stops at the
         // first block in its row.
         [Fact]
         public void LaserBlockBeamKillsOnlyWhenFiring()

@@ -17,8 +17,8 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Jobs X2-X9 of the XNADirectInput library (X1, making an XDI, starts each of them), then
-    /// how it reads the third stick. Tests that need SDL (the stand-in pad) or content
+    /// What the XNADirectInput library does, each from a new XDI, then how it reads the third
+    /// stick. Tests that need SDL (the stand-in pad) or content
     /// run on the game's thread, with the game as XDI's Game.
     /// </summary>
     public class XnaDirectInputTests : IDisposable
@@ -113,7 +113,7 @@ namespace Tests
         }
 
         [Fact]
-        public void X2_GetStateReadsANullPadAsIdleAndThrowsPastTheLastPad()
+        public void GetStateReadsANullPadAsIdleAndThrowsPastTheLastPad()
         {
             XDI xdi = NewXdi();
             DirectInputGamepadManager.Gamepads.Add(null);
@@ -122,7 +122,7 @@ namespace Tests
         }
 
         [Fact]
-        public void X3_LoadSettingsReadsEverySettingInAFolderAndSkipsOtherFiles()
+        public void LoadSettingsReadsEverySettingInAFolderAndSkipsOtherFiles()
         {
             string folder = Path.Combine(FullFolder, "settings");
             Directory.CreateDirectory(folder);
@@ -144,7 +144,7 @@ namespace Tests
         }
 
         [Fact]
-        public void X4_LoadGamePadsGivesEachPadTheSettingOfItsName()
+        public void LoadGamePadsGivesEachPadTheSettingOfItsName()
         {
             WithPad((xdi, pad) =>
             {
@@ -159,7 +159,7 @@ namespace Tests
         }
 
         [Fact]
-        public void X5_LoadFromContentAddsOnlyNamesNotYetLoaded()
+        public void LoadFromContentAddsOnlyNamesNotYetLoaded()
         {
             string asset = Compile(new List<ButtonSettings> { new ButtonSettings { Name = "Kept" }, new ButtonSettings { Name = "New" } });
             XDI xdi = NewXdi();
@@ -173,7 +173,7 @@ namespace Tests
         }
 
         [Fact]
-        public void X6_NamesOfPadsAndSettings()
+        public void NamesOfPadsAndSettings()
         {
             XDI xdi = NewXdi();
             AddPad(" Pad One ");
@@ -187,7 +187,7 @@ namespace Tests
         }
 
         [Fact]
-        public void X7_SetSettingsAssignsANamedSettingAndRejectsAnUnknownName()
+        public void SetSettingsAssignsANamedSettingAndRejectsAnUnknownName()
         {
             XDI xdi = NewXdi();
             DirectInputGamepad pad = AddPad("Pad");
@@ -201,7 +201,7 @@ namespace Tests
         }
 
         [Fact]
-        public void X8_UpdateFindsAPlugInItsPressesAndItsUnplug()
+        public void UpdateFindsAPlugInItsPressesAndItsUnplug()
         {
             WithPad((xdi, pad) =>
             {
@@ -223,7 +223,7 @@ namespace Tests
         }
 
         [Fact]
-        public void X9_WritersAndReadersKeepEveryFieldInOrder()
+        public void WritersAndReadersKeepEveryFieldInOrder()
         {
             ButtonSettings written = new ButtonSettings
             {
