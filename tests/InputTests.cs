@@ -142,7 +142,7 @@ namespace Tests
                 SPPInput.mappings[SP][0].mappings[SPPKeys.Confirm] = (int)Keys.W;
                 Assert.Equal(ImagePixel("Menus/InputUI/Keyboard/BlankKey"), PromptPixel(SPPKeys.Confirm));
                 // A generic pad's numbered button is the blank button.
-                SPPInput.gamepads.Add(new CustomGamepad { guid = "Pad" });
+                SPPInput.gamepads.Add(new CustomGamepad { name = "Pad" });
                 SPPInput.gamepads[0].state[(int)GamepadButtons.Button0] = 1;
                 SPPInput.UpdateLastInputDeviceStatus();
                 Assert.Equal(ImagePixel("Menus/InputUI/Gamepad/BlankButton"), PromptPixel(SPPKeys.Confirm));
@@ -317,19 +317,19 @@ namespace Tests
         }
 
         [Fact]
-        public void BuildGamepadStringSetsTheSlotOfEachGamepadButton()
+        public void BuildGamepadStateSetsTheSlotOfEachGamepadButton()
         {
             ButtonState[] buttons = new ButtonState[21];
             buttons[0] = buttons[19] = buttons[20] = ButtonState.Pressed;
-            int[] state = SPPInput.BuildGamepadString(new ExtendedGamePadState(new float[] { -0.8f, 0.8f, -1f, 0.7f, 0, 0, 0, 0.9f }, buttons, 13500));
+            int[] state = SPPInput.BuildGamepadState(new ExtendedGamePadState(new float[] { -0.8f, 0.8f, -1f, 0.7f, 0, 0, 0, 0.9f }, buttons, 13500));
             GamepadButtons[] on = { GamepadButtons.Pov1Down, GamepadButtons.Pov1Right, GamepadButtons.YAxisDown, GamepadButtons.XAxisLeft,
                 GamepadButtons.ZAxisMinus, GamepadButtons.Slider2Plus, GamepadButtons.Button0, GamepadButtons.Button19 };
             Assert.Equal(on.Select(b => (int)b).OrderBy(i => i), Enumerable.Range(0, 40).Where(i => state[i] == 1));
 
             // Up wraps past 0; a centred hat (-1) and half-way axes set nothing.
-            Assert.Equal(new[] { (int)GamepadButtons.Pov1Up }, Enumerable.Range(0, 40).Where(i => SPPInput.BuildGamepadString(new ExtendedGamePadState(new float[0], null, 0))[i] == 1));
-            Assert.Equal(new[] { (int)GamepadButtons.Pov1Up }, Enumerable.Range(0, 40).Where(i => SPPInput.BuildGamepadString(new ExtendedGamePadState(new float[0], null, 35000))[i] == 1));
-            Assert.All(SPPInput.BuildGamepadString(new ExtendedGamePadState(new float[] { 0.5f, -0.5f }, null, -1)), v => Assert.Equal(0, v));
+            Assert.Equal(new[] { (int)GamepadButtons.Pov1Up }, Enumerable.Range(0, 40).Where(i => SPPInput.BuildGamepadState(new ExtendedGamePadState(new float[0], null, 0))[i] == 1));
+            Assert.Equal(new[] { (int)GamepadButtons.Pov1Up }, Enumerable.Range(0, 40).Where(i => SPPInput.BuildGamepadState(new ExtendedGamePadState(new float[0], null, 35000))[i] == 1));
+            Assert.All(SPPInput.BuildGamepadState(new ExtendedGamePadState(new float[] { 0.5f, -0.5f }, null, -1)), v => Assert.Equal(0, v));
         }
 
         [Fact]

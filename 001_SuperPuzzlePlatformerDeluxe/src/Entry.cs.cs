@@ -26,8 +26,7 @@ namespace SuperPuzzlePlatformerDeluxe
             AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler(UnhandledExceptionTrapper);
 
             // A failed init is only logged; the game still starts either way.
-            bool success = SteamAPICLI.Init();
-            if (success)
+            if (SteamAPICLI.Init())
             {
                 SuperPuzzlePlatformerDeluxe.Main.Log("Steam Init Succeeded!");
             }

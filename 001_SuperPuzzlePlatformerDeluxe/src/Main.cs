@@ -84,7 +84,7 @@ namespace SuperPuzzlePlatformerDeluxe
         public int currentFrame = 0;
 
         private int frameCounter;
-        private long elapsedMillis = 0;
+        private long elapsedTicks = 0;
         public int[] frameTimes = new int[1600];
         private TimeSpan elapsedTime = TimeSpan.Zero;
 
@@ -96,9 +96,9 @@ namespace SuperPuzzlePlatformerDeluxe
         private string filename = "savegame.sav";
         /// <summary>
         /// Length of one fixed step in ticks (1/60 s, about 166,667 ticks). It is compared against
-        /// elapsedMillis, which accumulates ticks.
+        /// elapsedTicks, which accumulates ticks.
         /// </summary>
-        private long milis = TimeSpan.FromMilliseconds(1000.0 / 60.0).Ticks;
+        private long fixedStepTicks = TimeSpan.FromMilliseconds(1000.0 / 60.0).Ticks;
 
         SpriteFont defaultFont;
 
@@ -399,24 +399,24 @@ namespace SuperPuzzlePlatformerDeluxe
                 int mapping = SPPInput.GetMapping(key, profile, lastDevice);
                 Texture2D texImg = SPPInput.GetUIImageForDevice(lastDevice.deviceID, mapping);
 
-                bool kb = false;
-                bool joyDir = false;
+                bool keyLabel = false;
+                bool numberedButton = false;
 
                 // Keyboard keys that have a printable character share the image of Keys.A, and the
                 // character is drawn over it in black.
                 if (lastDevice.deviceID == "Keyboard" && SPPInput.keyToChar.ContainsKey((Keys)mapping))
                 {
                     texImg = SPPInput.GetUIImageForDevice(lastDevice.deviceID, (int)Keys.A);
-                    kb = true;
+                    keyLabel = true;
                 }
 
                 // On non-Xbox pads, mappings 20 to 39 share image 21 and are labelled with a
                 // number from mapping - 19. For example, 20 is labelled "1" and 39 is labelled
                 // "20".
-                if (lastDevice.deviceID != "Keyboard" && lastDevice.deviceID != "XBOX" && mapping >= 20 && mapping <= 39)
+                if (lastDevice.deviceID != "Keyboard" && lastDevice.deviceID != "XBOX" && mapping >= (int)GamepadButtons.Button0 && mapping <= (int)GamepadButtons.Button19)
                 {
-                    texImg = SPPInput.GetUIImageForDevice(lastDevice.deviceID, 21);
-                    joyDir = true;
+                    texImg = SPPInput.GetUIImageForDevice(lastDevice.deviceID, (int)GamepadButtons.Unused);
+                    numberedButton = true;
                 }
 
                 Vector2 first = font.MeasureString(strs[0]);
@@ -448,21 +448,21 @@ namespace SuperPuzzlePlatformerDeluxe
                 // The icon is centred on a quarter of the leading text's height. The line's Y is
                 // its top, unlike the no-icon branch, which centres on Y.
                 SPPGraphics.Draw(texImg, new Rectangle((int)(position.X + first.X), (int)Math.Round(position.Y + (first.Y / 4) - (img.Y / 2)), (int)img.X, (int)img.Y), null, Color.White * (color.A / 255f), 0, new Vector2(0, 0), SpriteEffects.None, 0.00005f);
-                if(kb){
-                    // This indexing relies on the keyToChar check above, since kb is only set when
+                if(keyLabel){
+                    // This indexing relies on the keyToChar check above, since keyLabel is only set when
                     // the key exists in the map.
-                    char d = SPPInput.keyToChar[(Keys)mapping];
-                    Vector2 charDims = font.MeasureString(d + "");
+                    char keyChar = SPPInput.keyToChar[(Keys)mapping];
+                    Vector2 charDims = font.MeasureString(keyChar + "");
                     // The label uses a smaller layer depth than the icon (0.00004 against
                     // 0.00005), which keeps the two apart in depth.
-                    SPPGraphics.DrawString(font, d + "", new Vector2(position.X + first.X + img.X / 2f - charDims.X / 2f, position.Y - 4), Color.Black * (color.A / 255f), 0, new Vector2(0f, 0f), new Vector2(1, 1), SpriteEffects.None, 0.00004f);
+                    SPPGraphics.DrawString(font, keyChar + "", new Vector2(position.X + first.X + img.X / 2f - charDims.X / 2f, position.Y - 4), Color.Black * (color.A / 255f), 0, new Vector2(0f, 0f), new Vector2(1, 1), SpriteEffects.None, 0.00004f);
                 }
 
-                if (joyDir)
+                if (numberedButton)
                 {
-                    int toConver = mapping - 20 + 1;
-                    Vector2 asdf = font.MeasureString(Convert.ToString(toConver));
-                    SPPGraphics.DrawString(font, Convert.ToString(toConver), new Vector2(position.X + first.X + img.X / 2f - asdf.X / 2f - .5f, position.Y - 1), Color.White * (color.A / 255f), 0, new Vector2(0f, 0f), new Vector2(1, 1), SpriteEffects.None, 0.00004f);
+                    int buttonNumber = mapping - (int)GamepadButtons.Button0 + 1;
+                    Vector2 numberSize = font.MeasureString(Convert.ToString(buttonNumber));
+                    SPPGraphics.DrawString(font, Convert.ToString(buttonNumber), new Vector2(position.X + first.X + img.X / 2f - numberSize.X / 2f - .5f, position.Y - 1), Color.White * (color.A / 255f), 0, new Vector2(0f, 0f), new Vector2(1, 1), SpriteEffects.None, 0.00004f);
                 }
 
                 if (strs[1] != "")
@@ -653,8 +653,7 @@ namespace SuperPuzzlePlatformerDeluxe
             }
 
             // Store stat changes
-            bool res = SteamAPICLI.StoreStats();
-            doAchievementCheck = res;
+            doAchievementCheck = SteamAPICLI.StoreStats();
         }
 
         /// <summary>
@@ -1262,13 +1261,13 @@ namespace SuperPuzzlePlatformerDeluxe
                 // that runs unless that setting changes.
                 if (!IsFixedTimeStep)
                 {
-                    // ElapsedGameTime is added here in ticks, not milliseconds, to match milis. At
+                    // ElapsedGameTime is added here in ticks, not milliseconds, to match fixedStepTicks. At
                     // 60 Hz one tick is about 166,667 ticks. At most one FixedUpdate runs per
                     // Update. If more than one step of backlog is still left after that, it is
                     // dropped. For example, a 40 ms frame (400,000 ticks) runs one step and leaves
-                    // 233,333, which is more than milis, so the counter resets to 0.
-                    elapsedMillis += gameTime.ElapsedGameTime.Ticks;
-                    if (elapsedMillis >= milis)
+                    // 233,333, which is more than fixedStepTicks, so the counter resets to 0.
+                    elapsedTicks += gameTime.ElapsedGameTime.Ticks;
+                    if (elapsedTicks >= fixedStepTicks)
                     {
                         level.FixedUpdate(gameTime);
                         // These counters drop by one per fixed step, so they decay at 60 per
@@ -1281,10 +1280,10 @@ namespace SuperPuzzlePlatformerDeluxe
                         {
                             Collectable.numPlayed--;
                         }
-                        elapsedMillis -= milis;
-                        if (elapsedMillis > milis)
+                        elapsedTicks -= fixedStepTicks;
+                        if (elapsedTicks > fixedStepTicks)
                         {
-                            elapsedMillis = 0;
+                            elapsedTicks = 0;
                         }
                     }
                 }

@@ -76,29 +76,29 @@ using System; using Microsoft.Xna.Framework; using Microsoft.Xna.Framework.Input
  private void SpawnBlockTimer_PlayerTwo(GameTime gameTime) { if(Multiplayer.PLAYER_TWO_CURRENT_WAVE != -1){ if (Multiplayer.PLAYER_TWO_CURRENT_WAVE == 1) {this.playerTwo_spawnBlockTimer += (float)(1.0 * gameTime.ElapsedGameTime.TotalSeconds * 50.0);} else if(Multiplayer.PLAYER_TWO_CURRENT_WAVE == 5) {this.playerTwo_spawnBlockTimer += (float)(0.25 * gameTime.ElapsedGameTime.TotalSeconds * 80.0);} else if(Multiplayer.PLAYER_TWO_CURRENT_WAVE == 2) {this.playerTwo_spawnBlockTimer += (float)(1.25 * gameTime.ElapsedGameTime.TotalSeconds * 50.0);} else if(Multiplayer.PLAYER_TWO_COMBOMULTIPLIER == 1){this.playerTwo_spawnBlockTimer += (float)(1.6 * gameTime.ElapsedGameTime.TotalSeconds * 50.0);} else if(Multiplayer.PLAYER_TWO_COMBOMULTIPLIER == 2){this.playerTwo_spawnBlockTimer += (float)(2.0 * gameTime.ElapsedGameTime.TotalSeconds * 50.0);} else if(Multiplayer.PLAYER_TWO_COMBOMULTIPLIER == 3){this.playerTwo_spawnBlockTimer += (float)(2.6 * gameTime.ElapsedGameTime.TotalSeconds * 50.0);} else if(Multiplayer.PLAYER_TWO_COMBOMULTIPLIER == 4){this.playerTwo_spawnBlockTimer += (float)(3.4 * gameTime.ElapsedGameTime.TotalSeconds * 50.0);}
   if (this.playerTwo_spawnBlockTimer > this.blockSpawnSpeed) {this.playerTwo_spawnBlockTimer = 0f; this.SpawnBlock_PlayerTwo(gameTime);}} }
  /// <summary>
- /// A single random value in [0,1) picks a tile column. Floor(num * width / tile) * tile snaps it
+ /// A single random value in [0,1) picks a tile column. Floor(rand * width / tile) * tile snaps it
  /// to the grid before the play-area offset is added.
  /// </summary>
- private void SpawnBlock_PlayerOne(GameTime gameTime) {double num = global::zaltazo.AC.RandomDouble();
+ private void SpawnBlock_PlayerOne(GameTime gameTime) {double rand = global::zaltazo.AC.RandomDouble();
   if (Multiplayer.PLAYER_ONE_CURRENT_WAVE == 0) {Things.Block block = new Things.Block(0,0,1);
-   block.position.X = (float)(Math.Floor(num * (double)zaltazo.Global.PLAY_AREA_WIDTH / (double)zaltazo.Global.TILE_WIDTH) * (double)zaltazo.Global.TILE_WIDTH + (double)Multiplayer.PLAY_AREA_1_OFFSET_X) - zaltazo.Global.TILE_WIDTH; block.position.Y = (Multiplayer.PLAY_AREA_1_OFFSET_Y - zaltazo.Global.TILE_WIDTH - 32);this.addThing(block);
-  } else if (Multiplayer.PLAYER_ONE_CURRENT_WAVE == 1) {Things.Drill drill = new Things.Drill(0,0); drill.position.X = (float)(Math.Floor(num * (double)zaltazo.Global.PLAY_AREA_WIDTH / (double)zaltazo.Global.TILE_WIDTH) * (double)zaltazo.Global.TILE_WIDTH + (double)Multiplayer.PLAY_AREA_1_OFFSET_X) - zaltazo.Global.TILE_WIDTH; drill.position.Y = (Multiplayer.PLAY_AREA_1_OFFSET_Y - zaltazo.Global.TILE_WIDTH - 32); this.addThing(drill);
-  } else if (Multiplayer.PLAYER_ONE_CURRENT_WAVE == 2) { double v = Math.Floor((double)((zaltazo.Level.playerOne.position.X-8) / 16f)) * 16.0 + Multiplayer.PLAY_AREA_1_OFFSET_X % 16;
+   block.position.X = (float)(Math.Floor(rand * (double)zaltazo.Global.PLAY_AREA_WIDTH / (double)zaltazo.Global.TILE_WIDTH) * (double)zaltazo.Global.TILE_WIDTH + (double)Multiplayer.PLAY_AREA_1_OFFSET_X) - zaltazo.Global.TILE_WIDTH; block.position.Y = (Multiplayer.PLAY_AREA_1_OFFSET_Y - zaltazo.Global.TILE_WIDTH - 32);this.addThing(block);
+  } else if (Multiplayer.PLAYER_ONE_CURRENT_WAVE == 1) {Things.Drill drill = new Things.Drill(0,0); drill.position.X = (float)(Math.Floor(rand * (double)zaltazo.Global.PLAY_AREA_WIDTH / (double)zaltazo.Global.TILE_WIDTH) * (double)zaltazo.Global.TILE_WIDTH + (double)Multiplayer.PLAY_AREA_1_OFFSET_X) - zaltazo.Global.TILE_WIDTH; drill.position.Y = (Multiplayer.PLAY_AREA_1_OFFSET_Y - zaltazo.Global.TILE_WIDTH - 32); this.addThing(drill);
+  } else if (Multiplayer.PLAYER_ONE_CURRENT_WAVE == 2) { double gap = Math.Floor((double)((zaltazo.Level.playerOne.position.X-8) / 16f)) * 16.0 + Multiplayer.PLAY_AREA_1_OFFSET_X % 16;
    // Columns run from one tile left of the offset across PLAY_AREA_WIDTH, matching the columns
    // FillRow uses.
-   for (int i = Multiplayer.PLAY_AREA_1_OFFSET_X - zaltazo.Global.TILE_WIDTH; i < zaltazo.Global.PLAY_AREA_WIDTH + Multiplayer.PLAY_AREA_1_OFFSET_X - zaltazo.Global.TILE_WIDTH; i += zaltazo.Global.TILE_WIDTH) {if (i != v) {Things.Block block = new Things.Block(0,0,1);block.position.X = i; block.position.Y = (Multiplayer.PLAY_AREA_1_OFFSET_Y - zaltazo.Global.TILE_WIDTH - 32);this.addThing(block);}
-   } } else if (Multiplayer.PLAYER_ONE_CURRENT_WAVE == 3) { BlockPlayerOne b = new BlockPlayerOne(0,0); b.position.X = (float)(Math.Floor(num * (double)zaltazo.Global.PLAY_AREA_WIDTH / (double)zaltazo.Global.TILE_WIDTH) * (double)zaltazo.Global.TILE_WIDTH + (double)Multiplayer.PLAY_AREA_1_OFFSET_X); b.position.Y = (Multiplayer.PLAY_AREA_1_OFFSET_Y - zaltazo.Global.TILE_WIDTH - 32);this.addThing(b);
-  } else if (Multiplayer.PLAYER_ONE_CURRENT_WAVE == 4) { BlockPlayerOne b2 = new BlockPlayerOne(0,0); b2.position.X = (float)(Math.Floor(num * (double)zaltazo.Global.PLAY_AREA_WIDTH / (double)zaltazo.Global.TILE_WIDTH) * (double)zaltazo.Global.TILE_WIDTH + (double)Multiplayer.PLAY_AREA_1_OFFSET_X); b2.position.Y = (Multiplayer.PLAY_AREA_1_OFFSET_Y - zaltazo.Global.TILE_WIDTH - 32);this.addThing(b2);
+   for (int i = Multiplayer.PLAY_AREA_1_OFFSET_X - zaltazo.Global.TILE_WIDTH; i < zaltazo.Global.PLAY_AREA_WIDTH + Multiplayer.PLAY_AREA_1_OFFSET_X - zaltazo.Global.TILE_WIDTH; i += zaltazo.Global.TILE_WIDTH) {if (i != gap) {Things.Block block = new Things.Block(0,0,1);block.position.X = i; block.position.Y = (Multiplayer.PLAY_AREA_1_OFFSET_Y - zaltazo.Global.TILE_WIDTH - 32);this.addThing(block);}
+   } } else if (Multiplayer.PLAYER_ONE_CURRENT_WAVE == 3) { BlockPlayerOne b = new BlockPlayerOne(0,0); b.position.X = (float)(Math.Floor(rand * (double)zaltazo.Global.PLAY_AREA_WIDTH / (double)zaltazo.Global.TILE_WIDTH) * (double)zaltazo.Global.TILE_WIDTH + (double)Multiplayer.PLAY_AREA_1_OFFSET_X); b.position.Y = (Multiplayer.PLAY_AREA_1_OFFSET_Y - zaltazo.Global.TILE_WIDTH - 32);this.addThing(b);
+  } else if (Multiplayer.PLAYER_ONE_CURRENT_WAVE == 4) { BlockPlayerOne b = new BlockPlayerOne(0,0); b.position.X = (float)(Math.Floor(rand * (double)zaltazo.Global.PLAY_AREA_WIDTH / (double)zaltazo.Global.TILE_WIDTH) * (double)zaltazo.Global.TILE_WIDTH + (double)Multiplayer.PLAY_AREA_1_OFFSET_X); b.position.Y = (Multiplayer.PLAY_AREA_1_OFFSET_Y - zaltazo.Global.TILE_WIDTH - 32);this.addThing(b);
   }
  }
- private void SpawnBlock_PlayerTwo(GameTime gameTime) {double num = global::zaltazo.AC.RandomDouble();
+ private void SpawnBlock_PlayerTwo(GameTime gameTime) {double rand = global::zaltazo.AC.RandomDouble();
   if (Multiplayer.PLAYER_TWO_CURRENT_WAVE == 0) {Things.Block block = new Things.Block(0,0,2);
-   block.position.X = (float)(Math.Floor(num * (double)zaltazo.Global.PLAY_AREA_WIDTH / (double)zaltazo.Global.TILE_WIDTH) * (double)zaltazo.Global.TILE_WIDTH + (double)Multiplayer.PLAY_AREA_2_OFFSET_X) - zaltazo.Global.TILE_WIDTH; block.position.Y = (Multiplayer.PLAY_AREA_2_OFFSET_Y - zaltazo.Global.TILE_WIDTH - 32);this.addThing(block);
-  } else if (Multiplayer.PLAYER_TWO_CURRENT_WAVE == 1) { BlockPlayerTwo b = new BlockPlayerTwo(0,0); b.position.X = (float)(Math.Floor(num * (double)zaltazo.Global.PLAY_AREA_WIDTH / (double)zaltazo.Global.TILE_WIDTH) * (double)zaltazo.Global.TILE_WIDTH + (double)Multiplayer.PLAY_AREA_2_OFFSET_X) - zaltazo.Global.TILE_WIDTH; b.position.Y = (Multiplayer.PLAY_AREA_2_OFFSET_Y - zaltazo.Global.TILE_WIDTH - 32); this.addThing(b);
-  } else if (Multiplayer.PLAYER_TWO_CURRENT_WAVE == 2) {double num2 = Math.Floor((double)(zaltazo.Level.playerTwo.position.X / 16f)) * 16.0 + Multiplayer.PLAY_AREA_2_OFFSET_X % 16;
-   for (int i = Multiplayer.PLAY_AREA_2_OFFSET_X - zaltazo.Global.TILE_WIDTH; i < zaltazo.Global.PLAY_AREA_WIDTH + Multiplayer.PLAY_AREA_2_OFFSET_X - zaltazo.Global.TILE_WIDTH; i += zaltazo.Global.TILE_WIDTH) {if (i != num2) {Things.Block block = new Things.Block(0,0,2); block.position.X = i; block.position.Y = (Multiplayer.PLAY_AREA_2_OFFSET_Y - zaltazo.Global.TILE_WIDTH - 32);this.addThing(block);}
-   } } else if (Multiplayer.PLAYER_TWO_CURRENT_WAVE == 3) { BlockPlayerTwo b = new BlockPlayerTwo(0,0); b.position.X = (float)(Math.Floor(num * (double)zaltazo.Global.PLAY_AREA_WIDTH / (double)zaltazo.Global.TILE_WIDTH) * (double)zaltazo.Global.TILE_WIDTH + Multiplayer.PLAY_AREA_2_OFFSET_X); b.position.Y = (Multiplayer.PLAY_AREA_2_OFFSET_Y - zaltazo.Global.TILE_WIDTH - 32); this.addThing(b);
-  } else if (Multiplayer.PLAYER_TWO_CURRENT_WAVE == 4) { BlockPlayerTwo b2 = new BlockPlayerTwo(0,0); b2.position.X = (float)(Math.Floor(num * (double)zaltazo.Global.PLAY_AREA_WIDTH / (double)zaltazo.Global.TILE_WIDTH) * (double)zaltazo.Global.TILE_WIDTH + Multiplayer.PLAY_AREA_2_OFFSET_X); b2.position.Y = (Multiplayer.PLAY_AREA_2_OFFSET_Y - zaltazo.Global.TILE_WIDTH - 32); this.addThing(b2);
+   block.position.X = (float)(Math.Floor(rand * (double)zaltazo.Global.PLAY_AREA_WIDTH / (double)zaltazo.Global.TILE_WIDTH) * (double)zaltazo.Global.TILE_WIDTH + (double)Multiplayer.PLAY_AREA_2_OFFSET_X) - zaltazo.Global.TILE_WIDTH; block.position.Y = (Multiplayer.PLAY_AREA_2_OFFSET_Y - zaltazo.Global.TILE_WIDTH - 32);this.addThing(block);
+  } else if (Multiplayer.PLAYER_TWO_CURRENT_WAVE == 1) { BlockPlayerTwo b = new BlockPlayerTwo(0,0); b.position.X = (float)(Math.Floor(rand * (double)zaltazo.Global.PLAY_AREA_WIDTH / (double)zaltazo.Global.TILE_WIDTH) * (double)zaltazo.Global.TILE_WIDTH + (double)Multiplayer.PLAY_AREA_2_OFFSET_X) - zaltazo.Global.TILE_WIDTH; b.position.Y = (Multiplayer.PLAY_AREA_2_OFFSET_Y - zaltazo.Global.TILE_WIDTH - 32); this.addThing(b);
+  } else if (Multiplayer.PLAYER_TWO_CURRENT_WAVE == 2) {double gap = Math.Floor((double)(zaltazo.Level.playerTwo.position.X / 16f)) * 16.0 + Multiplayer.PLAY_AREA_2_OFFSET_X % 16;
+   for (int i = Multiplayer.PLAY_AREA_2_OFFSET_X - zaltazo.Global.TILE_WIDTH; i < zaltazo.Global.PLAY_AREA_WIDTH + Multiplayer.PLAY_AREA_2_OFFSET_X - zaltazo.Global.TILE_WIDTH; i += zaltazo.Global.TILE_WIDTH) {if (i != gap) {Things.Block block = new Things.Block(0,0,2); block.position.X = i; block.position.Y = (Multiplayer.PLAY_AREA_2_OFFSET_Y - zaltazo.Global.TILE_WIDTH - 32);this.addThing(block);}
+   } } else if (Multiplayer.PLAYER_TWO_CURRENT_WAVE == 3) { BlockPlayerTwo b = new BlockPlayerTwo(0,0); b.position.X = (float)(Math.Floor(rand * (double)zaltazo.Global.PLAY_AREA_WIDTH / (double)zaltazo.Global.TILE_WIDTH) * (double)zaltazo.Global.TILE_WIDTH + Multiplayer.PLAY_AREA_2_OFFSET_X); b.position.Y = (Multiplayer.PLAY_AREA_2_OFFSET_Y - zaltazo.Global.TILE_WIDTH - 32); this.addThing(b);
+  } else if (Multiplayer.PLAYER_TWO_CURRENT_WAVE == 4) { BlockPlayerTwo b = new BlockPlayerTwo(0,0); b.position.X = (float)(Math.Floor(rand * (double)zaltazo.Global.PLAY_AREA_WIDTH / (double)zaltazo.Global.TILE_WIDTH) * (double)zaltazo.Global.TILE_WIDTH + Multiplayer.PLAY_AREA_2_OFFSET_X); b.position.Y = (Multiplayer.PLAY_AREA_2_OFFSET_Y - zaltazo.Global.TILE_WIDTH - 32); this.addThing(b);
   }
  }
  // Player Actions
@@ -130,7 +130,7 @@ using System; using Microsoft.Xna.Framework; using Microsoft.Xna.Framework.Input
  public void waveControl_PlayerTwo(GameTime gameTime) {if (Multiplayer.PLAYER_TWO_CURRENT_WAVE != -1) {this.playerTwo_waveTimer += (float)(1.0 * gameTime.ElapsedGameTime.TotalSeconds * 100.0);
    // The same wave rules as player one, applied to player two's timer and wave.
    if (Multiplayer.PLAYER_TWO_CURRENT_WAVE == 0 && Multiplayer.PLAYER_TWO_COMBOMULTIPLIER > 1) {if (this.playerTwo_waveTimer > 1200f) {this.playerTwo_waveTimer = 0f;if (Multiplayer.PLAYER_TWO_CURRENT_WAVE == 0) {Multiplayer.PLAYER_TWO_CURRENT_WAVE = 2; killExcessBlocksPlayer2(); } else if (Multiplayer.PLAYER_TWO_CURRENT_WAVE == 2) {Multiplayer.PLAYER_TWO_CURRENT_WAVE = 0; killExcessBlocksPlayer2();}this.playerTwo_lastWave = Multiplayer.PLAYER_TWO_CURRENT_WAVE;this.playerTwo_spawnBlockTimer = this.blockSpawnSpeed;} // End If (ChangeWave_PlayerTwo)
-   } else {if (this.playerTwo_waveTimer > 800f) { if (SuperPuzzlePlatformerDeluxe.zaltazo.Global.currentLevel == 8) { int num = SuperPuzzlePlatformerDeluxe.testgame.Multiplayer.Levels.MultiplayerGlitchLevel.currentEnvironmentPlayer2; while (num == SuperPuzzlePlatformerDeluxe.testgame.Multiplayer.Levels.MultiplayerGlitchLevel.currentEnvironmentPlayer2) { num = global::zaltazo.AC.RandomInt(7); } System.Diagnostics.Trace.WriteLine(num + " = new env2"); SuperPuzzlePlatformerDeluxe.testgame.Multiplayer.Levels.MultiplayerGlitchLevel.currentEnvironmentPlayer2 = num;} Multiplayer.PLAYER_TWO_CURRENT_WAVE = 0; this.playerTwo_waveTimer = 0f; killExcessBlocksPlayer2();} // End If (ChangeWave_PlayerTwo) 
+   } else {if (this.playerTwo_waveTimer > 800f) { if (SuperPuzzlePlatformerDeluxe.zaltazo.Global.currentLevel == 8) { int newEnvironment = SuperPuzzlePlatformerDeluxe.testgame.Multiplayer.Levels.MultiplayerGlitchLevel.currentEnvironmentPlayer2; while (newEnvironment == SuperPuzzlePlatformerDeluxe.testgame.Multiplayer.Levels.MultiplayerGlitchLevel.currentEnvironmentPlayer2) { newEnvironment = global::zaltazo.AC.RandomInt(7); } System.Diagnostics.Trace.WriteLine(newEnvironment + " = new env2"); SuperPuzzlePlatformerDeluxe.testgame.Multiplayer.Levels.MultiplayerGlitchLevel.currentEnvironmentPlayer2 = newEnvironment;} Multiplayer.PLAYER_TWO_CURRENT_WAVE = 0; this.playerTwo_waveTimer = 0f; killExcessBlocksPlayer2();} // End If (ChangeWave_PlayerTwo) 
   }}} // End waveControl_PlayerTwo
  /// <summary>
  /// Advances player one's wave timer and switches waves. Any other wave falls back to wave 0 after
@@ -141,7 +141,7 @@ using System; using Microsoft.Xna.Framework; using Microsoft.Xna.Framework.Input
    // means a wave 0 spell lasts about 12 seconds before switching to wave 2. The inner check for
    // wave 2 can never run here because the outer test already requires wave 0.
    if (Multiplayer.PLAYER_ONE_CURRENT_WAVE == 0 && Multiplayer.PLAYER_ONE_COMBOMULTIPLIER > 1) {if (this.playerOne_waveTimer > 1200f) {this.playerOne_waveTimer = 0f;if (Multiplayer.PLAYER_ONE_CURRENT_WAVE == 0) {Multiplayer.PLAYER_ONE_CURRENT_WAVE = 2; killExcessBlocksPlayer1(); } else if (Multiplayer.PLAYER_ONE_CURRENT_WAVE == 2) {Multiplayer.PLAYER_ONE_CURRENT_WAVE = 0; killExcessBlocksPlayer1();}this.playerOne_lastWave = Multiplayer.PLAYER_ONE_CURRENT_WAVE;this.playerOne_spawnBlockTimer = this.blockSpawnSpeed;} // End If (ChangeWave_PlayerOne)
-   } else {if (this.playerOne_waveTimer > 800f) {if (SuperPuzzlePlatformerDeluxe.zaltazo.Global.currentLevel == 8) { int num = SuperPuzzlePlatformerDeluxe.testgame.Multiplayer.Levels.MultiplayerGlitchLevel.currentEnvironmentPlayer1; while (num == SuperPuzzlePlatformerDeluxe.testgame.Multiplayer.Levels.MultiplayerGlitchLevel.currentEnvironmentPlayer1) { num = global::zaltazo.AC.RandomInt(7); } System.Diagnostics.Trace.WriteLine(num + " = new env1"); SuperPuzzlePlatformerDeluxe.testgame.Multiplayer.Levels.MultiplayerGlitchLevel.currentEnvironmentPlayer1 = num;} Multiplayer.PLAYER_ONE_CURRENT_WAVE = 0; this.playerOne_waveTimer = 0f; killExcessBlocksPlayer1();} // End If (waveTimer)
+   } else {if (this.playerOne_waveTimer > 800f) {if (SuperPuzzlePlatformerDeluxe.zaltazo.Global.currentLevel == 8) { int newEnvironment = SuperPuzzlePlatformerDeluxe.testgame.Multiplayer.Levels.MultiplayerGlitchLevel.currentEnvironmentPlayer1; while (newEnvironment == SuperPuzzlePlatformerDeluxe.testgame.Multiplayer.Levels.MultiplayerGlitchLevel.currentEnvironmentPlayer1) { newEnvironment = global::zaltazo.AC.RandomInt(7); } System.Diagnostics.Trace.WriteLine(newEnvironment + " = new env1"); SuperPuzzlePlatformerDeluxe.testgame.Multiplayer.Levels.MultiplayerGlitchLevel.currentEnvironmentPlayer1 = newEnvironment;} Multiplayer.PLAYER_ONE_CURRENT_WAVE = 0; this.playerOne_waveTimer = 0f; killExcessBlocksPlayer1();} // End If (waveTimer)
   }}} // End waveControl_PlayerOne
  /// <summary>
  /// Removes blocks still above the play area, more than 124 in x and alive longer than 1, so a wave
@@ -153,10 +153,10 @@ using System; using Microsoft.Xna.Framework; using Microsoft.Xna.Framework.Input
  /// A hit group resolves only once every block in it would reach 0 HP with this hit. Until then the
  /// list is kept and checked again next frame.
  /// </summary>
- private void checkHit() {  if(Multiplayer.PLAYER_ONE_HIT_ARRAY.Count > 0) { bool boolean = true; float x = 0f; float y = 0f;
-  foreach(SuperPuzzlePlatformerDeluxe.testgame.Things.Block bk in Multiplayer.PLAYER_ONE_HIT_ARRAY){ if(bk.currentHP - 1 > 0){ boolean = false; }}
+ private void checkHit() {  if(Multiplayer.PLAYER_ONE_HIT_ARRAY.Count > 0) { bool groupBreaks = true; float x = 0f; float y = 0f;
+  foreach(SuperPuzzlePlatformerDeluxe.testgame.Things.Block bk in Multiplayer.PLAYER_ONE_HIT_ARRAY){ if(bk.currentHP - 1 > 0){ groupBreaks = false; }}
   // Only groups of three or more send an attack. Smaller groups still score and shake the screen.
-  if(boolean) { if(Multiplayer.PLAYER_ONE_HIT_ARRAY.Count >= 3) { PlayerOneAttacksPlayerTwo(Multiplayer.PLAYER_ONE_HIT_ARRAY.Count);}
+  if(groupBreaks) { if(Multiplayer.PLAYER_ONE_HIT_ARRAY.Count >= 3) { PlayerOneAttacksPlayerTwo(Multiplayer.PLAYER_ONE_HIT_ARRAY.Count);}
    this.hud.adjective1.setWord(Multiplayer.PLAYER_ONE_HIT_ARRAY.Count);
    // Sums positions so the score popup appears at the group's average position. Each block adds 1
    // to shake, up to a cap of about 20.
@@ -167,9 +167,9 @@ using System; using Microsoft.Xna.Framework; using Microsoft.Xna.Framework.Input
    Multiplayer.PLAYER_ONE_SCORE += Multiplayer.PLAYER_ONE_HIT_ARRAY.Count*Multiplayer.PLAYER_ONE_HIT_ARRAY.Count*Multiplayer.PLAYER_ONE_COMBOMULTIPLIER; Multiplayer.PLAYER_ONE_HIT_ARRAY = new System.Collections.Generic.List<SuperPuzzlePlatformerDeluxe.testgame.Things.Block>();
   } }
   // The same resolution as player one, for player two's hit list.
-  if(Multiplayer.PLAYER_TWO_HIT_ARRAY.Count > 0) { bool boolean = true; float x = 0f; float y = 0f;
-  foreach(SuperPuzzlePlatformerDeluxe.testgame.Things.Block bk in Multiplayer.PLAYER_TWO_HIT_ARRAY){ if(bk.currentHP - 1 > 0){ boolean = false; }}
-  if(boolean) { if(Multiplayer.PLAYER_TWO_HIT_ARRAY.Count >= 3) { PlayerTwoAttacksPlayerOne(Multiplayer.PLAYER_TWO_HIT_ARRAY.Count);}
+  if(Multiplayer.PLAYER_TWO_HIT_ARRAY.Count > 0) { bool groupBreaks = true; float x = 0f; float y = 0f;
+  foreach(SuperPuzzlePlatformerDeluxe.testgame.Things.Block bk in Multiplayer.PLAYER_TWO_HIT_ARRAY){ if(bk.currentHP - 1 > 0){ groupBreaks = false; }}
+  if(groupBreaks) { if(Multiplayer.PLAYER_TWO_HIT_ARRAY.Count >= 3) { PlayerTwoAttacksPlayerOne(Multiplayer.PLAYER_TWO_HIT_ARRAY.Count);}
    this.hud.adjective2.setWord(Multiplayer.PLAYER_TWO_HIT_ARRAY.Count);
    foreach(SuperPuzzlePlatformerDeluxe.testgame.Things.Block bk in Multiplayer.PLAYER_TWO_HIT_ARRAY){ x+=bk.position.X; y+=bk.position.Y; bk.currentHP--; if(Multiplayer.PLAYER_TWO_SHAKE_AMPLITUDE < 20){Multiplayer.PLAYER_TWO_SHAKE_AMPLITUDE += 1f;} }
    this.addThing(new Things.effects.ScoreEffect(x/Multiplayer.PLAYER_TWO_HIT_ARRAY.Count, y/Multiplayer.PLAYER_TWO_HIT_ARRAY.Count, (Multiplayer.PLAYER_TWO_HIT_ARRAY.Count*Multiplayer.PLAYER_TWO_HIT_ARRAY.Count*Multiplayer.PLAYER_TWO_COMBOMULTIPLIER).ToString(), Multiplayer.PLAYER_TWO_HIT_ARRAY.Count));
@@ -198,14 +198,14 @@ using System; using Microsoft.Xna.Framework; using Microsoft.Xna.Framework.Input
   screenShakeP1(gameTime); screenShakeP2(gameTime);
  } // Heartbeat
  // Level things
- private void FillRow(int numOfLines) { int ty1 = (Multiplayer.PLAY_AREA_1_OFFSET_Y + Multiplayer.PLAY_AREA_1_HEIGHT) - (numOfLines * zaltazo.Global.TILE_WIDTH);
-  while(ty1 < Multiplayer.PLAY_AREA_1_HEIGHT + Multiplayer.PLAY_AREA_1_OFFSET_Y){
-   for (int i = Multiplayer.PLAY_AREA_1_OFFSET_X - zaltazo.Global.TILE_WIDTH; i < Multiplayer.PLAY_AREA_1_WIDTH + Multiplayer.PLAY_AREA_1_OFFSET_X - SuperPuzzlePlatformerDeluxe.zaltazo.Global.TILE_WIDTH; i += zaltazo.Global.TILE_WIDTH) { Things.Block b = new Things.Block(i,ty1,1); Main.level.addThing(b);}
-  ty1 += zaltazo.Global.TILE_WIDTH;
- } int ty2 = (Multiplayer.PLAY_AREA_2_OFFSET_Y + Multiplayer.PLAY_AREA_2_HEIGHT) - (numOfLines * zaltazo.Global.TILE_WIDTH);
-  while(ty2 < Multiplayer.PLAY_AREA_2_HEIGHT + Multiplayer.PLAY_AREA_2_OFFSET_Y){
-   for (int i = Multiplayer.PLAY_AREA_2_OFFSET_X - zaltazo.Global.TILE_WIDTH; i < Multiplayer.PLAY_AREA_2_WIDTH + Multiplayer.PLAY_AREA_2_OFFSET_X - SuperPuzzlePlatformerDeluxe.zaltazo.Global.TILE_WIDTH; i += zaltazo.Global.TILE_WIDTH) { Things.Block b = new Things.Block(i,ty2,2); Main.level.addThing(b);}
-  ty2 += zaltazo.Global.TILE_WIDTH;
+ private void FillRow(int numOfLines) { int rowY1 = (Multiplayer.PLAY_AREA_1_OFFSET_Y + Multiplayer.PLAY_AREA_1_HEIGHT) - (numOfLines * zaltazo.Global.TILE_WIDTH);
+  while(rowY1 < Multiplayer.PLAY_AREA_1_HEIGHT + Multiplayer.PLAY_AREA_1_OFFSET_Y){
+   for (int i = Multiplayer.PLAY_AREA_1_OFFSET_X - zaltazo.Global.TILE_WIDTH; i < Multiplayer.PLAY_AREA_1_WIDTH + Multiplayer.PLAY_AREA_1_OFFSET_X - SuperPuzzlePlatformerDeluxe.zaltazo.Global.TILE_WIDTH; i += zaltazo.Global.TILE_WIDTH) { Things.Block b = new Things.Block(i,rowY1,1); Main.level.addThing(b);}
+  rowY1 += zaltazo.Global.TILE_WIDTH;
+ } int rowY2 = (Multiplayer.PLAY_AREA_2_OFFSET_Y + Multiplayer.PLAY_AREA_2_HEIGHT) - (numOfLines * zaltazo.Global.TILE_WIDTH);
+  while(rowY2 < Multiplayer.PLAY_AREA_2_HEIGHT + Multiplayer.PLAY_AREA_2_OFFSET_Y){
+   for (int i = Multiplayer.PLAY_AREA_2_OFFSET_X - zaltazo.Global.TILE_WIDTH; i < Multiplayer.PLAY_AREA_2_WIDTH + Multiplayer.PLAY_AREA_2_OFFSET_X - SuperPuzzlePlatformerDeluxe.zaltazo.Global.TILE_WIDTH; i += zaltazo.Global.TILE_WIDTH) { Things.Block b = new Things.Block(i,rowY2,2); Main.level.addThing(b);}
+  rowY2 += zaltazo.Global.TILE_WIDTH;
  }
  } // FillRow
  /// <summary>
@@ -213,13 +213,13 @@ using System; using Microsoft.Xna.Framework; using Microsoft.Xna.Framework.Input
  /// shake of 20 fades in about 1.1 seconds. When rumble is active, the early return skips the
  /// vibration reset.
  /// </summary>
- public void screenShakeP1(GameTime gameTime) {if (Multiplayer.PLAYER_ONE_SHAKE_AMPLITUDE > 0) {float num = (float)Math.Sin(this.shake1 * 3.1415926535897931 / 180.0); this.shake1 += 50.0f * (float)gameTime.ElapsedGameTime.TotalSeconds * 60f;
-   Multiplayer.PLAYER_ONE_SHAKE_AMPLITUDE -= 18f * (float)gameTime.ElapsedGameTime.TotalSeconds; Main.cameraPlayer1.offset.Y = num * Multiplayer.PLAYER_ONE_SHAKE_AMPLITUDE * -0.4f; Main.cameraPlayer1.Rotation = num * Multiplayer.PLAYER_ONE_SHAKE_AMPLITUDE * -0.005f;
+ public void screenShakeP1(GameTime gameTime) {if (Multiplayer.PLAYER_ONE_SHAKE_AMPLITUDE > 0) {float sway = (float)Math.Sin(this.shake1 * Math.PI / 180.0); this.shake1 += 50.0f * (float)gameTime.ElapsedGameTime.TotalSeconds * 60f;
+   Multiplayer.PLAYER_ONE_SHAKE_AMPLITUDE -= 18f * (float)gameTime.ElapsedGameTime.TotalSeconds; Main.cameraPlayer1.offset.Y = sway * Multiplayer.PLAYER_ONE_SHAKE_AMPLITUDE * -0.4f; Main.cameraPlayer1.Rotation = sway * Multiplayer.PLAYER_ONE_SHAKE_AMPLITUDE * -0.005f;
    // Rumble strength is the amplitude over 24, capped at 1.
    if (zaltazo.Global.enableRumble && zaltazo.SPPInput.GetLastInputDevice(zaltazo.SPPInputProfiles.MPPlayer1).deviceID == "XBOX") {GamePad.SetVibration(PlayerIndex.One, Math.Min(Multiplayer.PLAYER_ONE_SHAKE_AMPLITUDE / 24f, 1f), Math.Min(Multiplayer.PLAYER_ONE_SHAKE_AMPLITUDE / 24f, 1f)); return;}
   } else { GamePad.SetVibration(PlayerIndex.One, 0f, 0f);}}
- public void screenShakeP2(GameTime gameTime) {if (Multiplayer.PLAYER_TWO_SHAKE_AMPLITUDE > 0) {float num = (float)Math.Sin(this.shake2 * 3.1415926535897931 / 180.0); this.shake2 += 50.0f * (float)gameTime.ElapsedGameTime.TotalSeconds * 60f;
-   Multiplayer.PLAYER_TWO_SHAKE_AMPLITUDE -= 18f * (float)gameTime.ElapsedGameTime.TotalSeconds; Main.cameraPlayer2.offset.Y = num * Multiplayer.PLAYER_TWO_SHAKE_AMPLITUDE * -0.4f; Main.cameraPlayer2.Rotation = num * Multiplayer.PLAYER_TWO_SHAKE_AMPLITUDE * -0.005f;
+ public void screenShakeP2(GameTime gameTime) {if (Multiplayer.PLAYER_TWO_SHAKE_AMPLITUDE > 0) {float sway = (float)Math.Sin(this.shake2 * Math.PI / 180.0); this.shake2 += 50.0f * (float)gameTime.ElapsedGameTime.TotalSeconds * 60f;
+   Multiplayer.PLAYER_TWO_SHAKE_AMPLITUDE -= 18f * (float)gameTime.ElapsedGameTime.TotalSeconds; Main.cameraPlayer2.offset.Y = sway * Multiplayer.PLAYER_TWO_SHAKE_AMPLITUDE * -0.4f; Main.cameraPlayer2.Rotation = sway * Multiplayer.PLAYER_TWO_SHAKE_AMPLITUDE * -0.005f;
    if (zaltazo.Global.enableRumble && zaltazo.SPPInput.GetLastInputDevice(zaltazo.SPPInputProfiles.MPPlayer2).deviceID == "XBOX") {GamePad.SetVibration(PlayerIndex.Two, Math.Min(Multiplayer.PLAYER_TWO_SHAKE_AMPLITUDE / 24f, 1f), Math.Min(Multiplayer.PLAYER_TWO_SHAKE_AMPLITUDE / 24f, 1f)); return;}
   } else { GamePad.SetVibration(PlayerIndex.Two, 0f, 0f);}}
 } }

@@ -223,7 +223,7 @@ namespace MonoTime
         private Microsoft.Xna.Framework.Vector2 _depthSpan;
         private SuperPuzzlePlatformerDeluxe.zaltazo.Camera2D _camera;
         private SuperPuzzlePlatformerDeluxe.zaltazo.Level _parent;
-        private bool sciss = false;
+        private bool lastScissor = false;
 
         public SpriteBatch batch
         {
@@ -278,7 +278,7 @@ namespace MonoTime
             }
 
             // Kept so WedgeOut can reopen the batch with the same scissor setting.
-            sciss = scissor;
+            lastScissor = scissor;
             Begin(false, scissor);
 
             foreach (KeyValuePair<string, List<SuperPuzzlePlatformerDeluxe.zaltazo.Thing>> list in _objects)
@@ -325,7 +325,7 @@ namespace MonoTime
         public void WedgeOut()
         {
             SuperPuzzlePlatformerDeluxe.Resolution.BeginDraw();
-            Begin(false, sciss);
+            Begin(false, lastScissor);
         }
 
         public void End()

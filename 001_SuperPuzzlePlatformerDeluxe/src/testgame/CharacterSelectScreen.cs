@@ -253,9 +253,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
                                 // The chosen value replaces currentSelection. The if/else chain
                                 // below then maps it to a player type the same way as a direct
                                 // pick.
-                                int temp = global::zaltazo.AC.ChooseInt(allPossibles.ToArray());
-
-                                currentSelection = temp;
+                                currentSelection = global::zaltazo.AC.ChooseInt(allPossibles.ToArray());
                             }
 
                             // Slot numbers map to player types in grid order. Slot 10 never

@@ -32,7 +32,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
 
             this.addThing(new Wormhole(0,0.01f,96,32,0.00000001f));
 
-            this.addThing(bh);
+            this.addThing(levelHud);
 
             this.addThing(new GlitchLevelEnv(0, 0));
         
@@ -50,49 +50,49 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
                     {
                         // The timer gains rate * seconds * 50 per update. Example: at 1/60 s per
                         // frame, rate 1.1 adds about 0.92 per frame, or 55 per second.
-                        spawnBlockTimer += (float)((float)1.1f * gameTime.ElapsedGameTime.TotalSeconds * 50.0);
+                        spawnBlockTimer += (float)(1.1f * gameTime.ElapsedGameTime.TotalSeconds * 50.0);
                     }
                     else if (Global.CURRENT_WAVE == 5)
                     {
                         // Wave 5 uses a factor of 80 instead of 50, so its rate is 0.25 * 80 = 20
                         // per second. That makes rocket launchers the slowest spawns.
-                        spawnBlockTimer += (float)((float)0.25f * gameTime.ElapsedGameTime.TotalSeconds * 80.0);
+                        spawnBlockTimer += (float)(0.25f * gameTime.ElapsedGameTime.TotalSeconds * 80.0);
                     }
                     else if (Global.CURRENT_WAVE == 2)
                     {
-                        spawnBlockTimer += (float)((float)1.25f * gameTime.ElapsedGameTime.TotalSeconds * 50.0);
+                        spawnBlockTimer += (float)(1.25f * gameTime.ElapsedGameTime.TotalSeconds * 50.0);
                     }
                     else if (Global.CURRENT_WAVE == 3)
                     {
-                        spawnBlockTimer += (float)((float)0.675f * gameTime.ElapsedGameTime.TotalSeconds * 50.0);
+                        spawnBlockTimer += (float)(0.675f * gameTime.ElapsedGameTime.TotalSeconds * 50.0);
                     }
                     else if (Global.CURRENT_WAVE == 4)
                     {
-                        spawnBlockTimer += (float)((float)0.675f * gameTime.ElapsedGameTime.TotalSeconds * 50.0);
+                        spawnBlockTimer += (float)(0.675f * gameTime.ElapsedGameTime.TotalSeconds * 50.0);
                     }
                     else if (Global.CURRENT_WAVE == 6)
                     {
-                        spawnBlockTimer += (float)((float)1.1f * gameTime.ElapsedGameTime.TotalSeconds * 50.0);
+                        spawnBlockTimer += (float)(1.1f * gameTime.ElapsedGameTime.TotalSeconds * 50.0);
                     }
                     else if (Global.CURRENT_WAVE == 7)
                     {
-                        spawnBlockTimer += (float)((float)1.1f * gameTime.ElapsedGameTime.TotalSeconds * 50.0);
+                        spawnBlockTimer += (float)(1.1f * gameTime.ElapsedGameTime.TotalSeconds * 50.0);
                     }
                     else if (Global.CURRENT_WAVE == 8)
                     {
-                        spawnBlockTimer += (float)((float)1.1f * gameTime.ElapsedGameTime.TotalSeconds * 50.0);
+                        spawnBlockTimer += (float)(1.1f * gameTime.ElapsedGameTime.TotalSeconds * 50.0);
                     }
                     else if (Global.CURRENT_WAVE == 9)
                     {
-                        spawnBlockTimer += (float)((float)1.1f * gameTime.ElapsedGameTime.TotalSeconds * 50.0);
+                        spawnBlockTimer += (float)(1.1f * gameTime.ElapsedGameTime.TotalSeconds * 50.0);
                     }
                     else if (Global.CURRENT_WAVE == 10)
                     {
-                        spawnBlockTimer += (float)((float)1.1f * gameTime.ElapsedGameTime.TotalSeconds * 50.0);
+                        spawnBlockTimer += (float)(1.1f * gameTime.ElapsedGameTime.TotalSeconds * 50.0);
                     }
                     else if (Global.CURRENT_WAVE == 11)
                     {
-                        spawnBlockTimer += (float)((float)1.1f * gameTime.ElapsedGameTime.TotalSeconds * 50.0);
+                        spawnBlockTimer += (float)(1.1f * gameTime.ElapsedGameTime.TotalSeconds * 50.0);
                     }
                     else if (Global.COMBOMULTIPLIER == 1)
                     {
@@ -100,7 +100,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
                     }
                     else if (Global.COMBOMULTIPLIER == 2)
                     {
-                        spawnBlockTimer += (float)((float)2.0f * gameTime.ElapsedGameTime.TotalSeconds * 50.0);
+                        spawnBlockTimer += (float)(2.0f * gameTime.ElapsedGameTime.TotalSeconds * 50.0);
                     }
                     else if (Global.COMBOMULTIPLIER == 3)
                     {
@@ -131,9 +131,9 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
         }
         protected override void SpawnBlock(GameTime gameTime)
         {
-            double height;
-            int rand;
-            int rand3;
+            double rand;
+            int specialPick;
+            int specialRoll;
 
             GoldBlock block;
             int chestRarity = Global.chestRarity;
@@ -142,7 +142,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
             TreasureBlock treasure;
             int chance;
             //get random value from 0 to 1
-            height = AC.RandomDouble();
+            rand = AC.RandomDouble();
 
 
             if (Global.CURRENT_WAVE == 0)
@@ -169,7 +169,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
                         block = new GoldBlock(0, 0);
 
                         //spawn block at random x tile
-                        block.position.X = (float)((Math.Floor(height * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
+                        block.position.X = (float)((Math.Floor(rand * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
                         // New blocks start one tile plus 32 pixels above the play area, so they
                         // fall in from off screen.
                         block.position.Y = (Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - 32);
@@ -189,7 +189,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
 
 
                     //spawn block at random x tile
-                    treasure.position.X = (float)((Math.Floor(height * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
+                    treasure.position.X = (float)((Math.Floor(rand * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
                     treasure.position.Y = (Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - 32);
 
                     addThing(treasure);
@@ -200,64 +200,64 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
                 {
                     // When RandomInt(35) returns 1, one of five special blocks is placed instead
                     // of a plain one.
-                    rand3 = AC.RandomInt(35);
-                    if (rand3 == 1)
+                    specialRoll = AC.RandomInt(35);
+                    if (specialRoll == 1)
                     {
-                        rand = AC.ChooseInt(new int[] { 0, 1, 2, 3, 4});
-                        if (rand == 0)
+                        specialPick = AC.ChooseInt(new int[] { 0, 1, 2, 3, 4});
+                        if (specialPick == 0)
                         {
                             BounceBlock src = new BounceBlock(0, 0);
 
                             //spawn block at random x tile
-                            src.position.X = (float)((Math.Floor(height * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
+                            src.position.X = (float)((Math.Floor(rand * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
                             src.position.Y = (Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - 32);
 
                             addThing(src);
 
                             return;
                         }
-                        if (rand == 1)
+                        if (specialPick == 1)
                         {
                             CrateBlock src = new CrateBlock(0, 0, 0);
 
                             //spawn block at random x tile
-                            src.position.X = (float)((Math.Floor(height * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
+                            src.position.X = (float)((Math.Floor(rand * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
                             src.position.Y = (Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - 32);
 
                             addThing(src);
 
                             return;
                         }
-                        if (rand == 2)
+                        if (specialPick == 2)
                         {
                             GlassBlock src = new GlassBlock(0,0,0);
 
                             //spawn block at random x tile
-                            src.position.X = (float)((Math.Floor(height * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
+                            src.position.X = (float)((Math.Floor(rand * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
                             src.position.Y = (Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - 32);
 
                             addThing(src);
 
                             return;
                         }
-                        if (rand == 3)
+                        if (specialPick == 3)
                         {
                             WebBlock src = new WebBlock(0,0,0);
 
                             //spawn block at random x tile
-                            src.position.X = (float)((Math.Floor(height * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
+                            src.position.X = (float)((Math.Floor(rand * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
                             src.position.Y = (Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - 32);
 
                             addThing(src);
 
                             return;
                         }
-                        if (rand == 4)
+                        if (specialPick == 4)
                         {
                             VaseBlock src = new VaseBlock(0,0,0);
 
                             //spawn block at random x tile
-                            src.position.X = (float)((Math.Floor(height * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
+                            src.position.X = (float)((Math.Floor(rand * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
                             src.position.Y = (Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - 32);
 
                             addThing(src);
@@ -269,7 +269,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
                         Block src = new Block(0, 0, 0);
 
                         //spawn block at random x tile
-                        src.position.X = (float)((Math.Floor(height * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
+                        src.position.X = (float)((Math.Floor(rand * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
                         src.position.Y = (Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - 32);
 
                         addThing(src);
@@ -283,20 +283,20 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
             {
                 if (Global.CURRENT_WAVE == 1)
                 {
-                    int rand4 = AC.ChooseInt(new int[] { 0, 1, 2, 3, 4, 5,6 });
-                    if(rand4 < 4)
+                    int pick = AC.ChooseInt(new int[] { 0, 1, 2, 3, 4, 5,6 });
+                    if(pick < 4)
                     {
                         SpikeBlock blk = new SpikeBlock(0, 0, 0);
-                        blk.position.X = (float)((Math.Floor(height * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
+                        blk.position.X = (float)((Math.Floor(rand * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
                         blk.position.Y = (Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - 32);
 
                         addThing(blk);
                         return;
 
-                    } else if(rand4 < 6)
+                    } else if(pick < 6)
                     {
                         ShootBlock blk = new ShootBlock(0, 0, 0,0,0.0f,3f);
-                        blk.position.X = (float)((Math.Floor(height * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
+                        blk.position.X = (float)((Math.Floor(rand * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
                         blk.position.Y = (Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - 32);
 
                         //set dir
@@ -316,7 +316,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
                         TNT blk = new TNT(0, 0, 0);
 
                         //spawn block at random x tile
-                        blk.position.X = (float)((Math.Floor(height * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
+                        blk.position.X = (float)((Math.Floor(rand * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
                         blk.position.Y = (Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - 32);
 
                         addThing(blk);
@@ -393,11 +393,11 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
                 }
                 else if (Global.CURRENT_WAVE == 5)
                 {
-                    int rand4 = AC.ChooseInt(new int[] {0,1,2 });
+                    int pick = AC.ChooseInt(new int[] {0,1,2 });
 
                     
                         RocketLauncherBlock blk = new RocketLauncherBlock(0, 0, 0);
-                        blk.position.X = (float)((Math.Floor(height * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
+                        blk.position.X = (float)((Math.Floor(rand * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
                         blk.position.Y = (Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - 32);
 
                         addThing(blk);
@@ -406,20 +406,20 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
 
                 } else if (Global.CURRENT_WAVE == 6)
                 {
-                    int rand4 = AC.ChooseInt(new int[] { 0, 1, 2, 3, 4, 5, 6 });
-                    if (rand4 < 4)
+                    int pick = AC.ChooseInt(new int[] { 0, 1, 2, 3, 4, 5, 6 });
+                    if (pick < 4)
                     {
                         ChainSawBlock blk = new ChainSawBlock(0, 0, 1, 0);
-                        blk.position.X = (float)((Math.Floor(height * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
+                        blk.position.X = (float)((Math.Floor(rand * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
                         blk.position.Y = (Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - 32);
 
                         addThing(blk);
                         return;
 
-                    } else if (rand4 < 6)
+                    } else if (pick < 6)
                     {
                         SawBlock blk = new SawBlock(0, 0, 0);
-                        blk.position.X = (float)((Math.Floor(height * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
+                        blk.position.X = (float)((Math.Floor(rand * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
                         blk.position.Y = (Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - 32);
 
                         addThing(blk);
@@ -427,7 +427,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
                     } else
                     {
                         CanonBlock blk = new CanonBlock(0, 0, 0,3f);
-                        blk.position.X = (float)((Math.Floor(height * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
+                        blk.position.X = (float)((Math.Floor(rand * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
                         blk.position.Y = (Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - 32);
 
                         addThing(blk);
@@ -437,8 +437,8 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
                 else if (Global.CURRENT_WAVE == 7)
                 {
                     int[] blh = new int[] { 0, 1, 2, 3, 4, 5, 6 };
-                    int rand4 = AC.ChooseInt(blh);
-                    if (rand4 < 4)
+                    int pick = AC.ChooseInt(blh);
+                    if (pick < 4)
                     {
                         TNT blk = new TNT(0, 0, 0);
 
@@ -449,10 +449,10 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
 
                         addThing(blk);
                         return;
-                    } else if (rand4 < 6 )
+                    } else if (pick < 6 )
                     {
                         TurretBlock blk = new TurretBlock(0, 0, 0);
-                        blk.position.X = (float)((Math.Floor(height * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
+                        blk.position.X = (float)((Math.Floor(rand * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
                         blk.position.Y = (Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - 32);
 
                         addThing(blk);
@@ -461,7 +461,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
                     {
                         TikiLaserBlock lsr = new TikiLaserBlock(0, 0, 0, 1, 0f);
                         int d = 0;
-                        lsr.position.X = (float)((Math.Floor(height * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
+                        lsr.position.X = (float)((Math.Floor(rand * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
                         // Lasers start 48 pixels above the play area instead of 32.
                         lsr.position.Y = (float)(Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - 48 );
 
@@ -475,23 +475,23 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
                 else if (Global.CURRENT_WAVE == 8)
                 {
                     int[] hhh = new int[] { 0, 1, 2, 3, 4, 5 };
-                    int rand4 = AC.ChooseInt(hhh);
+                    int pick = AC.ChooseInt(hhh);
                     // The choices are 0..5, so one of these two branches always runs.
-                    if (rand4 <4)
+                    if (pick <4)
                     {
                         FireballSpawner blk = new FireballSpawner(0, 0, 0, SPPSpriteEffect.Animation.oneshot, SPPSpriteEffect.AnimationCurve.none, SPPSpriteEffect.AnimationEffect.none, SPPSpriteEffect.Effects.none);
-                        blk.position.X = (float)((Math.Floor(height * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
+                        blk.position.X = (float)((Math.Floor(rand * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
                         // Fireball spawners are placed by lava.lavaLevel, not above the play area.
                         blk.position.Y = lava.lavaLevel - 15;
 
                         addThing(blk);
                         return;
 
-                    } else if (rand4 < 6)
+                    } else if (pick < 6)
                     {
                         FireSpinner blk = new FireSpinner(0, 0, 0);
                         int d = 0;
-                        blk.position.X = (float)((Math.Floor(height * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
+                        blk.position.X = (float)((Math.Floor(rand * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
                         blk.position.Y = (Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - 32);
                         // Fire spinners use -1 and 1 for direction, unlike the 0/1 used by the
                         // other directional blocks.
@@ -503,40 +503,40 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
                 }else if (Global.CURRENT_WAVE == 9)
                 {
                     int[] hhh = new int[] { 0, 1, 2, 3, 4, 5, 6 };
-                    int rand4 = AC.ChooseInt(hhh);
-                    if (rand4 < 4)
+                    int pick = AC.ChooseInt(hhh);
+                    if (pick < 4)
                     {
                         // Ice balls come in fours, each in its own random column. They start 32,
                         // 50, 68 and 86 pixels above, so they arrive staggered.
                         IceBall blk = new IceBall(0,0,0);
-                        blk.position.X = (float)((Math.Floor(height * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
+                        blk.position.X = (float)((Math.Floor(rand * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
                         blk.position.Y = (Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - 32);
                         addThing(blk);
 
-                        height = AC.RandomDouble();
+                        rand = AC.RandomDouble();
                         IceBall blk2 = new IceBall(0, 0, 0);
-                        blk2.position.X = (float)((Math.Floor(height * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
+                        blk2.position.X = (float)((Math.Floor(rand * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
                         blk2.position.Y = (Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - 50);
                         addThing(blk2);
 
-                        height = AC.RandomDouble();
+                        rand = AC.RandomDouble();
                         IceBall blk3 = new IceBall(0, 0, 0);
-                        blk3.position.X = (float)((Math.Floor(height * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
+                        blk3.position.X = (float)((Math.Floor(rand * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
                         blk3.position.Y = (Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - 68);
                         addThing(blk3);
 
-                        height = AC.RandomDouble();
+                        rand = AC.RandomDouble();
                         IceBall blk4 = new IceBall(0, 0, 0);
-                        blk4.position.X = (float)((Math.Floor(height * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
+                        blk4.position.X = (float)((Math.Floor(rand * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
                         blk4.position.Y = (Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - 86);
                         addThing(blk4);
 
                         return;
-                    } else if (rand4 < 6)
+                    } else if (pick < 6)
                     {
                         LaserBlock blk = new LaserBlock(0,0,0,1,0);
                         int d = 0;
-                        blk.position.X = (float)((Math.Floor(height * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
+                        blk.position.X = (float)((Math.Floor(rand * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
                         blk.position.Y = (Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - 32);
                         
                         d = blk.position.X > Global.PLAY_AREA_OFFSET_X + Global.PLAY_AREA_WIDTH / 2 - 32 ? 0 : 1;
@@ -550,27 +550,27 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
                 else if (Global.CURRENT_WAVE == 10)
                 {
                     int[] jjj = new int[] { 0, 1, 2, 3, 4, 5,6 };
-                    int rand4 = AC.ChooseInt(jjj);
+                    int pick = AC.ChooseInt(jjj);
                     // Values 0-2 give a grave, 3-5 a ghost grave and 6 a morning star.
-                    if (rand4 < 3)
+                    if (pick < 3)
                     {
                         GraveBlock blk = new GraveBlock(00, 0, 0);
-                        blk.position.X = (float)((Math.Floor(height * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
+                        blk.position.X = (float)((Math.Floor(rand * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
                         blk.position.Y = (Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - 32);
                         addThing(blk);
 
                         return;
 
-                    } else if (rand4 < 6)
+                    } else if (pick < 6)
                     {
                         GhostGraveBlock blk = new GhostGraveBlock(00, 0, 0);
-                        blk.position.X = (float)((Math.Floor(height * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
+                        blk.position.X = (float)((Math.Floor(rand * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
                         blk.position.Y = (Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - 32);
                         addThing(blk);
                     } else
                     {
                         MorningStarBlock blk = new MorningStarBlock(0, 0, 0,1);
-                        blk.position.X = (float)((Math.Floor(height * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
+                        blk.position.X = (float)((Math.Floor(rand * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
                         blk.position.Y = (Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - 32);
                         addThing(blk);
 
@@ -582,12 +582,12 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
                     // This list starts at 1, not 0. Values 1-3 give a sine shooter, 4-5 a robot
                     // and 6 an up laser.
                     int[] hhh = new int[] { 1, 2, 3, 4, 5 ,6};
-                    int rand4 = AC.ChooseInt(hhh);
-                    if (rand4 < 4)
+                    int pick = AC.ChooseInt(hhh);
+                    if (pick < 4)
                     {
                         SinShootBlock blk = new SinShootBlock(0, 0, 0,0, 0.0f, 3f);
                         int d = 0;
-                        blk.position.X = (float)((Math.Floor(height * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
+                        blk.position.X = (float)((Math.Floor(rand * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
                         blk.position.Y = (Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - 32);
 
                         d = blk.position.X > Global.PLAY_AREA_OFFSET_X + Global.PLAY_AREA_WIDTH / 2 - 32 ? 0 : 1;
@@ -596,10 +596,10 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
 
                         addThing(blk);
                         return;
-                    } else if (rand4 < 6)
+                    } else if (pick < 6)
                     {
                         Robot blk = new Robot(00, 0);
-                        blk.position.X = (float)((Math.Floor(height * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
+                        blk.position.X = (float)((Math.Floor(rand * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
                         blk.position.Y = (Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - 32);
                         addThing(blk);
 
@@ -610,7 +610,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
                         UpLaserBlock lsr = new UpLaserBlock(0, 0, 0, 1, 0);
                         // Narrowing the width by 16 keeps the up laser out of the rightmost
                         // column.
-                        lsr.position.X = (float)((Math.Floor(height * (Global.PLAY_AREA_WIDTH - 16) / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
+                        lsr.position.X = (float)((Math.Floor(rand * (Global.PLAY_AREA_WIDTH - 16) / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
                         lsr.position.Y = (Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - 32);
 
                         addThing(lsr);

@@ -25,7 +25,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
         /// The level's HUD. Made with the level so a subclass can swap it before Init; each
         /// levelSetup adds it once the player exists.
         /// </summary>
-        protected Thing bh = new Hud();
+        protected Thing levelHud = new Hud();
         protected float spawnBlockTimer;
         protected float waveTimer;
         protected int blockSpawnSpeed = 120;
@@ -93,7 +93,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
             {
                 addThing(thing);
             }
-            addThing(bh);
+            addThing(levelHud);
             FillRow(2);
         }
 
@@ -395,7 +395,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
                 }
             }
             int count = Global.HIT_ARRAY.Count;
-            Hud hud = bh as Hud;
+            Hud hud = levelHud as Hud;
             if (hud != null)
             {
                 hud.adjective.setWord(count);
@@ -429,11 +429,11 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
         {
             if (Global.SHAKEAMPLITUDE > 0)
             {
-                float num = (float)Math.Sin(shake * Math.PI / 180.0);
+                float sway = (float)Math.Sin(shake * Math.PI / 180.0);
                 shake += 50f * (float)gameTime.ElapsedGameTime.TotalSeconds * 60f;
                 Global.SHAKEAMPLITUDE -= 18f * (float)gameTime.ElapsedGameTime.TotalSeconds;
-                Main.cameraGame.offset.Y = num * Global.SHAKEAMPLITUDE * -0.4f;
-                Main.cameraGame.Rotation = num * Global.SHAKEAMPLITUDE * -0.005f;
+                Main.cameraGame.offset.Y = sway * Global.SHAKEAMPLITUDE * -0.4f;
+                Main.cameraGame.Rotation = sway * Global.SHAKEAMPLITUDE * -0.005f;
             }
         }
     }

@@ -70,7 +70,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
             addThing(new LevelEnvironment("Env/Environment04"));
             addThing(background);
             addThing(background2);
-            addThing(bh);
+            addThing(levelHud);
             // Slippery footing is a global; EndLevel sets it back to 1 so later levels are
             // unaffected.
             Global.frictionMod = 1.02f;
@@ -87,7 +87,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
 
         override protected void SpawnBlock(GameTime gameTime)
         {
-            double randy = AC.RandomDouble();
+            double rand = AC.RandomDouble();
             if (Global.CURRENT_WAVE == 0)
             {
                 // A gold block needs all three: the maximum combo, a score over the minimum, and
@@ -96,23 +96,23 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
                 {
                     // The chance window narrows as score passes minGoldBlockScore and hits zero
                     // after 40,000 more points; e.g. chestRarity 20 and 20,000 past the minimum
-                    // gives 20 - 10 = 10. At zero or below, rand stays 1, which guarantees a gold
+                    // gives 20 - 10 = 10. At zero or below, chance stays 1, which guarantees a gold
                     // block.
                     int maxChance = Global.chestRarity - (int)(Math.Min((Global.SCORE - Global.minGoldBlockScore), 40e3f) / 40e3f * Global.chestRarity); 
-                    int rand = 1;
+                    int chance = 1;
                     if (maxChance > 0)
                     {
-                        rand = AC.RandomInt(maxChance);
+                        chance = AC.RandomInt(maxChance);
                     }
                     // Only one gold block per level (createdGoldBlock), and none once this level's
                     // challenge is unlocked; currentLevel is 1-based, hence the -1.
-                    if (rand == 1 && !SpecialChallenges.challengesUnlocks[(int)(Global.currentLevel - 1)] && !createdGoldBlock)
+                    if (chance == 1 && !SpecialChallenges.challengesUnlocks[Global.currentLevel - 1] && !createdGoldBlock)
                     {
                         GoldBlock newBlock = new GoldBlock(0, 0);
-                        // randy in [0,1) picks a whole tile column, then shifts it one tile left
+                        // rand in [0,1) picks a whole tile column, then shifts it one tile left
                         // to match the row loops that start at OFFSET_X - TILE_WIDTH; the same
                         // formula places every single spawn.
-                        newBlock.position.X = (float)(Math.Floor(randy * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
+                        newBlock.position.X = (float)(Math.Floor(rand * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
                         // Spawns above the visible play area so the block falls into view.
                         newBlock.position.Y = Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - 32;
                         addThing(newBlock);
@@ -127,7 +127,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
                 if (treasure == 1)
                 {
                     TreasureBlock block = new TreasureBlock(0, 0);
-                    block.position.X = (float)(Math.Floor(randy * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
+                    block.position.X = (float)(Math.Floor(rand * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
                     block.position.Y = Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - 32;
                     addThing(block);
                     return;
@@ -137,14 +137,14 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
                 if (glass == 1)
                 {
                     GlassBlock block = new GlassBlock(0, 0, 0);
-                    block.position.X = (float)(Math.Floor(randy * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
+                    block.position.X = (float)(Math.Floor(rand * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
                     block.position.Y = Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - 32;
                     addThing(block);
                     return;
                 }
 
                 Block newBlock2 = new Block(0, 0, 0);
-                newBlock2.position.X = (float)(Math.Floor(randy * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
+                newBlock2.position.X = (float)(Math.Floor(rand * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
                 newBlock2.position.Y = Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - 32;
                 addThing(newBlock2);
                 return;
@@ -154,51 +154,51 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
                 {
                     // Seven equal outcomes: 0-3 (4/7) drop four ice balls, 4-5 (2/7) a laser
                     // block, and 6 (1/7) spawns nothing this tick.
-                    int icy = AC.ChooseInt(new int[] {0,
+                    int pick = AC.ChooseInt(new int[] {0,
                         1, 
                         2,
                         3,
                         4,
                         5,
                         6});
-                    if (icy < 4)
+                    if (pick < 4)
                     {
                         IceBall block = new IceBall(0, 0, 0);
-                        block.position.X = (float)(Math.Floor(randy * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
+                        block.position.X = (float)(Math.Floor(rand * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
                         block.position.Y = Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - 32;
                         addThing(block);
 
 
                         // Each ball draws a fresh column; two can still land in the same one.
-                        randy = AC.RandomDouble();
+                        rand = AC.RandomDouble();
                         IceBall block2 = new IceBall(0, 0, 0);
-                        block2.position.X = (float)(Math.Floor(randy * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
+                        block2.position.X = (float)(Math.Floor(rand * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
                         // Each extra ice ball is lifted 18 or 36 more pixels so balls landing in
                         // the same column do not start overlapping.
                         block2.position.Y = Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - 32 - 18;
                         addThing(block2);
 
 
-                        randy = AC.RandomDouble();
+                        rand = AC.RandomDouble();
                         IceBall block3 = new IceBall(0, 0, 0);
-                        block3.position.X = (float)(Math.Floor(randy * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
+                        block3.position.X = (float)(Math.Floor(rand * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
                         block3.position.Y = Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - 32 - 36;
                         addThing(block3);
 
 
 
-                        randy = AC.RandomDouble();
+                        rand = AC.RandomDouble();
                         IceBall block4 = new IceBall(0, 0, 0);
-                        block4.position.X = (float)(Math.Floor(randy * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
+                        block4.position.X = (float)(Math.Floor(rand * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
                         block4.position.Y = Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - 32 - 18 - 36;
                         addThing(block4);
                         return;
                     }
-                    if (icy < 6)
+                    if (pick < 6)
                     {
                         LaserBlock block = new LaserBlock(0, 0, 0);
                         int dir = 0;
-                        block.position.X = (float)(Math.Floor(randy * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
+                        block.position.X = (float)(Math.Floor(rand * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
                         block.position.Y = Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - 32;
                         // Blocks right of the centre get dir 0 and the rest dir 1, so the laser
                         // always faces the wider side of the field.
@@ -270,7 +270,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
                     if (Global.CURRENT_WAVE == 5)
                     {
                         RocketLauncherBlock block = new RocketLauncherBlock(0, 0, 0);
-                        block.position.X = (float)(Math.Floor(randy * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
+                        block.position.X = (float)(Math.Floor(rand * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
                         block.position.Y = Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - 32;
                         addThing(block);
                     }

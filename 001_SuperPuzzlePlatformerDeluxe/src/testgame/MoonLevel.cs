@@ -56,7 +56,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
             addThing(new LevelEnvironment("Env/MoonLevel"));
             addThing(background);
             addThing(new MoonLevelLaser(8,0,0));
-	        addThing(bh);
+	        addThing(levelHud);
             FillRow(2);
         }
         public override void Heartbeat(GameTime gameTime)
@@ -83,7 +83,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
 
         protected override void SpawnBlock(GameTime gameTime)
         {
-            double rand2 = AC.RandomDouble();
+            double rand = AC.RandomDouble();
             if (Global.CURRENT_WAVE == 0)
             {
                 if (Global.COMBOMULTIPLIER == 4 &&  Global.SCORE > Global.minGoldBlockScore && Global.beezleDead)
@@ -109,7 +109,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
 
                             // Snaps a random X to the tile grid inside the play area, then shifts
                             // one tile left. The same formula places every single spawn below.
-                            newBlock.position.X = ((float)(Math.Floor(rand2 * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
+                            newBlock.position.X = ((float)(Math.Floor(rand * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
                             // Spawns above the visible play area so the block falls in.
                             newBlock.position.Y = Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - 32;
                             addThing(newBlock);
@@ -132,7 +132,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
                         TreasureBlock newBlock = new TreasureBlock( 0, 0);
 
 
-                        newBlock.position.X = ((float)(Math.Floor(rand2 * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
+                        newBlock.position.X = ((float)(Math.Floor(rand * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
                         newBlock.position.Y = Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - 32;
                         addThing(newBlock);
 
@@ -145,7 +145,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
                 Block newBlock2 = new Block( 0, 0, 0);
 
 
-                newBlock2.position.X = ((float)(Math.Floor(rand2 * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
+                newBlock2.position.X = ((float)(Math.Floor(rand * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
                 newBlock2.position.Y = Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - 32;
                 addThing(newBlock2);
                 return;
@@ -156,7 +156,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
             {
                 // Weighted pick: 1-3 gives a shooter (50%), 4-5 a robot (about 33%), 6 a laser
                 // (about 17%).
-                int rand3 = AC.ChooseInt(
+                int pick = AC.ChooseInt(
                    
                     1,
                     2,
@@ -165,11 +165,11 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
                     5,
                     6
                     );
-                if (rand3 < 4)
+                if (pick < 4)
                 {
                     SinShootBlock newBlock = new SinShootBlock( 0, 0,0, 0, 0, 3);
                     int dir = 0;
-                    newBlock.position.X = ((float)(Math.Floor(rand2 * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
+                    newBlock.position.X = ((float)(Math.Floor(rand * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH;
                     newBlock.position.Y = Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - 32;
                     // Blocks right of the play-area centre get dir 0 and the rest get 1, so the
                     // shooter faces inward.
@@ -177,19 +177,19 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
                     newBlock.dir = dir;
                     addThing(newBlock);
                 }
-               else  if (rand3 < 6) {
+               else  if (pick < 6) {
                     Robot newBlock = new Robot( 0, 0);
 
 
                     // The extra 8 pixels shift the robot within its tile column.
-                    newBlock.position.X = ((float)(Math.Floor(rand2 * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH + 8;
+                    newBlock.position.X = ((float)(Math.Floor(rand * Global.PLAY_AREA_WIDTH / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X) - Global.TILE_WIDTH + 8;
                     newBlock.position.Y = Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - 32;
                     addThing(newBlock);
                 }
                 else {
                     UpLaserBlock newBlock = new UpLaserBlock( 0, 0, 0,1,0);
                     // Narrowing the width by 16 keeps the laser block out of the rightmost tile.
-                    newBlock.position.X = ((float)(Math.Floor(rand2 * (Global.PLAY_AREA_WIDTH - 16) / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X ) - Global.TILE_WIDTH;
+                    newBlock.position.X = ((float)(Math.Floor(rand * (Global.PLAY_AREA_WIDTH - 16) / Global.TILE_WIDTH) * Global.TILE_WIDTH) + Global.PLAY_AREA_OFFSET_X ) - Global.TILE_WIDTH;
                     newBlock.position.Y = Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - 32;
                     addThing(newBlock);
 

@@ -7,8 +7,8 @@ namespace SuperPuzzlePlatformerDeluxe.zaltazo
     /// </summary>
     public class CustomGamepad
     {
-        public string guid;
-        public int num;
+        public string name;
+        public int deviceNumber;
         public int[] state = new int[40];
         public int[] prevState = new int[40];
         public int[] pendingState;

@@ -1,7 +1,7 @@
 namespace SuperPuzzlePlatformerDeluxe.zaltazo
 {
     /// <summary>
-    /// Slots of the 40-entry state that SPPInput.BuildGamepadString makes from a DirectInput pad:
+    /// Slots of the 40-entry state that SPPInput.BuildGamepadState makes from a DirectInput pad:
     /// 0-3 the POV directions, 4-19 the two ends of the eight axes, 20-39 buttons 0-19.
     /// Unused shares slot 21, the one whose image numbered buttons are drawn with.
     /// </summary>

@@ -239,10 +239,10 @@ namespace SuperPuzzlePlatformerDeluxe.zaltazo {
 
                     // Each layer gets an equal slice of the 0 to 1 depth range in draw order; with
                     // 7 layers, layer 2 covers 0.2857 to 0.4286.
-                    float d1 = ((2f / _layers.Count) * i) / 2;
-                    float d2 = ((2f / _layers.Count) * (i + 1)) / 2;
+                    float depthStart = ((2f / _layers.Count) * i) / 2;
+                    float depthEnd = ((2f / _layers.Count) * (i + 1)) / 2;
 
-                    layer.depthSpan = new Vector2(d1, d2);
+                    layer.depthSpan = new Vector2(depthStart, depthEnd);
 
                     layer.Draw();
                     layer.RefreshState();
@@ -251,10 +251,10 @@ namespace SuperPuzzlePlatformerDeluxe.zaltazo {
                 for (int i = 0; i < _layers.Count; i++) {
                     Layer layer = _layers[i];
 
-                    float d1 = ((2f / _layers.Count) * i) / 2;
-                    float d2 = ((2f / _layers.Count) * (i + 1)) / 2;
+                    float depthStart = ((2f / _layers.Count) * i) / 2;
+                    float depthEnd = ((2f / _layers.Count) * (i + 1)) / 2;
 
-                    layer.depthSpan = new Vector2(d1, d2);
+                    layer.depthSpan = new Vector2(depthStart, depthEnd);
                     // In split screen the background draws twice, once clipped to each half with
                     // that player's HUD camera, and then its own camera is put back.
                     if (_layers[i].name == LayerBackground) {
@@ -267,19 +267,19 @@ namespace SuperPuzzlePlatformerDeluxe.zaltazo {
                         layer.Draw(true);
                         layer.camera = oldCam;
                     } else if (_layers[i].name == LayerGame) {
-                        Layer layer1p1 = GetLayer("GAME1");
-                        Layer layer1p2 = GetLayer("GAME2");
+                        Layer playerOneLayer = GetLayer("GAME1");
+                        Layer playerTwoLayer = GetLayer("GAME2");
 
                         var oldCam = layer.camera;
                         Main.graphicsDevice.ScissorRectangle = new Rectangle(Main.graphicsDevice.Viewport.X, 0, Main.graphicsDevice.Viewport.Width / 2, Main.graphicsDevice.Viewport.Height);
                         layer.camera = Main.cameraPlayer1;
                         layer.Draw(true);
-                        layer1p1.Draw(true);
+                        playerOneLayer.Draw(true);
 
                         Main.graphicsDevice.ScissorRectangle = new Rectangle(Main.graphicsDevice.Viewport.Width / 2 + Main.graphicsDevice.Viewport.X, 0, Main.graphicsDevice.Viewport.Width / 2, Main.graphicsDevice.Viewport.Height);
                         layer.camera = Main.cameraPlayer2;
                         layer.Draw(true);
-                        layer1p2.Draw(true);
+                        playerTwoLayer.Draw(true);
 
                         layer.camera = oldCam;
                     } else {

@@ -90,21 +90,21 @@ namespace SuperPuzzlePlatformerDeluxe.zaltazo
             i = 0;
             while (i < _nbScans)
             {
-                Thing scan1 = new Thing(0, 0, null, 0, 0);
-                scan1.sprite = Main.content.Load<Texture2D>(texture);
-                scan1.position.Y = hy + i;
-                scan1.position.X = 115;
-                scan1.tag = "scan" + i.ToString();
-                scan1.layer = layer;
-                scan1.spriteWidth = (int)_resoDx;
-                scan1.spriteHeight = _scanSteps;
-                scan1.width = (int)_resoDx;
-                scan1.height = 1;
+                Thing scan = new Thing(0, 0, null, 0, 0);
+                scan.sprite = Main.content.Load<Texture2D>(texture);
+                scan.position.Y = hy + i;
+                scan.position.X = 115;
+                scan.tag = "scan" + i.ToString();
+                scan.layer = layer;
+                scan.spriteWidth = (int)_resoDx;
+                scan.spriteHeight = _scanSteps;
+                scan.width = (int)_resoDx;
+                scan.height = 1;
 
-                scan1.isAnimated = true;
-                scan1.spriteRotation = angle;
+                scan.isAnimated = true;
+                scan.spriteRotation = angle;
 
-                Main.level.addThing(scan1);
+                Main.level.addThing(scan);
                 i += _scanSteps;
             }
             base.Init();
@@ -118,14 +118,14 @@ namespace SuperPuzzlePlatformerDeluxe.zaltazo
                 // skewing 32, i=0 gives z=7168 and i=99 gives 71.
                 z = scanLineIndex * skewing / (i + 1);
 
-                Thing tempThing = Main.level.findThing("scan" + i.ToString());
+                Thing scan = Main.level.findThing("scan" + i.ToString());
                 // Width grows linearly with distance down the screen: i=0 has zero width, i=99 is
                 // 4.95x at focalLength 0.05.
-                tempThing.scaleXY.X = breadth * (i * focalLength);
-                tempThing.spriteOffset.X = -i * (scaleXY.X - 1);
-                tempThing.spriteOrigin.X = scaleXY.X * sprite.Width / 2f;
-                tempThing.spriteIndex = z + (int)deltaZ;
-                tempThing.spriteRotation = angle;
+                scan.scaleXY.X = breadth * (i * focalLength);
+                scan.spriteOffset.X = -i * (scaleXY.X - 1);
+                scan.spriteOrigin.X = scaleXY.X * sprite.Width / 2f;
+                scan.spriteIndex = z + (int)deltaZ;
+                scan.spriteRotation = angle;
 
                 // deltaZ advances once per scanline per frame, so scroll speed also scales with
                 // _nbScans.
@@ -140,14 +140,14 @@ namespace SuperPuzzlePlatformerDeluxe.zaltazo
 
                 // Wraps the row index back into 0..scanLineIndex so the texture repeats as it
                 // scrolls.
-                while (tempThing.spriteIndex > scanLineIndex)
+                while (scan.spriteIndex > scanLineIndex)
                 {
-                    tempThing.spriteIndex -= scanLineIndex;
+                    scan.spriteIndex -= scanLineIndex;
                 }
 
-                while (tempThing.spriteIndex < 0)
+                while (scan.spriteIndex < 0)
                 {
-                    tempThing.spriteIndex += scanLineIndex;
+                    scan.spriteIndex += scanLineIndex;
                 }
             }
             base.Heartbeat(gameTime);

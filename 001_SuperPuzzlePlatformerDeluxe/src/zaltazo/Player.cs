@@ -663,7 +663,7 @@ namespace SuperPuzzlePlatformerDeluxe.zaltazo
                     this.currentAnim = "walk";
                     // The walk animation speed follows horizontal speed, so a full v.X of 1 gives
                     // 60.
-                    this.animSpeed = (float)Math.Abs(v.X) * 60;
+                    this.animSpeed = Math.Abs(v.X) * 60;
                 }
                 else
                 {
@@ -896,26 +896,26 @@ namespace SuperPuzzlePlatformerDeluxe.zaltazo
                     {
                         // Falling blocks and boss hands expose isLanded. Anything else counts as
                         // not landed, so a grounded player hit from above by it gets crushed.
-                        bool temp = false;
+                        bool aboveLanded = false;
 
                         if(this.blockCollide2 as Block != null)
                         {
-                            temp = (this.blockCollide2 as Block).isLanded;
+                            aboveLanded = (this.blockCollide2 as Block).isLanded;
                         }
                         else if((this.blockCollide2 as SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings.Boss.BossHandLeft) != null)
                         {
-                            temp = (this.blockCollide2 as SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings.Boss.BossHandLeft).isLanded;
+                            aboveLanded = (this.blockCollide2 as SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings.Boss.BossHandLeft).isLanded;
                         }
                         else if ((this.blockCollide2 as SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings.Boss.BossHandRight) != null)
                         {
-                            temp = (this.blockCollide2 as SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings.Boss.BossHandRight).isLanded;
+                            aboveLanded = (this.blockCollide2 as SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings.Boss.BossHandRight).isLanded;
                         }
 
                         // Being grounded with a moving block on top means crushed, except by webs.
                         // If still ALIVE afterwards, the player is held in place under the block.
                         // When airborne, the player is pushed just under the block and sent
                         // downward.
-                        if (this.onGround == true && temp == false)
+                        if (this.onGround == true && aboveLanded == false)
                         {
                             if (this.blockCollide2.tag != "Web")
                             {

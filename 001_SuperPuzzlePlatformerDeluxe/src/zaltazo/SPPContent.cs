@@ -15,44 +15,44 @@ namespace SuperPuzzlePlatformerDeluxe.zaltazo
     class SPPContent
     {
         public static bool sfxLoaded = false;
-        public static List<Texture2D> toload = new List<Texture2D>();
-        public static List<SoundEffect> toload2 = new List<SoundEffect>();
+        public static List<Texture2D> loadedTextures = new List<Texture2D>();
+        public static List<SoundEffect> loadedSounds = new List<SoundEffect>();
         /// <summary>
         /// Nothing clears the lists, so calling Load twice adds every asset a second time.
         /// </summary>
         public static void Load()
         {
-            toload.Add(Main.content.Load<Texture2D>("DebrisBlocks"));
-            toload.Add(Main.content.Load<Texture2D>("Fireball"));
-            toload.Add(Main.content.Load<Texture2D>("GiantWoodSawBlades"));
-            toload.Add(Main.content.Load<Texture2D>("Jewl"));
-            toload.Add(Main.content.Load<Texture2D>("Laser"));
-            toload.Add(Main.content.Load<Texture2D>("Bullet"));
-            toload.Add(Main.content.Load<Texture2D>("FireballSpawner"));
-            toload.Add(Main.content.Load<Texture2D>("BlocksOther"));
-            toload.Add(Main.content.Load<Texture2D>("Ghost"));
-            toload.Add(Main.content.Load<Texture2D>("Robot"));
-            toload.Add(Main.content.Load<Texture2D>("Skeleton"));
-            toload.Add(Main.content.Load<Texture2D>("NinjaStars"));
-            toload.Add(Main.content.Load<Texture2D>("MoonLevelLaser"));
-            toload.Add(Main.content.Load<Texture2D>("Star"));
-            toload.Add(Main.content.Load<Texture2D>("Turret"));
-            toload.Add(Main.content.Load<Texture2D>("SkullBullet"));
-            toload.Add(Main.content.Load<Texture2D>("Rockets"));
-            toload.Add(Main.content.Load<Texture2D>("RedBullets"));
-            toload.Add(Main.content.Load<Texture2D>("Skeleton"));
-            toload.Add(Main.content.Load<Texture2D>("Chandelier"));
+            loadedTextures.Add(Main.content.Load<Texture2D>("DebrisBlocks"));
+            loadedTextures.Add(Main.content.Load<Texture2D>("Fireball"));
+            loadedTextures.Add(Main.content.Load<Texture2D>("GiantWoodSawBlades"));
+            loadedTextures.Add(Main.content.Load<Texture2D>("Jewl"));
+            loadedTextures.Add(Main.content.Load<Texture2D>("Laser"));
+            loadedTextures.Add(Main.content.Load<Texture2D>("Bullet"));
+            loadedTextures.Add(Main.content.Load<Texture2D>("FireballSpawner"));
+            loadedTextures.Add(Main.content.Load<Texture2D>("BlocksOther"));
+            loadedTextures.Add(Main.content.Load<Texture2D>("Ghost"));
+            loadedTextures.Add(Main.content.Load<Texture2D>("Robot"));
+            loadedTextures.Add(Main.content.Load<Texture2D>("Skeleton"));
+            loadedTextures.Add(Main.content.Load<Texture2D>("NinjaStars"));
+            loadedTextures.Add(Main.content.Load<Texture2D>("MoonLevelLaser"));
+            loadedTextures.Add(Main.content.Load<Texture2D>("Star"));
+            loadedTextures.Add(Main.content.Load<Texture2D>("Turret"));
+            loadedTextures.Add(Main.content.Load<Texture2D>("SkullBullet"));
+            loadedTextures.Add(Main.content.Load<Texture2D>("Rockets"));
+            loadedTextures.Add(Main.content.Load<Texture2D>("RedBullets"));
+            loadedTextures.Add(Main.content.Load<Texture2D>("Skeleton"));
+            loadedTextures.Add(Main.content.Load<Texture2D>("Chandelier"));
 
 
-            toload.Add(Main.content.Load<Texture2D>("Effects/AdjectivesSmall"));
-            toload.Add(Main.content.Load<Texture2D>("Effects/BossOrb"));
-            toload.Add(Main.content.Load<Texture2D>("Effects/LevelUpBeam"));
-            toload.Add(Main.content.Load<Texture2D>("Effects/LevelDown"));
-            toload.Add(Main.content.Load<Texture2D>("Effects/Words"));
-            toload.Add(Main.content.Load<Texture2D>("Effects/SmokeFront"));
-            toload.Add(Main.content.Load<Texture2D>("Effects/SmokeBack"));
-            toload.Add(Main.content.Load<Texture2D>("Effects/MeleeEffects"));
-            toload.Add(Main.content.Load<Texture2D>("Effects/LandDust"));
+            loadedTextures.Add(Main.content.Load<Texture2D>("Effects/AdjectivesSmall"));
+            loadedTextures.Add(Main.content.Load<Texture2D>("Effects/BossOrb"));
+            loadedTextures.Add(Main.content.Load<Texture2D>("Effects/LevelUpBeam"));
+            loadedTextures.Add(Main.content.Load<Texture2D>("Effects/LevelDown"));
+            loadedTextures.Add(Main.content.Load<Texture2D>("Effects/Words"));
+            loadedTextures.Add(Main.content.Load<Texture2D>("Effects/SmokeFront"));
+            loadedTextures.Add(Main.content.Load<Texture2D>("Effects/SmokeBack"));
+            loadedTextures.Add(Main.content.Load<Texture2D>("Effects/MeleeEffects"));
+            loadedTextures.Add(Main.content.Load<Texture2D>("Effects/LandDust"));
 
 
             // Every file in Content/audio is looked at, but only names containing ".xnb" are
@@ -67,7 +67,7 @@ namespace SuperPuzzlePlatformerDeluxe.zaltazo
                     // The extension is cut off at the last dot so the content manager gets an
                     // asset name without ".xnb".
                     name = name.Substring(0, name.LastIndexOf('.'));
-                    toload2.Add(Main.content.Load<SoundEffect>(name));
+                    loadedSounds.Add(Main.content.Load<SoundEffect>(name));
                 }
             }
 

@@ -278,21 +278,20 @@ namespace SuperPuzzlePlatformerDeluxe.zaltazo
         /// </summary>
         public static void UpdateGamepad(IGamePad pad, int num)
         {
-            Type padType = pad.GetType();
             for (int i = 0; i < gamepads.Count; i++)
             {
                 // this pad already exists, so just update it
-                if (gamepads[i].guid == pad.Name && i == num)
+                if (gamepads[i].name == pad.Name && i == num)
                 {
                     // Only pendingState is written here. Update copies it into state afterwards,
                     // so every pad's state advances exactly once per frame.
-                    gamepads[i].pendingState = BuildGamepadString(pad.GetExtendedState());
+                    gamepads[i].pendingState = BuildGamepadState(pad.GetExtendedState());
                     return;
                 }
             }
 
             // this pad is not in the list, so add it
-            gamepads.Add(new CustomGamepad { pendingState = BuildGamepadString(pad.GetExtendedState()), guid = pad.Name, num = num });
+            gamepads.Add(new CustomGamepad { pendingState = BuildGamepadState(pad.GetExtendedState()), name = pad.Name, deviceNumber = num });
         }
 
         /// <summary>
@@ -300,7 +299,7 @@ namespace SuperPuzzlePlatformerDeluxe.zaltazo
         /// GamepadButtons. Slots 0-3 are POV directions, 4-19 are the two ends of each axis, and
         /// 20-39 are buttons 0-19.
         /// </summary>
-        public static int[] BuildGamepadString(ExtendedGamePadState state)
+        public static int[] BuildGamepadState(ExtendedGamePadState state)
         {
             int[] ret = new int[40];
 
@@ -314,22 +313,22 @@ namespace SuperPuzzlePlatformerDeluxe.zaltazo
             ret[3] = ((state.Pov1 > 28000 && state.Pov1 < 36000) || (state.Pov1 < 8000 && state.Pov1 >= 0)) ? 1 : 0;
             // An axis counts as pressed only beyond ±0.7. Anything between -0.7 and 0.7 reads as 0
             // at both ends, which gives a dead zone.
-            ret[4] = state.Y > (double)0.7 ? 1 : 0;
-            ret[5] = state.X < (double)-0.7 ? 1 : 0;
-            ret[6] = state.X > (double)0.7 ? 1 : 0;
-            ret[7] = state.Y < (double)-0.7 ? 1 : 0;
-            ret[8] = state.Z > (double)0.7 ? 1 : 0;
-            ret[9] = state.Z < (double)-0.7 ? 1 : 0;
-            ret[10] = state.RotationX > (double)0.7 ? 1 : 0;
-            ret[11] = state.RotationX < (double)-0.7 ? 1 : 0;
-            ret[12] = state.RotationY > (double)0.7 ? 1 : 0;
-            ret[13] = state.RotationY < (double)-0.7 ? 1 : 0;
-            ret[14] = state.RotationZ > (double)0.7 ? 1 : 0;
-            ret[15] = state.RotationZ < (double)-0.7 ? 1 : 0;
-            ret[16] = state.Slider1 > (double)0.7 ? 1 : 0;
-            ret[17] = state.Slider1 < (double)-0.7 ? 1 : 0;
-            ret[18] = state.Slider2 > (double)0.7 ? 1 : 0;
-            ret[19] = state.Slider2 < (double)-0.7 ? 1 : 0;
+            ret[4] = state.Y > 0.7 ? 1 : 0;
+            ret[5] = state.X < -0.7 ? 1 : 0;
+            ret[6] = state.X > 0.7 ? 1 : 0;
+            ret[7] = state.Y < -0.7 ? 1 : 0;
+            ret[8] = state.Z > 0.7 ? 1 : 0;
+            ret[9] = state.Z < -0.7 ? 1 : 0;
+            ret[10] = state.RotationX > 0.7 ? 1 : 0;
+            ret[11] = state.RotationX < -0.7 ? 1 : 0;
+            ret[12] = state.RotationY > 0.7 ? 1 : 0;
+            ret[13] = state.RotationY < -0.7 ? 1 : 0;
+            ret[14] = state.RotationZ > 0.7 ? 1 : 0;
+            ret[15] = state.RotationZ < -0.7 ? 1 : 0;
+            ret[16] = state.Slider1 > 0.7 ? 1 : 0;
+            ret[17] = state.Slider1 < -0.7 ? 1 : 0;
+            ret[18] = state.Slider2 > 0.7 ? 1 : 0;
+            ret[19] = state.Slider2 < -0.7 ? 1 : 0;
 
             // Only the first 20 buttons fit in the array, so higher-numbered buttons are ignored.
             for (int i = 0; i < 20; i++)
@@ -903,9 +902,9 @@ namespace SuperPuzzlePlatformerDeluxe.zaltazo
                 {
                     for (int i = 0; i < gamepads.Count; i++)
                     {
-                        if (gamepadPressed(button, gamepads[i].guid, gamepads[i].num, false))
+                        if (gamepadPressed(button, gamepads[i].name, gamepads[i].deviceNumber, false))
                         {
-                            return new InputDeviceMapping { deviceID = gamepads[i].guid, deviceNumber = gamepads[i].num, button = (int)button };
+                            return new InputDeviceMapping { deviceID = gamepads[i].name, deviceNumber = gamepads[i].deviceNumber, button = (int)button };
                         }
                     }
                 }
@@ -1036,7 +1035,7 @@ namespace SuperPuzzlePlatformerDeluxe.zaltazo
         {
             foreach (CustomGamepad gp in gamepads)
             {
-                if (gp.guid == deviceID && gp.num == deviceNum)
+                if (gp.name == deviceID && gp.deviceNumber == deviceNum)
                     return gp;
             }
 

@@ -300,7 +300,7 @@ namespace SuperPuzzlePlatformerDeluxe.zaltazo
 				{
 					if ((_x - spriteOrigin.X + width > c.position.X - c.spriteOrigin.X) && (_y - spriteOrigin.Y + height > c.position.Y - c.spriteOrigin.Y) && (_x - spriteOrigin.X < c.position.X - c.spriteOrigin.X + c.width) && (_y - spriteOrigin.Y < c.position.Y - c.spriteOrigin.Y + c.height) && c != this) // only if the object is an instance of Player and is not itself!
 					{
-						col = c as Player;
+						col = c;
 					}
 				}
 			}

@@ -42,7 +42,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Levels.ChallengeLevels
         public ChallengeTemplate(string fileName)
         {
             // The HUD without score and combo meter.
-            bh = new Hud(true);
+            levelHud = new Hud(true);
 
             MemoryStream stage = stageStream(fileName);
             // A stream read before is left at its end.
@@ -117,7 +117,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Levels.ChallengeLevels
             {
                 addThing(new LevelEnvironment(environment(theme)));
             }
-            addThing(bh);
+            addThing(levelHud);
 
             for (int i = 0; i < initial.Count; i++)
             {

@@ -22,7 +22,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
         /// </summary>
         public FinalBossLevel()
         {
-            bh = new Hud(true);
+            levelHud = new Hud(true);
             Global.currentLevel = 118;
             Challenges.currentChallenge = 17;
             MainMenuScreen.challengesMenu.page = 0;
@@ -32,7 +32,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
         {
             addThing(new MidForeground("MidForeground_01", 0));
             addThing(new LevelEnvironment("Env/Environment05"));
-            addThing(bh);
+            addThing(levelHud);
             addThing(new BossHead());
             FillRow(2);
             Main.musicManager.playMusic(MusicManager.CastleMusic, 1f, false);

@@ -47,7 +47,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
         public Survival()
         {
             // The HUD without score and combo meter.
-            bh = new Hud(true);
+            levelHud = new Hud(true);
         }
 
         public override void Init()
@@ -61,7 +61,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
         {
             addThing(new MidForeground("MidForeground_01", 0));
             addThing(new LevelEnvironment(environment));
-            addThing(bh);
+            addThing(levelHud);
             FillRow(startingRows);
             // Challenges start straight from the menu, with no pre-level screen to start the music.
             Main.musicManager.playMusic(music, 1f, false);
