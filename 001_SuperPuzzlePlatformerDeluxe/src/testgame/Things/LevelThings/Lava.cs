@@ -80,10 +80,10 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings
                 {
                     if (block.type == "Block" && tag != "AshBlock" && block.y > y + 18 && ((Block)block).ownerID == id)
                     {
-                        float x = block.x;
-                        float y = block.y;
+                        float blockX = block.x;
+                        float blockY = block.y;
                         Main.level.removeThing(block);
-                        Main.level.addThing(new AshBlock((int)x, (int)y, id));
+                        Main.level.addThing(new AshBlock((int)blockX, (int)blockY, id));
                     }
                 }
 
@@ -110,9 +110,9 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings
             base.FixedUpdate(gameTime);
 
             // Particles spawn at a random x across the full width of 16 × 9 = 144 px.
-            int dustPicker = AC.RandomInt(spriteWidth*lavaWidth);
+            int particleOffsetX = AC.RandomInt(spriteWidth*lavaWidth);
 
-            Main.level.addThing(new FireParticle(x + dustPicker, y + 24, 180f, 4, 0, 1.5f,0.2f));
+            Main.level.addThing(new FireParticle(x + particleOffsetX, y + 24, 180f, 4, 0, 1.5f,0.2f));
         }
         public override void Draw()
         {
@@ -127,13 +127,13 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings
                     float sinCy = (float)Math.Sin((double)(wave + (i + 1) * 28) * .0174532925);
                     float sinPy = (float)(Math.Sin((double)(wave * 2 + (i + 1) * 10) * .0174532925) * amplitude);
 
-                    int modidx = (spriteIndex + width) % 3;
+                    int frameIndex = (spriteIndex + width) % 3;
 
-                    int xCoord = sprite.Width / spriteWidth;
-                    int yCoord = modidx / xCoord;
-                    int xModIdx =  modidx - yCoord * xCoord;
+                    int sheetColumns = sprite.Width / spriteWidth;
+                    int spriteRow = frameIndex / sheetColumns;
+                    int spriteColumn =  frameIndex - spriteRow * sheetColumns;
 
-                    spriteBox = new Rectangle(xModIdx * spriteWidth, yCoord * spriteHeight, spriteWidth, spriteHeight);
+                    spriteBox = new Rectangle(spriteColumn * spriteWidth, spriteRow * spriteHeight, spriteWidth, spriteHeight);
 
                     SPPGraphics.Draw(sprite, new Vector2((int)position.X + (int)spriteOffset.X + i * 2, (int)position.Y +(int)spriteOffset.Y + sinCy+sinPy), new Rectangle?(spriteBox), new Color(r, g, b) * spriteAlpha, spriteRotation, new Vector2(origin.X + spriteOrigin.X, origin.Y + spriteOrigin.Y), new Vector2(scaleXY.X * scale/8, scaleXY.Y * scale), spriteEffect, layer);
                 }

@@ -127,16 +127,16 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings
                 // Kill runs before the neighbouring blocks are hit; the blocks are found by
                 // position, so they are still hit after the robot is removed.
                 Kill();
-                TNTxplostion c = new TNTxplostion((int)x - 18, (int)y - 18);
-                Main.level.addThing(c);
+                TNTxplostion explosion = new TNTxplostion((int)x - 18, (int)y - 18);
+                Main.level.addThing(explosion);
                 Main.level.addThing(new FlareEffectBounce((int)x - 4, (int)y - 8, 150 + AC.ChooseInt(-30, 0, 30)));
                 Main.level.addThing(new FlareEffectBounce((int)x - 4, (int)y - 8, 260 + AC.ChooseInt(-30, 0, 30)));
                 Main.level.addThing(new FlareEffectBounce((int)x - 4, (int)y - 8, 370 + AC.ChooseInt(-30, 0, 30)));
-                c.checkOtherTNT();
+                explosion.checkOtherTNT();
 
                 // The eight tiles around the robot, 16 apart, are checked. TNT detonates and any
                 // other block takes damage.
-                left = checkBlocks(x - 16, y);
+                left = checkBlocks(x - Global.TILE_WIDTH, y);
                 if (left != null)
                 {
                     // The cast relies on every block tagged "TNT" being a TNT instance.
@@ -145,7 +145,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings
                     else
                         ((TNT)left).Boom();
                 }
-                right = checkBlocks(x + 16, y);
+                right = checkBlocks(x + Global.TILE_WIDTH, y);
                 if (right != null)
                 {
                     if (right.tag != "TNT")
@@ -153,7 +153,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings
                     else
                         ((TNT)right).Boom();
                 }
-                up = checkBlocks(x, y - 16);
+                up = checkBlocks(x, y - Global.TILE_WIDTH);
                 if (up != null)
                 {
                     if (up.tag != "TNT")
@@ -161,7 +161,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings
                     else
                         ((TNT)up).Boom();
                 }
-                down = checkBlocks(x, y + 16);
+                down = checkBlocks(x, y + Global.TILE_WIDTH);
                 if (down != null)
                 {
                     if (down.tag != "TNT")
@@ -169,7 +169,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings
                     else
                         ((TNT)down).Boom();
                 }
-                upleft = checkBlocks(x - 16, y - 16);
+                upleft = checkBlocks(x - Global.TILE_WIDTH, y - Global.TILE_WIDTH);
                 if (upleft != null)
                 {
                     if (upleft.tag != "TNT")
@@ -177,7 +177,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings
                     else
                         ((TNT)upleft).Boom();
                 }
-                upright = checkBlocks(x + 16, y - 16);
+                upright = checkBlocks(x + Global.TILE_WIDTH, y - Global.TILE_WIDTH);
                 if (upright != null)
                 {
                     if (upright.tag != "TNT")
@@ -185,7 +185,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings
                     else
                         ((TNT)upright).Boom();
                 }
-                downleft = checkBlocks(x - 16, y + 16);
+                downleft = checkBlocks(x - Global.TILE_WIDTH, y + Global.TILE_WIDTH);
                 if (downleft != null)
                 {
                     if (downleft.tag != "TNT")
@@ -193,7 +193,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings
                     else
                         ((TNT)downleft).Boom();
                 }
-                downright = checkBlocks(x + 16, y + 16);
+                downright = checkBlocks(x + Global.TILE_WIDTH, y + Global.TILE_WIDTH);
                 if (downright != null)
                 {
                     if (downright.tag != "TNT")

@@ -70,13 +70,13 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings
         {
             base.Heartbeat(gameTime);
 
-            Player test = checkCollisionPlayer(position.X, position.Y);
+            Player p = checkCollisionPlayer(position.X, position.Y);
 
-            if (test != null)
+            if (p != null)
             {
-                if (test.playerState == "ALIVE")
+                if (p.playerState == "ALIVE")
                 {
-                    test.Dying();
+                    p.Dying();
                 }
             }
 
@@ -93,10 +93,10 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things.LevelThings
                 // Phase drops 3 per second, and the sine argument is wave times 50 degrees, so
                 // that is 150 degrees per second, a period of 2.4 seconds.
                 wave -= 1 * (float)(gameTime.ElapsedGameTime.TotalSeconds)*3;
-                float newY = (float)(Math.Sin(wave * 50 * (Math.PI / 180)) * 0.7F);
+                float yStep = (float)(Math.Sin(wave * 50 * (Math.PI / 180)) * 0.7F);
                 // The scale by elapsed times 60 gives 0.7 per step at 60 steps per second, so the
                 // peak vertical speed is 42 units per second.
-                y += newY * (float)(gameTime.ElapsedGameTime.TotalSeconds) * 60;
+                y += yStep * (float)(gameTime.ElapsedGameTime.TotalSeconds) * 60;
 
                 position.X += velocity * (float)gameTime.ElapsedGameTime.TotalSeconds;
             }

@@ -82,8 +82,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things.effects
                 // disappear block below still runs once more in that frame.
                 if (timer <= -1.7)
                 {
-                    Level level1 = Global.loadLevel<ChallengeEndScreen>();
-                    Main.level.addThing(new Transition(level1, Transition.TransitionType.boxesFromTop));
+                    Main.level.addThing(new Transition(Global.loadLevel<ChallengeEndScreen>(), Transition.TransitionType.boxesFromTop));
                     Main.level.removeThing(this);
                 }
 

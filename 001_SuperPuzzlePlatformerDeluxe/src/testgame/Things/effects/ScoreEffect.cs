@@ -148,7 +148,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things.effects
 
             // Speed grows exponentially, about 4x its value per second plus a small push, so
             // starting from 0 the rise and squash speed up over time.
-            speed += (0.01f + speed) * (double)gameTime.ElapsedGameTime.TotalSeconds * 4f;
+            speed += (0.01f + speed) * gameTime.ElapsedGameTime.TotalSeconds * 4f;
 
             //--------------------------------------------------------
             // always call the base Heartbeat function AFTER inserting your code

@@ -115,12 +115,12 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things.effects
         {
             if (Global.SHAKEAMPLITUDE > 0)
             {
-                float sNhSq = (float)Math.Sin(shake * Math.PI / 180);
+                float sin = (float)Math.Sin(shake * Math.PI / 180);
 
                 shake += 50 * (float)gameTime.ElapsedGameTime.TotalSeconds * 60;
                 Global.SHAKEAMPLITUDE -= 18 * (float)gameTime.ElapsedGameTime.TotalSeconds;
-                scaleXY.Y = 1 + (sNhSq * Global.SHAKEAMPLITUDE) * -91.4f;
-                scaleXY.X = 1 + (sNhSq * Global.SHAKEAMPLITUDE) * -91.4f;
+                scaleXY.Y = 1 + (sin * Global.SHAKEAMPLITUDE) * -91.4f;
+                scaleXY.X = 1 + (sin * Global.SHAKEAMPLITUDE) * -91.4f;
             }
         }
     }

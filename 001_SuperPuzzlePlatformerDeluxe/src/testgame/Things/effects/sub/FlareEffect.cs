@@ -59,8 +59,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things.effects.sub
             {
                 // Without spin the heading sways on a sine wave whose phase advances 8 degrees per
                 // step, 45 steps per full sway.
-                float wo = (float)Math.Sin(wave * Math.PI / 180);
-                angle += (wo/8f) ;
+                angle += (float)Math.Sin(wave * Math.PI / 180) / 8f;
                 wave += 8f;
             }
         }

@@ -46,12 +46,12 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things.effects.sub
 			currentAnim = "Pwr1";
 			
 			// # Sound
-			int r = AC.ChooseInt(new []{1, 2, 3});
-			if(r == 1){
+			int strikeSound = AC.ChooseInt(new []{1, 2, 3});
+			if(strikeSound == 1){
 				sound = Main.content.Load<SoundEffect>("audio/thunder_strike01");
-			}else if(r == 2){
+			}else if(strikeSound == 2){
 				sound = Main.content.Load<SoundEffect>("audio/thunder_strike02");
-			}else if(r == 3){
+			}else if(strikeSound == 3){
 				sound = Main.content.Load<SoundEffect>("audio/thunder_strike03");
 			}
 			

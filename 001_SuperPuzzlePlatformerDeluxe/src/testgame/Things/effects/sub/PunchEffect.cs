@@ -27,7 +27,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things.effects.sub
             if (Global.specialDepth > 0.000001)
             {
                 layer = Global.specialDepth;
-                camera = "MENU";
+                camera = Global.CAMERAMENU;
             }
 
             
