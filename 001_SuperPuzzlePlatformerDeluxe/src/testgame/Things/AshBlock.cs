@@ -189,24 +189,24 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
                 {
                     // A block of another kind resting on top crushes the ash; ash stacked on ash
                     // stays whole.
-                    Block hitTheAsh2 = checkBlocks(position.X, position.Y - 0.1f);
-                    if (hitTheAsh2 != null && hitTheAsh2.tag != "AshBlock")
+                    Block blockAbove = checkBlocks(position.X, position.Y - 0.1f);
+                    if (blockAbove != null && blockAbove.tag != "AshBlock")
                     {
                         Boom();
                     }
                 }
                 else if (ownerID == 1 && !MultiplayerLevel2.lava2Up)
                 {
-                    Block hitTheAsh2 = checkBlocks(position.X, position.Y - 0.1f);
-                    if (hitTheAsh2 != null && hitTheAsh2.tag != "AshBlock")
+                    Block blockAbove = checkBlocks(position.X, position.Y - 0.1f);
+                    if (blockAbove != null && blockAbove.tag != "AshBlock")
                     {
                         Boom();
                     }
                 }
                 else if (ownerID == 2 && !MultiplayerLevel2.lava1Up)
                 {
-                    Block hitTheAsh2 = checkBlocks(position.X, position.Y - 0.1f);
-                    if (hitTheAsh2 != null && hitTheAsh2.tag != "AshBlock")
+                    Block blockAbove = checkBlocks(position.X, position.Y - 0.1f);
+                    if (blockAbove != null && blockAbove.tag != "AshBlock")
                     {
                         Boom();
                     }

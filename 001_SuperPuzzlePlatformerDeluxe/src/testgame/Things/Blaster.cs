@@ -195,27 +195,27 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
                     // 7 more shots.
                     secondaryShotTimer = power * 2;
 
-                    BulletDir bb = new BulletDir(position.X, position.Y, player.direction, 8 + power, player.id, true);
-                    BulletDir bc = new BulletDir(position.X, position.Y, player.direction, -8 + power, player.id, true);
+                    BulletDir sideShot1 = new BulletDir(position.X, position.Y, player.direction, 8 + power, player.id, true);
+                    BulletDir sideShot2 = new BulletDir(position.X, position.Y, player.direction, -8 + power, player.id, true);
 
                     if (dir == Global.LEFT)
                     {
-                        bb.position.X -= 2;
-                        Main.level.addThing(bb);
+                        sideShot1.position.X -= 2;
+                        Main.level.addThing(sideShot1);
 
-                        bc.position.X -= 2;
-                        Main.level.addThing(bc);
+                        sideShot2.position.X -= 2;
+                        Main.level.addThing(sideShot2);
 
                         // Each shot pushes the player opposite to the firing direction as recoil.
                         player.v.X += 0.07f;
                     }
                     else if (dir == Global.RIGHT)
                     {
-                        bb.position.X += 2;
-                        Main.level.addThing(bb);
+                        sideShot1.position.X += 2;
+                        Main.level.addThing(sideShot1);
 
-                        bc.position.X += 2;
-                        Main.level.addThing(bc);
+                        sideShot2.position.X += 2;
+                        Main.level.addThing(sideShot2);
 
                         player.v.X -= 0.07f;
                     }
@@ -225,21 +225,21 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
                     // that grows with power.
                     if (power > 3)
                     {
-                        Rocket bd = new Rocket(position.X, position.Y, player.direction, player.id);
+                        Rocket rocket = new Rocket(position.X, position.Y, player.direction, player.id);
                         offset = 2;
                         shoot.Play(Global.sfxVolume * 0.65f, AC.ChooseFloat(0, 0.2f, -0.2f), 0);
                         
                         if (dir == Global.LEFT)
                         {
-                            bd.position.X -= 2;
-                            Main.level.addThing(bd);
+                            rocket.position.X -= 2;
+                            Main.level.addThing(rocket);
 
                             player.v.X += 0.1f * (1f + power / 4f);
                         }
                         else if (dir == Global.RIGHT)
                         {
-                            bd.position.X += 2;
-                            Main.level.addThing(bd);
+                            rocket.position.X += 2;
+                            Main.level.addThing(rocket);
 
                             player.v.X -= 0.1f * (1f + power / 4f);
                         }
@@ -268,7 +268,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
         /// Charged shot fired on release. Recoil scales with charge: at full charge 4 it is twice
         /// the base 0.07.
         /// </summary>
-        protected void Shoot2()
+        protected void ShootCharged()
         {
             canShoot = false;
 
@@ -283,14 +283,14 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
                 b.position.X -= 2;
                 Main.level.addThing(b);
 
-                player.v.X += 0.07f * (1f + ((float)charge/4));
+                player.v.X += 0.07f * (1f + (charge/4));
             }
             else if (dir == Global.RIGHT)
             {
                 b.position.X += 2;
                 Main.level.addThing(b);
 
-                player.v.X -= 0.07f * (1f + ((float)charge / 4));
+                player.v.X -= 0.07f * (1f + (charge / 4));
             }
 
             // Charge goes back to its starting value of 1, not 0, so the bullet level is never
@@ -367,7 +367,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
                 {
                     if (player.playerState == "ALIVE")
                     {
-                        Shoot2();
+                        ShootCharged();
                     }
                 }
 

@@ -20,7 +20,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
         public bool isHit;
         public bool isLanded = true;
         private float isLandedTimer;
-        protected float aq;
+        protected float blinksLeft;
         private bool isTheOneThatWasHit;
         protected float speedInit;
         int maxHP = 4;
@@ -55,7 +55,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
 
 
         protected bool givesTreasure = true;
-        protected float ar = 0.2f;
+        protected float baseLayer = Global.BLOCK_LAYER;
 
         //control adjustment to make the harder blocks
         protected float deltaAccel = Global.COMBOMULTIPLIER;
@@ -103,7 +103,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
             this.isAnimated = true;
             this.position.X = x;
             this.position.Y = y;
-            this.layer = ar;
+            this.layer = baseLayer;
             this.origin.X = 8;
             this.origin.Y = 8;
             this.spriteOffset.X = 8;
@@ -158,8 +158,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
             }
             // A block made near the top of the play area on top of an existing block is flagged
             // for removal. This stops stacked spawns.
-            Block target = checkBlocks( position.X, position.Y );
-            if ( target != null && y < 100 )
+            if ( checkBlocks( position.X, position.Y ) != null && y < 100 )
             {
                 killme = true;
             }
@@ -201,7 +200,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
                 }
                 // Lower blocks get a slightly higher layer, so overlapping sprites draw in a
                 // steady order. Example: y 200 adds 0.002.
-                layer = ar + position.Y * 0.00001f;
+                layer = baseLayer + position.Y * 0.00001f;
             }
             else if ( !isLanded )
             {
@@ -212,7 +211,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
                     // Speed grows only once the block is below the top edge of the play area.
                     // Above it, speed stays at its start value. With accel 4 and deltaAccel 1, the
                     // gain is 4 * 1.0 = 4 per 60th of a second.
-                    speed += (float)( accel * (0.75f + (float)deltaAccel / 4) * gameTime.ElapsedGameTime.TotalSeconds * 60 );
+                    speed += (float)( accel * (0.75f + deltaAccel / 4) * gameTime.ElapsedGameTime.TotalSeconds * 60 );
                 }
                 else
                 {
@@ -238,7 +237,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
                         this.bounceOffset = 3;
                         cObject.bounceSquish = 0.2f;
                         landSound.Play( Global.sfxVolume * 0.75f, AC.ChooseFloat( 0, 0.1f, -0.1f ), 0 );
-                        layer = ar + position.Y * 0.00001f;
+                        layer = baseLayer + position.Y * 0.00001f;
                         isLanded = true;
                         Main.level.addThing( new DustEffect( position.X + 4, position.Y + 4, 0, SPPSpriteEffect.Animation.oneshot ) );
                         Main.level.addThing( new DustEffect( position.X - 4, position.Y + 4, 2, SPPSpriteEffect.Animation.oneshot ) );
@@ -380,12 +379,12 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
         }
 
         /// <summary>
-        /// Each tick changes the alpha, tilt and hit frame while aq counts down from blinkDuration.
+        /// Each tick changes the alpha, tilt and hit frame while blinksLeft counts down from blinkDuration.
         /// After that the normal look comes back and the timer stops.
         /// </summary>
         protected virtual void Blink( object sender, EventArgs e )
         {
-            if ( aq > 0 )
+            if ( blinksLeft > 0 )
             {
                 if ( spriteAlpha < 1 )
                 {
@@ -400,7 +399,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
                     spriteAlpha = .82f;
                     spriteRotation = 0.10471976f;
                 }
-                aq--;
+                blinksLeft--;
             }
             else
             {
@@ -427,7 +426,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
             this.addToHitArray();
 
             onBlink.Start();
-            this.aq = this.blinkDuration;
+            this.blinksLeft = this.blinkDuration;
             if ( b != null )
             {
                 b.Kill();
@@ -710,10 +709,10 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
                     // This finds the frame on the sheet from spriteIndex, filling rows left to
                     // right. Example: a 64-pixel-wide sheet has 4 frames per row, so index 9 is
                     // row 2, column 1.
-                    int pix = this.sprite.Width / this.spriteWidth;
-                    int val = this.spriteIndex / pix;
-                    int colkenata = this.spriteIndex - val * pix;
-                    spriteBox = new Rectangle( colkenata * this.spriteWidth, val * this.spriteHeight, spriteWidth, spriteHeight );
+                    int framesPerRow = this.sprite.Width / this.spriteWidth;
+                    int frameRow = this.spriteIndex / framesPerRow;
+                    int frameColumn = this.spriteIndex - frameRow * framesPerRow;
+                    spriteBox = new Rectangle( frameColumn * this.spriteWidth, frameRow * this.spriteHeight, spriteWidth, spriteHeight );
                     SPPGraphics.Draw( sprite,
                                        new Vector2( (float)( (int)position.X + (int)this.spriteOffset.X ), (float)( (int)position.Y + (int)this.spriteOffset.Y + (int)this.bounceOffset * 2 + (int)( ( this.scaleXY.Y - 1 ) * -32 ) ) ),
                                        spriteBox,

@@ -86,7 +86,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
             if (!isLanded)
             {
                 // Spin speed is proportional to fall speed.
-                spriteRotation = spriteRotation + ((float)speed) / 600f;
+                spriteRotation = spriteRotation + speed / 600f;
             }
             else
             {
@@ -122,7 +122,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
                 {
                     // Accelerates only once the boulder is near the play area; above it, the speed
                     // stays at speedInit.
-                    speed = speed + accel * (0.75f + ((float)deltaAccel / 4f)) * (float)gameTime.ElapsedGameTime.TotalSeconds * 60f;
+                    speed = speed + accel * (0.75f + (deltaAccel / 4f)) * (float)gameTime.ElapsedGameTime.TotalSeconds * 60f;
                 }
                 else
                 {
@@ -137,8 +137,8 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
             }
 
             //if touches another block, rest directly on top of it, and if was falling before, play the sound again
-            Thing wasttroid = checkBlocks(position.X, position.Y + 0.1f);
-            if (wasttroid != null)
+            Thing blockBelow = checkBlocks(position.X, position.Y + 0.1f);
+            if (blockBelow != null)
             {
 
                 if (!isLanded)
@@ -168,7 +168,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
                 }
 
                 isLandedTimer = 16;
-                position.Y = wasttroid.position.Y - height;
+                position.Y = blockBelow.position.Y - height;
             }
             else if (isLandedTimer <= 0)  //not touching any block, then
             {
@@ -182,14 +182,14 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
             }
 
             //check to see if it was hit
-            Thing wasHit = checkCollision("Bullet", position.X, position.Y + 1);
+            Thing hitBullet = checkCollision("Bullet", position.X, position.Y + 1);
             // A bullet touching the boulder clears every hit list and destroys the bullet.
-            if (wasHit != null)
+            if (hitBullet != null)
             {
                 Global.HIT_ARRAY = new List<Block>();
                 Multiplayer.Multiplayer.PLAYER_ONE_HIT_ARRAY = new List<Block>();
                 Multiplayer.Multiplayer.PLAYER_TWO_HIT_ARRAY = new List<Block>();
-                wasHit.Kill();
+                hitBullet.Kill();
             }
         }
         void Boom()

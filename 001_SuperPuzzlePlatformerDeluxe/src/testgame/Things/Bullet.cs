@@ -133,8 +133,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things {
 				}
 				// Only InvisibleWall stops the bullet; it ends on the first update that overlaps
 				// one.
-				Thing col = checkCollision("InvisibleWall", position.X, position.Y);
-				if(col != null) {
+				if(checkCollision("InvisibleWall", position.X, position.Y) != null) {
 					Kill();
 				}
 			}

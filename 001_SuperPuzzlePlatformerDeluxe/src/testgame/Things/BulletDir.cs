@@ -102,8 +102,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things {
 					x += (float)Math.Cos(MathHelper.ToRadians( angle )) * Global.BULLET_SPEED * (float)gameTime.ElapsedGameTime.TotalSeconds * mod;
 					y += (float)Math.Sin(MathHelper.ToRadians( angle )) * Global.BULLET_SPEED * (float)gameTime.ElapsedGameTime.TotalSeconds * mod;
 				}
-				Thing col = checkCollision("InvisibleWall", position.X, position.Y);
-				if(col != null) {
+				if(checkCollision("InvisibleWall", position.X, position.Y) != null) {
 					Kill();
 				}
 			}

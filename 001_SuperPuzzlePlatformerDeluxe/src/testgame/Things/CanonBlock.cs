@@ -129,7 +129,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
                 this.position.Y += (float)(this.speed * gameTime.ElapsedGameTime.TotalSeconds);
                 if (this.position.Y > Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - this.height + 6)
                 {
-                    this.speed += this.accel * (0.75f + (float)(this.deltaAccel / 4)) * (float)gameTime.ElapsedGameTime.TotalSeconds * 60;
+                    this.speed += this.accel * (0.75f + (this.deltaAccel / 4)) * (float)gameTime.ElapsedGameTime.TotalSeconds * 60;
                 }
                 else
                 {

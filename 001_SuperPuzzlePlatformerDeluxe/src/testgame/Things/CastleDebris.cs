@@ -134,14 +134,14 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
 							Global.SHAKEAMPLITUDE += 2;
 						}
 						
-						if ((int)ownerID == 1)
+						if (ownerID == 1)
 						{
 							if (Multiplayer.Multiplayer.PLAYER_ONE_SHAKE_AMPLITUDE < 12)
 							{
 								Multiplayer.Multiplayer.PLAYER_ONE_SHAKE_AMPLITUDE += 2;
 							}	
 						}
-						else if ((int)ownerID == 2)
+						else if (ownerID == 2)
 						{
 							if (Multiplayer.Multiplayer.PLAYER_TWO_SHAKE_AMPLITUDE < 12)
 							{

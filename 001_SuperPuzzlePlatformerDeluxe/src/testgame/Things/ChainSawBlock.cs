@@ -114,7 +114,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
 				{
 					// Scaled by elapsed seconds times 60 so the gain per frame is the same at any
 					// frame rate.
-					speed += accel*(0.75f + ((float)deltaAccel / 4)) * (float)gameTime.ElapsedGameTime.TotalSeconds * 60;
+					speed += accel*(0.75f + (deltaAccel / 4)) * (float)gameTime.ElapsedGameTime.TotalSeconds * 60;
 				}else{
 					speed = speedInit;
 				}

@@ -68,14 +68,14 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
             if (Global.GAMESTATE == "TREASURE") treasure = true;
         }
 
-        protected virtual void pickedUp(Player _playerId)
+        protected virtual void pickedUp(Player _player)
         {
             if (!collected)
             {
                 // The collected flag makes this run once per item. killTime is reset to 3, but it
                 // is only checked before collection.
-                playerId = _playerId.id;
-                player = _playerId;
+                playerId = _player.id;
+                player = _player;
                 layer = 0.00003f;
                 collected = true;
                 killTime = 3;

@@ -89,7 +89,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
                 {
                     // Acceleration grows with deltaAccel and is scaled to 60 frames per second, so
                     // with deltaAccel 2 one frame adds accel * 1.25.
-                    this.speed += this.accel * (0.75f + ((float)this.deltaAccel / 4) ) * (float)gameTime.ElapsedGameTime.TotalSeconds * 60.0f;
+                    this.speed += this.accel * (0.75f + (this.deltaAccel / 4) ) * (float)gameTime.ElapsedGameTime.TotalSeconds * 60.0f;
                 }
                 else
                 {
@@ -163,8 +163,8 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
                 }
             }
 
-            zaltazo.Thing checkBlock2 = this.checkCollision( "Bullet" , this.position.X , this.position.Y + 1 );
-            if ( checkBlock2 != null )
+            zaltazo.Thing hitBullet = this.checkCollision( "Bullet" , this.position.X , this.position.Y + 1 );
+            if ( hitBullet != null )
             {
                 // Hit lists are reset before bursting so the shot does not leave stale entries
                 // from earlier matches.
@@ -173,11 +173,11 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
                 Multiplayer.Multiplayer.PLAYER_TWO_HIT_ARRAY = new List<Block>();
 
                 // The bullet is removed so it cannot hit anything else after breaking this crate.
-                checkBlock2.Kill();
+                hitBullet.Kill();
                 this.Boom();
             }
-            zaltazo.Thing checkBlock3 = this.checkCollision("Melee", this.position.X, this.position.Y + 1);
-            if (checkBlock3 != null)
+            zaltazo.Thing hitMelee = this.checkCollision("Melee", this.position.X, this.position.Y + 1);
+            if (hitMelee != null)
             {
                 Global.HIT_ARRAY = new List<Block>();
                 Multiplayer.Multiplayer.PLAYER_ONE_HIT_ARRAY = new List<Block>();
@@ -188,10 +188,10 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
 
             // A non-crate block right above the crate crushes it; crates stacked on crates are
             // left alone.
-            Block checkBlock4 = this.checkBlocks( this.position.X, this.position.Y - 0.1f );
-            if ( checkBlock4 != null )
+            Block blockAbove = this.checkBlocks( this.position.X, this.position.Y - 0.1f );
+            if ( blockAbove != null )
             {
-                if ( checkBlock4.tag!="Vase" )
+                if ( blockAbove.tag!="Vase" )
                 {
                     this.Boom();
                 }

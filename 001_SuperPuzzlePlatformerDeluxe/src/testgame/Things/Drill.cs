@@ -166,7 +166,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
                 }
                 // Holds the landed state for about 16 frames at 60 fps after losing contact, so
                 // one frame without a block under it does not restart acceleration.
-                isLandedTimer = (int)16;
+                isLandedTimer = 16;
                 // Snaps the drill's bottom flush with the top of the block it hit.
                 position.Y = t.position.Y - height;
             } else {

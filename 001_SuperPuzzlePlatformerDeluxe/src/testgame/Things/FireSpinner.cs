@@ -85,9 +85,9 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
 
         protected override void Blink(object sender, EventArgs e)
         {           
-            // Every tick of aq alternates a tilted hit frame at 0.82 alpha with the normal frame;
+            // Every tick of blinksLeft alternates a tilted hit frame at 0.82 alpha with the normal frame;
             // at zero the timer stops and the block resets to upright and opaque.
-            if (aq > 0)
+            if (blinksLeft > 0)
             {
                 if (spriteAlpha < 1)
                 {
@@ -103,7 +103,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
                     spriteRotation = 0.10471976f; // 6 degrees in radians
                 }
                 
-                aq -= 1;
+                blinksLeft -= 1;
             }
             else
             {
@@ -136,7 +136,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
 
                 if (position.Y > Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - height + 6)
                 {
-                    speed += accel * (0.75f + ((float)deltaAccel / 4)) * (float)gameTime.ElapsedGameTime.TotalSeconds * 60;
+                    speed += accel * (0.75f + (deltaAccel / 4)) * (float)gameTime.ElapsedGameTime.TotalSeconds * 60;
                 }
                 else
                 {

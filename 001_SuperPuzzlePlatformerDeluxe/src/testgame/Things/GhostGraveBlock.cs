@@ -118,13 +118,13 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
             }
             // Probe a tenth of a pixel below, so a block resting exactly on another still counts
             // as touching.
-            Block isBlockBelow = checkBlocks(position.X, position.Y + 0.1f);
-            if (isBlockBelow != null) //we hit the ground!
+            Block blockBelow = checkBlocks(position.X, position.Y + 0.1f);
+            if (blockBelow != null) //we hit the ground!
             {
                 if (!isLanded)
                 {
                     bounceOffset = 3;
-                    isBlockBelow.bounceSquish = 0.2f;
+                    blockBelow.bounceSquish = 0.2f;
                     isLanded = true;
                     layer = _layer + (position.Y * 0.00001f);
                     landSound.Play(Global.sfxVolume * 0.75f, global::zaltazo.AC.ChooseFloat(0f, 0.1f, -0.1f), 0);
@@ -151,13 +151,13 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
                     // ripples through the blocks below.
                     if (bounceSquish > 0)
                     {
-                        isBlockBelow.bounceSquish = bounceSquish * 0.7f;
+                        blockBelow.bounceSquish = bounceSquish * 0.7f;
                     }
                 }
                 // Landed state lingers 16 frames after support goes away, so one missed probe does
                 // not drop the block.
                 isLandedTimer = 16;
-                position.Y = isBlockBelow.position.Y - height;
+                position.Y = blockBelow.position.Y - height;
             }
             else
             {

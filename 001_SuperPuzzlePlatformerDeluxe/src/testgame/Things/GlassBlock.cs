@@ -85,10 +85,10 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
 
             #region player
             // Probing one pixel above finds a player standing on top of the block.
-            Player m = checkCollisionPlayer(position.X, position.Y - 1);
-            if (m != null)
+            Player standingPlayer = checkCollisionPlayer(position.X, position.Y - 1);
+            if (standingPlayer != null)
             {
-                if (m.onGround)
+                if (standingPlayer.onGround)
                 {
                     // Standing on the block removes 5 per second, so a full 3 lasts 0.6 s; the
                     // random tilt of a few degrees makes it shake.
@@ -139,7 +139,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
 
                 // ACCEL
                 if (position.Y > Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - height + 6)
-                    speed += accel * (0.75f + (float)deltaAccel/4f) * (float)gameTime.ElapsedGameTime.TotalSeconds * 75;
+                    speed += accel * (0.75f + deltaAccel/4f) * (float)gameTime.ElapsedGameTime.TotalSeconds * 75;
                 else
                     speed = speedInit;
             }

@@ -91,7 +91,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
                 this.position.Y += (float)(this.speed * gameTime.ElapsedGameTime.TotalSeconds);
                 if (this.position.Y > Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - this.height + 6)
                 {
-                    this.speed += this.accel * (0.75f + (float)(this.deltaAccel / 4)) * (float)gameTime.ElapsedGameTime.TotalSeconds * 60;
+                    this.speed += this.accel * (0.75f + (this.deltaAccel / 4)) * (float)gameTime.ElapsedGameTime.TotalSeconds * 60;
                 }
                 else
                 {
@@ -170,10 +170,10 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
         private void Boom()
         {
             breakSound.Play(Global.sfxVolume * 0.75f, AC.ChooseFloat(-0.1f, 0.1f, -0.15f, 0.15f), 0);
-            Main.level.addThing(new effects.Debris((int)x + 4, (int)y, 10f, (int)2, true));
-            Main.level.addThing(new effects.Debris((int)x + 4, (int)y, 100f, (int)3, true));
-            Main.level.addThing(new effects.Debris((int)x + 4, (int)y, 190f, (int)12, true));
-            Main.level.addThing(new effects.Debris((int)x + 4, (int)y, 280f, (int)13, true));
+            Main.level.addThing(new effects.Debris((int)x + 4, (int)y, 10f, 2, true));
+            Main.level.addThing(new effects.Debris((int)x + 4, (int)y, 100f, 3, true));
+            Main.level.addThing(new effects.Debris((int)x + 4, (int)y, 190f, 12, true));
+            Main.level.addThing(new effects.Debris((int)x + 4, (int)y, 280f, 13, true));
             // Kill runs last, after the sound and debris have read x and y.
             Kill();
         }

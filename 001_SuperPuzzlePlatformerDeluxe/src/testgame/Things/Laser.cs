@@ -131,9 +131,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
 
                 // Only invisible walls stop the laser. Blocks and level bounds do not remove it
                 // here.
-                SuperPuzzlePlatformerDeluxe.zaltazo.Thing th = checkCollision("InvisibleWall", position.X, position.Y); //death by invisible walls
-
-                if (th != null)
+                if (checkCollision("InvisibleWall", position.X, position.Y) != null) //death by invisible walls
                 {
                     Kill();
                 }

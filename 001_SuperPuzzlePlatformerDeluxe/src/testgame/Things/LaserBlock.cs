@@ -31,7 +31,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
         int shootDelay = 4;
         float counter;
         public int dir;
-        float canShoot = 0;
+        float sparkTimer = 0;
 
         Thing cBlock;
 
@@ -96,31 +96,31 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
                 counter += 1 * (float)gameTime.ElapsedGameTime.TotalSeconds;
             }
 
-            // canShoot refills at 1.4 per second, so with the 0.08 threshold a new burst starts
+            // sparkTimer refills at 1.4 per second, so with the 0.08 threshold a new burst starts
             // about every 0.057 seconds while firing.
-            if (canShoot < 0.08f)
+            if (sparkTimer < 0.08f)
             {
-                canShoot += (1.4f * (float)gameTime.ElapsedGameTime.TotalSeconds);
+                sparkTimer += (1.4f * (float)gameTime.ElapsedGameTime.TotalSeconds);
             }
 
             // With shootDelay 4 the block fires during counter 3.25-4, charges from 2.5-3.25, and
             // rests otherwise before the counter wraps to 0.
             if ((shootDelay - counter ) < 0.75f)
             {
-                // The names are swapped: the left neighbour gates dir 0 firing and the right
-                // neighbour gates dir 1, so a block touching the facing side does not fire.
-                Thing fireRightBlock = checkBlocks(position.X - 16, position.Y);
-                Thing fireLeftBlock = checkBlocks(position.X + 16, position.Y);
+                // The left neighbour gates dir 0 firing and the right neighbour gates dir 1, so a
+                // block touching the facing side does not fire.
+                Thing blockOnLeft = checkBlocks(position.X - Global.TILE_WIDTH, position.Y);
+                Thing blockOnRight = checkBlocks(position.X + Global.TILE_WIDTH, position.Y);
 
-                if (canShoot > 0.08f)
+                if (sparkTimer > 0.08f)
                 {
                     int tx = (dir == 0) ? -10 : 10;
                     Main.level.addThing(new BulletCharge((int)x + tx, (int)y - 1, 0, SPPSpriteEffect.Animation.oneshot, SPPSpriteEffect.AnimationCurve.none, SPPSpriteEffect.AnimationEffect.none, SPPSpriteEffect.Effects.none));
-                    canShoot = 0;
+                    sparkTimer = 0;
 
                     for (int r = 0; r < 8; r++)
                     {
-                        if (dir == 0 && fireRightBlock == null)
+                        if (dir == 0 && blockOnLeft == null)
                         {                           
                             Main.level.addThing(new EnemyLaser(this, (r * 16) + 8, true, 0, true));
 
@@ -143,7 +143,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
                             }
                         }
 
-                        if (dir == 1 && fireLeftBlock == null)
+                        if (dir == 1 && blockOnRight == null)
                         {
                             // Right-facing segment offsets are negative, mirroring the positive
                             // offsets of left-facing segments.
@@ -237,7 +237,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
                 // start speed.
                 if (position.Y > Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - height + 6)
                 {
-                    speed += accel * (0.75f + ((float)deltaAccel / 4)) * (float)gameTime.ElapsedGameTime.TotalSeconds * 60;
+                    speed += accel * (0.75f + (deltaAccel / 4)) * (float)gameTime.ElapsedGameTime.TotalSeconds * 60;
                 }
                 else
                 {

@@ -112,7 +112,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
                 spriteOrigin.Y += 4;
                 // Direction 3 flies downward: the sprite is turned a quarter turn (pi/2) and the
                 // hitbox swapped to a narrow, tall shape.
-                spriteRotation = 1.5707964f;
+                spriteRotation = MathHelper.PiOver2;
                 origin.Y += 4;
                 width = 6;
                 height = 12;
@@ -209,8 +209,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
 
                 // Both checks can call Kill in the same frame, which would add the explosion
                 // twice.
-                Thing c = checkCollision("InvisibleWall", position.X, position.Y);
-                if (c != null) {
+                if (checkCollision("InvisibleWall", position.X, position.Y) != null) {
                     //die
                     Kill();
                 }

@@ -82,10 +82,10 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
             // filled.
             if (counter >= shootDelay)
             {
-                var bottom = checkBlocks(position.X, position.Y - 8);
+                var blockAbove = checkBlocks(position.X, position.Y - 8);
                 // A rocket is only spawned when the block is below the top row and nothing sits
                 // directly above it, so rockets are not spawned inside a neighbouring block.
-                if (y > 16 && bottom == null)
+                if (y > 16 && blockAbove == null)
                 {
                     Main.level.addThing(new HomingRocket((int) x + 8, (int) y - 10, 270, ownerID));
                 }

@@ -119,7 +119,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
                 {
                     // Scaled by frame time times 60 so the gain per second matches a 60 fps step;
                     // deltaAccel 2 gives a factor of 0.75 + 0.5 = 1.25.
-                    speed += accel * (0.75f + (float)deltaAccel / 4f) * (float)gameTime.ElapsedGameTime.TotalSeconds * 60;
+                    speed += accel * (0.75f + deltaAccel / 4f) * (float)gameTime.ElapsedGameTime.TotalSeconds * 60;
                 }
                 else
                 {

@@ -158,7 +158,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
                     }
                 }
 
-                layer = ar + position.Y * 0.00001f;
+                layer = baseLayer + position.Y * 0.00001f;
 
             }
             else if (!isLanded)

@@ -105,7 +105,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
                 if (position.Y > Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - height + 6)
                 {
                     // Frame-time times 60 keeps acceleration per second independent of frame rate.
-                    speed += accel * (0.75f + (float)deltaAccel / 4f) * (float)gameTime.ElapsedGameTime.TotalSeconds * 60;
+                    speed += accel * (0.75f + deltaAccel / 4f) * (float)gameTime.ElapsedGameTime.TotalSeconds * 60;
                 }
                 else
                 {

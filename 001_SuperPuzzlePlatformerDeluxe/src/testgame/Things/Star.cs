@@ -131,10 +131,10 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things {
                 // The direction turns one degree per update, so the star traces a circle of about
                 // 2.4 px radius every 6 seconds.
                 dir++;
-                float mathness = MathHelper.ToRadians(dir);
+                float angleRadians = MathHelper.ToRadians(dir);
 
-                x += (float)Math.Sin(mathness) * speed / 60;
-                y += (float)Math.Cos(mathness) * speed / 60;
+                x += (float)Math.Sin(angleRadians) * speed / 60;
+                y += (float)Math.Cos(angleRadians) * speed / 60;
 
 
                 if (killTime <= 0)

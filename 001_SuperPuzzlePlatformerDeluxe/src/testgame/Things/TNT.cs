@@ -112,7 +112,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
                             Global.SHAKEAMPLITUDE += 2;
                     }
                 }
-                layer = Global.BLOCK_LAYER + (float)position.Y * 0.00001f;
+                layer = Global.BLOCK_LAYER + position.Y * 0.00001f;
             }
             else
             { //above floor
@@ -124,7 +124,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
                     // begins 6 px lower than the skeleton's threshold, scaled by deltaAccel.
                     if (y > Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - height + 6)
                     {
-                        speed += accel * (0.75f + (float)deltaAccel / 4) * (float)gameTime.ElapsedGameTime.TotalSeconds * 60;
+                        speed += accel * (0.75f + deltaAccel / 4) * (float)gameTime.ElapsedGameTime.TotalSeconds * 60;
                     }
                     else
                     {
@@ -260,7 +260,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
 
                 // The eight neighbours are probed one tile (16 px) away; normal blocks take one
                 // Hurt, and TNT explodes recursively.
-                left = checkBlocks(this.x - 16, this.y);
+                left = checkBlocks(this.x - Global.TILE_WIDTH, this.y);
                 if (left != null)
                 {
                     if (left.tag != "TNT")
@@ -272,7 +272,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
                         (left as TNT).Boom();
                     }
                 }
-                right = checkBlocks(this.x + 16, this.y);
+                right = checkBlocks(this.x + Global.TILE_WIDTH, this.y);
                 if (right != null)
                 {
                     if(right.tag != "TNT")
@@ -284,7 +284,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
                         (right as TNT).Boom();
                     }
                 }
-                up = checkBlocks(this.x, this.y - 16);
+                up = checkBlocks(this.x, this.y - Global.TILE_WIDTH);
                 if (up != null)
                 {
                     if(up.tag != "TNT")
@@ -296,7 +296,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
                         (up as TNT).Boom();
                     }
                 }
-                down = checkBlocks(this.x, this.y + 16);
+                down = checkBlocks(this.x, this.y + Global.TILE_WIDTH);
                 if (down != null)
                 {
                     if(down.tag != "TNT")
@@ -309,7 +309,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
                     }
                 }
 
-                upleft = checkBlocks(this.x - 16, this.y - 16);
+                upleft = checkBlocks(this.x - Global.TILE_WIDTH, this.y - Global.TILE_WIDTH);
                 if (upleft != null)
                 {
                     if (upleft.tag != "TNT")
@@ -321,7 +321,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
                         (upleft as TNT).Boom();
                     }
                 }
-                upright = checkBlocks(this.x + 16, this.y - 16);
+                upright = checkBlocks(this.x + Global.TILE_WIDTH, this.y - Global.TILE_WIDTH);
                 if (upright != null)
                 {
                     if (upright.tag != "TNT")
@@ -333,7 +333,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
                         (upright as TNT).Boom();
                     }
                 }
-                downleft = checkBlocks(this.x - 16, this.y + 16);
+                downleft = checkBlocks(this.x - Global.TILE_WIDTH, this.y + Global.TILE_WIDTH);
                 if (downleft != null)
                 {
                     if (downleft.tag != "TNT")
@@ -345,7 +345,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
                         (downleft as TNT).Boom();
                     }
                 }
-                downright = checkBlocks(this.x + 16, this.y + 16);
+                downright = checkBlocks(this.x + Global.TILE_WIDTH, this.y + Global.TILE_WIDTH);
                 if (downright != null)
                 {
                     if (downright.tag != "TNT")

@@ -105,7 +105,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things {
 
                 // ACCEL
                 if (position.Y > Global.PLAY_AREA_OFFSET_Y - Global.TILE_WIDTH - height + 6)
-                    speed += accel * (0.75f + (float)deltaAccel/4f) * (float)gameTime.ElapsedGameTime.TotalSeconds * 60;
+                    speed += accel * (0.75f + deltaAccel/4f) * (float)gameTime.ElapsedGameTime.TotalSeconds * 60;
                 else
                     speed = speedInit;
             }

@@ -30,7 +30,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
         float counter;
         int shootDelay = 4;
         public int dir;
-        float canShoot;
+        float sparkTimer;
         public bool isDead;
         Player player;
 
@@ -91,19 +91,19 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
                 counter += 1f * (float)gameTime.ElapsedGameTime.TotalSeconds;
             }
 
-            // The charge window opens 0.75 s before the shot; canShoot rises at 1.4 per second, so
+            // The charge window opens 0.75 s before the shot; sparkTimer rises at 1.4 per second, so
             // a charge effect spawns about every 0.07 s until the volley.
             if(shootDelay - counter < 0.75f)
             {
-                if(canShoot < 0.1f)
+                if(sparkTimer < 0.1f)
                 {
-                    canShoot += 1.4f * (float)gameTime.ElapsedGameTime.TotalSeconds;
+                    sparkTimer += 1.4f * (float)gameTime.ElapsedGameTime.TotalSeconds;
 
                 }
-                if (canShoot > 0.1f)
+                if (sparkTimer > 0.1f)
                 {
                     Main.level.addThing(new effects.sub.UpLaserCharge((int)x, (int)y - 16, 0, effects.SPPSpriteEffect.Animation.oneshot, effects.SPPSpriteEffect.AnimationCurve.none, effects.SPPSpriteEffect.AnimationEffect.none, effects.SPPSpriteEffect.Effects.none));
-                    canShoot = 0;
+                    sparkTimer = 0;
                 }
             }
 
@@ -145,7 +145,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
                 {
                     // accel is scaled by 60 per second, so its value is a per-frame amount at 60
                     // fps.
-                    this.speed += this.accel * (0.75f + (float)(this.deltaAccel / 4)) * (float)gameTime.ElapsedGameTime.TotalSeconds * 60;
+                    this.speed += this.accel * (0.75f + (this.deltaAccel / 4)) * (float)gameTime.ElapsedGameTime.TotalSeconds * 60;
                 }
                 else
                 {
@@ -250,14 +250,14 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things
             base.Destroyed(coin);
 
             // Eight debris pieces spread over four angles, two sprite frames per angle.
-            Main.level.addThing(new effects.Debris((int)x + 4, (int)y, 10f, (int)53, true));
-            Main.level.addThing(new effects.Debris((int)x + 4, (int)y, 100f, (int)52, true));
-            Main.level.addThing(new effects.Debris((int)x + 4, (int)y, 190f, (int)43, true));
-            Main.level.addThing(new effects.Debris((int)x + 4, (int)y, 280f, (int)42, true));
-            Main.level.addThing(new effects.Debris((int)x + 4, (int)y, 10f, (int)55, true));
-            Main.level.addThing(new effects.Debris((int)x + 4, (int)y, 100f, (int)54, true));
-            Main.level.addThing(new effects.Debris((int)x + 4, (int)y, 190f, (int)45, true));
-            Main.level.addThing(new effects.Debris((int)x + 4, (int)y, 280f, (int)44, true));
+            Main.level.addThing(new effects.Debris((int)x + 4, (int)y, 10f, 53, true));
+            Main.level.addThing(new effects.Debris((int)x + 4, (int)y, 100f, 52, true));
+            Main.level.addThing(new effects.Debris((int)x + 4, (int)y, 190f, 43, true));
+            Main.level.addThing(new effects.Debris((int)x + 4, (int)y, 280f, 42, true));
+            Main.level.addThing(new effects.Debris((int)x + 4, (int)y, 10f, 55, true));
+            Main.level.addThing(new effects.Debris((int)x + 4, (int)y, 100f, 54, true));
+            Main.level.addThing(new effects.Debris((int)x + 4, (int)y, 190f, 45, true));
+            Main.level.addThing(new effects.Debris((int)x + 4, (int)y, 280f, 44, true));
 
         }
 

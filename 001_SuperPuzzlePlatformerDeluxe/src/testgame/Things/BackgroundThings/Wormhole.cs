@@ -121,7 +121,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things.BackgroundThings
                     // Works out the source rectangle from spriteIndex on a sheet laid out in rows
                     // of frames.
                     var num_of_sprites_per_row = _piece.sprite.Width/_piece.width;
-                    var curr_row = (int) _piece.spriteIndex/num_of_sprites_per_row;
+                    var curr_row = _piece.spriteIndex/num_of_sprites_per_row;
                     var curr_col = _piece.spriteIndex - (curr_row*num_of_sprites_per_row);
                     _piece.spriteBox = new Rectangle(curr_col*_piece.width, curr_row*_piece.height, _piece.width,
                         _piece.height);

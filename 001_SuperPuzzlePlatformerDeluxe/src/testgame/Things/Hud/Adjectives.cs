@@ -107,11 +107,11 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things.Hud
             {
                 // Each step advances the phase by 50 degrees while the amplitude decays by 0.77x.
                 // Starting from 82, the shake drops below 1 pixel after about 17 steps.
-                float yy = (float)Math.Sin((shakeAmount * Math.PI) / 180);
+                float sine = (float)Math.Sin((shakeAmount * Math.PI) / 180);
                 shakeAmount += 50;
 
                 shakeAmplitude *= 0.77f;
-                spriteOffset.X = yy * shakeAmplitude * -0.55f;
+                spriteOffset.X = sine * shakeAmplitude * -0.55f;
             }
         }
 

@@ -98,7 +98,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things.PlayerThings
 
         private void move(GameTime gameTime)
         {
-            GamePadState gamestate = GamePad.GetState(owner.playerIndex);
+            GamePadState gamePadState = GamePad.GetState(owner.playerIndex);
 
             if (isJumping && owner.playerState != "DYING" && owner.playerState != "DEAD")
             {

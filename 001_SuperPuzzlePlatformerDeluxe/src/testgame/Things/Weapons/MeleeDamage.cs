@@ -63,15 +63,13 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Things.Weapons
                 spriteEffect = SpriteEffects.FlipHorizontally;
                 spriteOrigin.X += 12;
                 spriteOrigin.Y += 4;
-                PunchEffect e = new PunchEffect((position.X - spriteOrigin.X) - 8, (position.Y - spriteOrigin.Y) - origin.Y - 4, dir);
-                Main.level.addThing(e);
+                Main.level.addThing(new PunchEffect((position.X - spriteOrigin.X) - 8, (position.Y - spriteOrigin.Y) - origin.Y - 4, dir));
             }else if (dir == Global.RIGHT)
             {
                 spriteEffect = SpriteEffects.None;
                 spriteOrigin.X += 4;
                 spriteOrigin.Y += 4;
-                PunchEffect e = new PunchEffect((position.X - spriteOrigin.X) + 8, (position.Y - spriteOrigin.Y) - origin.Y - 4, dir);
-                Main.level.addThing(e); 
+                Main.level.addThing(new PunchEffect((position.X - spriteOrigin.X) + 8, (position.Y - spriteOrigin.Y) - origin.Y - 4, dir)); 
             }
         }
 
