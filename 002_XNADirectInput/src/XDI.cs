@@ -154,14 +154,14 @@ namespace XNADirectInput
 
         public List<string> GetControllerNames()
         {
-            List<string> nl = new List<string>();
+            List<string> names = new List<string>();
             for (int i = 0; i < DirectInputGamepadManager.Gamepads.Count; i++)
             {
                 // Names are trimmed here but not in GetPadName, so these strings may not match
                 // bSettings keys or PadName exactly.
-                nl.Add(DirectInputGamepadManager.Gamepads[i].PadName.Trim());
+                names.Add(DirectInputGamepadManager.Gamepads[i].PadName.Trim());
             }
-            return nl;
+            return names;
         }
 
         public string GetPadName(int index)

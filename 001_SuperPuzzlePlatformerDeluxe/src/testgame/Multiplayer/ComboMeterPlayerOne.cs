@@ -155,7 +155,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Multiplayer
             {
                 staticMeterWidth = meterWidth;
                 staticPosition = position;
-                if (Multiplayer.PLAYER_ONE_COMBO <= 32)
+                if (Multiplayer.PLAYER_ONE_COMBO <= pwrLvl1)
                 {
                     if (Multiplayer.PLAYER_ONE_COMBOMULTIPLIER > 1)
                     {
@@ -163,7 +163,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Multiplayer
                     }
                     Multiplayer.PLAYER_ONE_COMBOMULTIPLIER = 1;
                     currentAnim = "normal";
-                } else if (Multiplayer.PLAYER_ONE_COMBO <= 80) {
+                } else if (Multiplayer.PLAYER_ONE_COMBO <= pwrLvl2) {
                     if (Multiplayer.PLAYER_ONE_COMBOMULTIPLIER < 2) {
                         Main.level.addThing(new LevelUp(Multiplayer.PLAY_AREA_1_OFFSET_X - Global.TILE_WIDTH + Multiplayer.PLAY_AREA_1_WIDTH / 2, Main.gameHeight / 4, Level.playerOne));
                     } else if (Multiplayer.PLAYER_ONE_COMBOMULTIPLIER > 2) {
@@ -172,7 +172,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Multiplayer
 
                     Multiplayer.PLAYER_ONE_COMBOMULTIPLIER = 2;
                     currentAnim = "normal";
-                } else if (Multiplayer.PLAYER_ONE_COMBO <= 125) {
+                } else if (Multiplayer.PLAYER_ONE_COMBO <= pwrLvl3) {
 
                     if (Multiplayer.PLAYER_ONE_COMBOMULTIPLIER < 3) {
                         Main.level.addThing(new LevelUp(Multiplayer.PLAY_AREA_1_OFFSET_X - Global.TILE_WIDTH + Multiplayer.PLAY_AREA_1_WIDTH / 2, Main.gameHeight / 4, Level.playerOne));
@@ -182,7 +182,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Multiplayer
 
                     Multiplayer.PLAYER_ONE_COMBOMULTIPLIER = 3;
                     currentAnim = "normal";
-                } else if (Multiplayer.PLAYER_ONE_COMBO > 125) {
+                } else if (Multiplayer.PLAYER_ONE_COMBO > pwrLvl3) {
                     if (Multiplayer.PLAYER_ONE_COMBOMULTIPLIER < 4)
                     {
                         Main.level.addThing(new LevelUp(Multiplayer.PLAY_AREA_1_OFFSET_X - Global.TILE_WIDTH + Multiplayer.PLAY_AREA_1_WIDTH / 2, Main.gameHeight / 4, Level.playerOne));

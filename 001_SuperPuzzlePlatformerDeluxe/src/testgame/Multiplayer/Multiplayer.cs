@@ -114,31 +114,31 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Multiplayer
             switch (Global.currentLevel)
             {
                 case 1:
-                    loadedLevel = (MultiplayerLevel)Global.loadLevel<MultiplayerLevel>();
+                    loadedLevel = Global.loadLevel<MultiplayerLevel>();
                     break;
                 case 2:
-                    loadedLevel = (Levels.MultiplayerForest)Global.loadLevel<Levels.MultiplayerForest>();
+                    loadedLevel = Global.loadLevel<Levels.MultiplayerForest>();
                     break;
                 case 3:
-                    loadedLevel = (Levels.MultiplayerRuins)Global.loadLevel<Levels.MultiplayerRuins>();
+                    loadedLevel = Global.loadLevel<Levels.MultiplayerRuins>();
                     break;
                 case 4:
-                    loadedLevel = (Levels.MultiplayerLevel2)Global.loadLevel<Levels.MultiplayerLevel2>();
+                    loadedLevel = Global.loadLevel<Levels.MultiplayerLevel2>();
                     break;
                 case 5:
-                    loadedLevel = (Levels.MultiplayerIceLevel)Global.loadLevel<Levels.MultiplayerIceLevel>();
+                    loadedLevel = Global.loadLevel<Levels.MultiplayerIceLevel>();
                     break;
                 case 6:
-                    loadedLevel = (Levels.MultiplayerLevelMansion)Global.loadLevel<Levels.MultiplayerLevelMansion>();
+                    loadedLevel = Global.loadLevel<Levels.MultiplayerLevelMansion>();
                     break;
                 case 7:
-                    loadedLevel = (Levels.MultiplayerMoonLevel)Global.loadLevel<Levels.MultiplayerMoonLevel>();
+                    loadedLevel = Global.loadLevel<Levels.MultiplayerMoonLevel>();
                     break;
                 case 8:
-                    loadedLevel = (Levels.MultiplayerGlitchLevel)Global.loadLevel<Levels.MultiplayerGlitchLevel>();
+                    loadedLevel = Global.loadLevel<Levels.MultiplayerGlitchLevel>();
                     break;
                 default:
-                    loadedLevel = (MultiplayerLevel)Global.loadLevel<MultiplayerLevel>();
+                    loadedLevel = Global.loadLevel<MultiplayerLevel>();
                     break;
             }
             return loadedLevel;

@@ -49,7 +49,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Multiplayer {
 
         public TransitionP1(TransitionType _transitionType) : base(0, 0, null, 0, 0) {
             sprite = Main.content.Load<Texture2D>("Effects/TransitionSquare");
-            spriteOrigin = new Vector2(16 / 2, 16 / 2);
+            spriteOrigin = new Vector2(squareWidth / 2, squareWidth / 2);
             layer = 1E-06f;
             camera = Global.CAMERAPLAYER1;
             this.transitionType = _transitionType;

@@ -42,10 +42,10 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Multiplayer.Levels
             {
                 // Every attack spawns 32 pixels above the top row of the second play area, at the
                 // column of the combo.
-                var firePit = new WoodSaw(0, 0);
-                firePit.position.X = _pos;
-                firePit.position.Y = Multiplayer.PLAY_AREA_2_OFFSET_Y - Global.TILE_WIDTH - 32;
-                addThing(firePit);
+                var woodSaw = new WoodSaw(0, 0);
+                woodSaw.position.X = _pos;
+                woodSaw.position.Y = Multiplayer.PLAY_AREA_2_OFFSET_Y - Global.TILE_WIDTH - 32;
+                addThing(woodSaw);
             }
             else if (_comboSize >= 9)
             {
@@ -56,10 +56,10 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Multiplayer.Levels
             }
             else if (_comboSize >= 6)
             {
-                var fireworkBlock = new CanonBlock(0, 0, _id, 3);
-                fireworkBlock.position.X = _pos;
-                fireworkBlock.position.Y = Multiplayer.PLAY_AREA_2_OFFSET_Y - Global.TILE_WIDTH - 32;
-                addThing(fireworkBlock);
+                var canonBlock = new CanonBlock(0, 0, _id, 3);
+                canonBlock.position.X = _pos;
+                canonBlock.position.Y = Multiplayer.PLAY_AREA_2_OFFSET_Y - Global.TILE_WIDTH - 32;
+                addThing(canonBlock);
             }
             else if (_comboSize >= 3)
             {
