@@ -156,7 +156,7 @@ namespace Tests
                 Main.level.addThing(page);
                 GameHost.Tick(3);
 
-                Assert.Equal(2, (int)Field(page, "tryer"));
+                Assert.Equal(2, (int)Field(page, "loadStage"));
                 Assert.Equal(Environment.UserName, ((string[])Field(page, "names"))[0]);
                 Assert.Equal(777, ((int[])Field(page, "scores"))[0]);
                 Assert.Equal("", ((string[])Field(page, "names"))[1]);

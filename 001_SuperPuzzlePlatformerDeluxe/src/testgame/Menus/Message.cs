@@ -194,7 +194,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus
 								
 								// Each character is drawn on its own so it can bob on its own sine
 								// offset; xOffset adds up the measured glyph widths.
-								foreach(char i in title)
+								foreach(char letter in title)
 								{
 										j++;
 										
@@ -202,13 +202,13 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus
 										// (1+1)*30 and neighbours differ by 30 radians of phase.
 										float yOffset = (float)Math.Sin(wave + (j + 1) * 30) * 2;
 										
-										SPPGraphics.DrawString(fontLarge, i.ToString(), new Vector2((int)position.X + 146 + xOffset - fontLarge.MeasureString(title).X / 2, (int)position.Y + 40 + yOffset), Color.White * spriteAlpha, 0, spriteOrigin, new Vector2(1.0f * scaleXY.X, 1.0f * scaleXY.Y), spriteEffect, layer - 0.00002f);
+										SPPGraphics.DrawString(fontLarge, letter.ToString(), new Vector2((int)position.X + 146 + xOffset - fontLarge.MeasureString(title).X / 2, (int)position.Y + 40 + yOffset), Color.White * spriteAlpha, 0, spriteOrigin, new Vector2(1.0f * scaleXY.X, 1.0f * scaleXY.Y), spriteEffect, layer - 0.00002f);
 						
 										// Shadow pass, drawn 2 pixels right and down in the back
 										// font, slightly behind the front glyph.
-										SPPGraphics.DrawString(fontLargeBack, i.ToString(), new Vector2((int)position.X + 146 + xOffset + 2 - fontLarge.MeasureString(title).X / 2, (int)position.Y + 40 + yOffset + 2), Color.White * spriteAlpha, 0, spriteOrigin, new Vector2(1.0f * scaleXY.X, 1.0f * scaleXY.Y), spriteEffect, layer - 0.000019f);
+										SPPGraphics.DrawString(fontLargeBack, letter.ToString(), new Vector2((int)position.X + 146 + xOffset + 2 - fontLarge.MeasureString(title).X / 2, (int)position.Y + 40 + yOffset + 2), Color.White * spriteAlpha, 0, spriteOrigin, new Vector2(1.0f * scaleXY.X, 1.0f * scaleXY.Y), spriteEffect, layer - 0.000019f);
 						
-										xOffset += fontLarge.MeasureString(i.ToString()).X;
+										xOffset += fontLarge.MeasureString(letter.ToString()).X;
 								}
 
 								SPPGraphics.DrawString(font, subtitle.ToUpperInvariant(), new Vector2((int)position.X + 146 - font.MeasureString(subtitle.ToUpperInvariant()).X / 2, (int)position.Y + 74), Color.White * spriteAlpha, 0, spriteOrigin, new Vector2(1.0f * scaleXY.X, 1.0f * scaleXY.Y), spriteEffect, layer - 0.00002f);

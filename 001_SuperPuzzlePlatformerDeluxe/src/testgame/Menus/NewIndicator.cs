@@ -46,21 +46,21 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus
 
             if (visible)
             {
-                int w = 3; //Width of 1 letter draw
+                int sliceWidth = 3; //Width of 1 letter draw
 
                 // Draws 17 slices, each 3 pixels wide, and each slice bobs half a pixel on a sine
                 // wave 120 degrees out of phase with the one before it.
                 for (int i = 0; i <= 16; i += 1)
                 {
                     float amp = (float)Math.Sin((wave + (i + 1) * 120) * 0.017453292519943295) * 0.5f;
-                    int width = newText.Width / w;
+                    int slicesPerRow = newText.Width / sliceWidth;
                     // Slices wrap into rows when the texture is narrower than 17 slices; the row
-                    // steps by w even though each slice is 16 pixels high.
-                    int row = i/width;
-                    int col = i - row*width;
+                    // steps by sliceWidth even though each slice is 16 pixels high.
+                    int row = i/slicesPerRow;
+                    int col = i - row*slicesPerRow;
 
-                    spriteBox = new Rectangle(col * w, row * w, w, 16);
-                    SPPGraphics.Draw(newText, new Vector2((int)position.X + w * i, (int)position.Y + (int)spriteOffset.Y + amp), spriteBox, new Color(r, g, b), spriteRotation, new Vector2(origin.X + spriteOrigin.X, origin.Y + spriteOrigin.Y), new Vector2(scaleXY.X, scaleXY.Y), spriteEffect, layer - 0.001f);
+                    spriteBox = new Rectangle(col * sliceWidth, row * sliceWidth, sliceWidth, 16);
+                    SPPGraphics.Draw(newText, new Vector2((int)position.X + sliceWidth * i, (int)position.Y + (int)spriteOffset.Y + amp), spriteBox, new Color(r, g, b), spriteRotation, new Vector2(origin.X + spriteOrigin.X, origin.Y + spriteOrigin.Y), new Vector2(scaleXY.X, scaleXY.Y), spriteEffect, layer - 0.001f);
                 }
             }
         }

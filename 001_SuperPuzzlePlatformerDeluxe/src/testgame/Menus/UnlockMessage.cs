@@ -135,33 +135,33 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus
             // also draw the 'unlocked!   new level: blahblah' text in the very middle
             if (state == "IN")
             {
-                string upta = "UNLOCKED";
-                float kParam = 0;
+                string heading = "UNLOCKED";
+                float xOffset = 0;
                 int i = 0;
-                foreach (char c in upta)
+                foreach (char c in heading)
                 {
                     i += 1;
                     // Each letter gets a different phase, so the word ripples instead of bobbing
                     // as one block.
                     float waveOf = (float)Math.Sin(wave + ((i + 1) * 30)) * 2;
-                    SPPGraphics.DrawString(fontLarge, c.ToString(), new Vector2((int)position.X + 94 + kParam, (int)position.Y + 40 + waveOf), (Color.White *spriteAlpha),
+                    SPPGraphics.DrawString(fontLarge, c.ToString(), new Vector2((int)position.X + 94 + xOffset, (int)position.Y + 40 + waveOf), (Color.White *spriteAlpha),
                         0, spriteOrigin, new Vector2(scaleXY.X * 1, scaleXY.Y * 1),
                         spriteEffect, layer - 0.002f);
                     // Shadow copy offset by 2 pixels and placed at a slightly higher layer value
                     // than the front letter.
-                    SPPGraphics.DrawString(fontLargeBack, c.ToString(), new Vector2((int)position.X + 94 + kParam + 2, (int)position.Y + 40 + waveOf + 2), (Color.White * spriteAlpha),
+                    SPPGraphics.DrawString(fontLargeBack, c.ToString(), new Vector2((int)position.X + 94 + xOffset + 2, (int)position.Y + 40 + waveOf + 2), (Color.White * spriteAlpha),
                         0, spriteOrigin, new Vector2(scaleXY.X * 1, scaleXY.Y * 1),
                         spriteEffect, layer - 0.0019f);
                     // Advances by each glyph's own width, so spacing stays proportional.
-                    kParam += fontLarge.MeasureString(c.ToString()).X;
+                    xOffset += fontLarge.MeasureString(c.ToString()).X;
                 }
-                string leThing = "New " + typeOfUnlock + ":";
-                string anotherThing = nameOfUnlock.ToUpperInvariant();
+                string typeLine = "New " + typeOfUnlock + ":";
+                string nameLine = nameOfUnlock.ToUpperInvariant();
                 // Subtracting half the measured width centres both lines on position.X + 146.
-                SPPGraphics.DrawString(font, leThing.ToUpperInvariant(), new Vector2((int)position.X + 146 - font.MeasureString(leThing.ToUpperInvariant()).X / 2, (int)position.Y + 72), (Color.White * spriteAlpha),
+                SPPGraphics.DrawString(font, typeLine.ToUpperInvariant(), new Vector2((int)position.X + 146 - font.MeasureString(typeLine.ToUpperInvariant()).X / 2, (int)position.Y + 72), (Color.White * spriteAlpha),
                     0, spriteOrigin, new Vector2(scaleXY.X * 1, scaleXY.Y * 1),
                     spriteEffect, layer - 0.002f);
-                SPPGraphics.DrawString(font, nameOfUnlock.ToUpperInvariant(), new Vector2((int)position.X  + 146 - font.MeasureString(anotherThing).X/2, (int)position.Y + 92), (Color.White *spriteAlpha),
+                SPPGraphics.DrawString(font, nameOfUnlock.ToUpperInvariant(), new Vector2((int)position.X  + 146 - font.MeasureString(nameLine).X/2, (int)position.Y + 92), (Color.White *spriteAlpha),
                     0, spriteOrigin, new Vector2(scaleXY.X * 1, scaleXY.Y * 1),
                     spriteEffect, layer - 0.002f);
             }

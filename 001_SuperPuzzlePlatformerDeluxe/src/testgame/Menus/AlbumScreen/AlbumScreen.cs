@@ -290,8 +290,8 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.AlbumScreen
                 new Vector2(page2OffsetTween + x + horizontalSpacing - font.MeasureString(Global.bestStarsEver.ToString()).X, y + verticalSpacing * 3), Color.White * spriteAlpha, 0f, spriteOrigin, new Vector2(1f, 1f), spriteEffect, (0.045f));
             SPPGraphics.DrawString(font, Global.bestComboEver.ToString(),
                 new Vector2(page2OffsetTween + x + horizontalSpacing - font.MeasureString(Global.bestComboEver.ToString()).X, y + verticalSpacing * 4), Color.White * spriteAlpha, 0f, spriteOrigin, new Vector2(1f, 1f), spriteEffect, (0.045f));
-            SPPGraphics.DrawString(font, TimeFormat.formatTime((float)Global.bestPlaytimeEver).ToString(),
-                new Vector2(page2OffsetTween + x + horizontalSpacing - font.MeasureString(TimeFormat.formatTime((float)Global.bestPlaytimeEver)).X, y + verticalSpacing * 5), Color.White * spriteAlpha, 0f, spriteOrigin, new Vector2(1f, 1f), spriteEffect, (0.045f));
+            SPPGraphics.DrawString(font, TimeFormat.formatTime(Global.bestPlaytimeEver).ToString(),
+                new Vector2(page2OffsetTween + x + horizontalSpacing - font.MeasureString(TimeFormat.formatTime(Global.bestPlaytimeEver)).X, y + verticalSpacing * 5), Color.White * spriteAlpha, 0f, spriteOrigin, new Vector2(1f, 1f), spriteEffect, (0.045f));
         }
     }
 }

@@ -213,10 +213,10 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.ChallengesMenu
                 {
                     float sin = (float)Math.Sin((wave + (i + 1) * 120) * 0.01745329251994329500) * 0.5f;
 
-                    int rows = title.Width / size;
+                    int columns = title.Width / size;
 
-                    int row = i / rows;
-                    int column = (i - (row * rows));
+                    int row = i / columns;
+                    int column = (i - (row * columns));
 
                     spriteBox = new Rectangle(column * size, row * size, size, 16);
 

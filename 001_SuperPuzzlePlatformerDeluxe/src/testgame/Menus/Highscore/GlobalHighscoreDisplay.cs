@@ -17,8 +17,8 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.Highscore
             : base(0, 0, null, 0, 0)
         {
             // Starts loading the first ten global entries as soon as the panel is built. If this
-            // request fails, did stays false and Draw shows the failure message.
-            did = SteamAPICLI.LoadLeaderboard(Highscores.levels[Global.currentLevel - 1], _type, 0, 10); //load global leaderboard for current Level
+            // request fails, loadRequested stays false and Draw shows the failure message.
+            loadRequested = SteamAPICLI.LoadLeaderboard(Highscores.levels[Global.currentLevel - 1], _type, 0, 10); //load global leaderboard for current Level
 
             sprite = Main.content.Load<Texture2D>("Menus/HighScore/Boarder");
             font = Main.content.Load<SpriteFont>("font_SuperNew");
@@ -50,11 +50,11 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.Highscore
         public int outPos = -550;
 
         /// <summary>
-        /// tryer steps through 0 (waiting for the download), 1 (entries read, waiting for the
+        /// loadStage steps through 0 (waiting for the download), 1 (entries read, waiting for the
         /// upload to finish) and 2 (rows can be drawn).
         /// </summary>
-        bool did = false;
-        int tryer = 0;
+        bool loadRequested = false;
+        int loadStage = 0;
 
         string[] names = new string[10] { "", "", "", "", "", "", "", "", "", "" };
         /// <summary>
@@ -176,13 +176,13 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.Highscore
                 scores[i] = 0;
                 outfits[i] = -1;
             }
-            tryer = 0;
+            loadStage = 0;
 
             // From the second page on, the range is pushed one further. Page 1 requests 11 to 21,
             // page 0 requests 0 to 10.
             int p = listOffset > 0 ? 1 : 0;
 
-            did = SteamAPICLI.LoadLeaderboard(Highscores.levels[Global.currentLevel - 1], _type, p + listOffset * 10, 10 + p + listOffset * 10); //load global leaderboard for current Level
+            loadRequested = SteamAPICLI.LoadLeaderboard(Highscores.levels[Global.currentLevel - 1], _type, p + listOffset * 10, 10 + p + listOffset * 10); //load global leaderboard for current Level
         }
 
         int listOffset = 0;
@@ -190,12 +190,11 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.Highscore
         public override void Heartbeat(GameTime gameTime)
         {
             base.Heartbeat(gameTime);
-            if (tryer == 0)
+            if (loadStage == 0)
             {
-                bool didar = SteamAPICLI.DownloadedLeaderboard(Highscores.levels[Global.currentLevel - 1]);
-                if (didar)
+                if (SteamAPICLI.DownloadedLeaderboard(Highscores.levels[Global.currentLevel - 1]))
                 {
-                    tryer = 1;
+                    loadStage = 1;
 
                     // Only one upload succeeds per panel. A failed upload is tried again on each
                     // later download.
@@ -213,15 +212,13 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.Highscore
                 }
             }
 
-            if (tryer == 1)
+            if (loadStage == 1)
             {
                 // Rows appear only after the upload reports it has finished, even when the upload
                 // was already done earlier.
-                bool upl = SteamAPICLI.UploadScoreComplete();
-
-                if (upl)
+                if (SteamAPICLI.UploadScoreComplete())
                 {
-                    tryer = 2;
+                    loadStage = 2;
                 }
             }
 
@@ -297,7 +294,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.Highscore
             {
                 Color winColor = Color.White;
 
-                if (tryer == 2)
+                if (loadStage == 2)
                 {
                     for (int i = 0; i <= 9; i++)
                     {
@@ -348,7 +345,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.Highscore
                 }
                 else
                 {
-                    if (did == false)
+                    if (loadRequested == false)
                     {
                         // Shown when the last load request could not be started.
                         SPPGraphics.DrawString(font, "     UNABLE TO LOAD \n GLOBAL HIGHSCORES", new Vector2(position.X + 32, position.Y + 70), winColor * spriteAlpha, 0, spriteOrigin, new Vector2(scaleXY.X * scale * Main.cameraMenu.ScaleX, scaleXY.Y * scale * Main.cameraMenu.ScaleY), spriteEffect, layer - 0.001f);

@@ -146,9 +146,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.Highscore
 				// rows throws here. This also needs a table of at least ten rows, set by the level
 				// switch above; if the current level is outside 1 to 8, highscores keeps whatever
 				// it held before.
-				int score2 = int.Parse(highscores[i, 1]);
-				
-				if (score >= score2) {
+				if (score >= int.Parse(highscores[i, 1])) {
 					isHighscore = true;
 					positionOverTake = i;
 				}
@@ -189,8 +187,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.Highscore
 			// One avatar per row, 13 pixels apart starting at y 16. This matches verticalSpacing,
 			// so the character icons line up with the text rows.
 			for (int i = 0; i <= 9; i++) {
-				String idd = highscores [i, 2];
-				Main.level.addThing (new CharacterAvatar(idd, 30, 16 + (13 * i), this));
+				Main.level.addThing (new CharacterAvatar(highscores [i, 2], 30, 16 + (13 * i), this));
 			}
 
             // With no new record there is no name to type, so the first Confirm press leaves the
@@ -436,9 +433,9 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.Highscore
 
 				if(!goAway)
 				{
-					Color falpha = Color.White;
-					falpha.A = 160;
-					Main.DrawFormattedText(font, "@MAIN MENU", new Vector2(Main.PercentW(0), Main.PercentH(6)), falpha, Align.Left, SPPKeys.Cancel, SPPInputProfiles.SinglePlayer);
+					Color dimWhite = Color.White;
+					dimWhite.A = 160;
+					Main.DrawFormattedText(font, "@MAIN MENU", new Vector2(Main.PercentW(0), Main.PercentH(6)), dimWhite, Align.Left, SPPKeys.Cancel, SPPInputProfiles.SinglePlayer);
 				}
 
 				
@@ -525,12 +522,12 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.Highscore
 						}
 						else
 						{
-							String ename = "_";
+							String cursor = "_";
 							// While entering, the cursor slot blinks between "_" and the picked
 							// letter. Once the name is entered the cursor is removed.
-							ename = pressEnterVisible ? ename = "_" :  ename = letters[currentLetterPos];
-							if(nameEntered) ename = "";
-							name = enterName + ename;
+							cursor = pressEnterVisible ? cursor = "_" :  cursor = letters[currentLetterPos];
+							if(nameEntered) cursor = "";
+							name = enterName + cursor;
 							SPPGraphics.DrawString(font, place,
 						                           new Vector2(position.X - font.MeasureString(place).X / 2 + 16, position.Y + scoresOffsetY + (i * verticalSpacing * Main.cameraMenu.ScaleY * Main.cameraMenu.ScaleY * Main.cameraMenu.ScaleY)),
 						                           scoreColor * spriteAlpha,

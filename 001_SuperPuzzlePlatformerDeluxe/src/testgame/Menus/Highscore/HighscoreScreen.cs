@@ -154,15 +154,15 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.Highscore
                 // GLITCH unlock
                 if (messageSlotAvailable)
                 {
-                    int challengeChecked = 0;
+                    int clearedCount = 0;
 
                     foreach (bool cleared in Challenges.challengesCleared)
                         if (cleared)
-                            challengeChecked++;
+                            clearedCount++;
 
                     // Every challenge must be cleared; with an empty challengesCleared array this
                     // holds immediately since 0 >= 0.
-                    if (challengeChecked >= Challenges.challengesCleared.Length)
+                    if (clearedCount >= Challenges.challengesCleared.Length)
                     {
                         // The unlock flag is set each time the condition holds, but the message is
                         // shown only once, guarded by the separate ALREADY flag.

@@ -169,7 +169,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.Highscore
 
             if (visible)
             {
-                string zeroes = "";
+                string dots = "";
 
                 // Dot leader: dots are added until text length plus dots plus value digits reaches
                 // the row width. For example, "BLOCKS DESTROYED " is 17 characters, so a 3-digit
@@ -177,63 +177,63 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.Highscore
                 // long.
                 for (int i = blocksDestroyedText.Length; i <= 27 - Global.blocksThisRun.ToString().Length; i++)
                 {
-                    zeroes += ".";
+                    dots += ".";
                 }
 
                 // Each row is drawn as label, blue dots, then the value right-aligned so it ends
                 // 196 pixels from the panel's left edge. The dots sit 1 pixel up and left, one
                 // layer step further back.
                 SPPGraphics.DrawString(fontShadow, blocksDestroyedText, new Vector2(position.X + 10, position.Y + 41 - 12 * Main.cameraMenu.ScaleY), blocksDestroyedColor * spriteAlpha, 0, spriteOrigin, new Vector2(scaleXY.X * scale * Main.cameraMenu.ScaleX, scaleXY.Y * scale * Main.cameraMenu.ScaleY), spriteEffect, layer - 0.001f);
-                SPPGraphics.DrawString(font, zeroes, new Vector2(position.X + 9 + font.MeasureString(blocksDestroyedText).X, position.Y + 40 - 12 * Main.cameraMenu.ScaleY), Color.FromNonPremultiplied(64, 138, 208, 255) * spriteAlpha, 0, spriteOrigin, new Vector2(scaleXY.X * scale * Main.cameraMenu.ScaleX, scaleXY.Y * scale * Main.cameraMenu.ScaleY), spriteEffect, layer - 0.01f);
+                SPPGraphics.DrawString(font, dots, new Vector2(position.X + 9 + font.MeasureString(blocksDestroyedText).X, position.Y + 40 - 12 * Main.cameraMenu.ScaleY), Color.FromNonPremultiplied(64, 138, 208, 255) * spriteAlpha, 0, spriteOrigin, new Vector2(scaleXY.X * scale * Main.cameraMenu.ScaleX, scaleXY.Y * scale * Main.cameraMenu.ScaleY), spriteEffect, layer - 0.01f);
                 SPPGraphics.DrawString(fontShadow, Global.blocksThisRun.ToString(), new Vector2(position.X + 196 - font.MeasureString(Global.blocksThisRun.ToString()).X, position.Y + 41 - 12 * Main.cameraMenu.ScaleY), blocksDestroyedColor * spriteAlpha, 0, spriteOrigin, new Vector2(scaleXY.X * scale * Main.cameraMenu.ScaleX, scaleXY.Y * scale * Main.cameraMenu.ScaleY), spriteEffect, layer - 0.001f);
 
                 //Coins
-                zeroes = "";
+                dots = "";
                 // This row's width constant is 28 instead of 27 because the dots are measured in
                 // characters, not pixels. Each row's constant is tuned to its own label.
                 for (int i = coinsCollectedText.Length; i <= 28 - Global.coinsThisRun.ToString().Length; i++)
                 {
-                    zeroes += ".";
+                    dots += ".";
                 }
 
                 SPPGraphics.DrawString(fontShadow, coinsCollectedText, new Vector2(position.X + 10, position.Y + 65 - 12 * Main.cameraMenu.ScaleY), coinsColor * spriteAlpha, 0, spriteOrigin, new Vector2(scaleXY.X * scale * Main.cameraMenu.ScaleX, scaleXY.Y * scale * Main.cameraMenu.ScaleY), spriteEffect, layer - 0.001f);
-                SPPGraphics.DrawString(font, zeroes, new Vector2(position.X + 9 + font.MeasureString(coinsCollectedText).X, position.Y + 64 - 12 * Main.cameraMenu.ScaleY), Color.FromNonPremultiplied(64, 138, 208, 255) * spriteAlpha, 0, spriteOrigin, new Vector2(scaleXY.X * scale * Main.cameraMenu.ScaleX, scaleXY.Y * scale * Main.cameraMenu.ScaleY), spriteEffect, layer - 0.01f);
+                SPPGraphics.DrawString(font, dots, new Vector2(position.X + 9 + font.MeasureString(coinsCollectedText).X, position.Y + 64 - 12 * Main.cameraMenu.ScaleY), Color.FromNonPremultiplied(64, 138, 208, 255) * spriteAlpha, 0, spriteOrigin, new Vector2(scaleXY.X * scale * Main.cameraMenu.ScaleX, scaleXY.Y * scale * Main.cameraMenu.ScaleY), spriteEffect, layer - 0.01f);
                 SPPGraphics.DrawString(fontShadow, Global.coinsThisRun.ToString(), new Vector2(position.X + 196 - font.MeasureString(Global.coinsThisRun.ToString()).X, position.Y + 65 - 12 * Main.cameraMenu.ScaleY), coinsColor * spriteAlpha, 0, spriteOrigin, new Vector2(scaleXY.X * scale * Main.cameraMenu.ScaleX, scaleXY.Y * scale * Main.cameraMenu.ScaleY), spriteEffect, layer - 0.001f);
 
                 //jewel
-                zeroes = "";
+                dots = "";
                 for (int i = jewelsCollectedText.Length; i <= 27 - Global.jewelsThisRun.ToString().Length; i++)
                 {
-                    zeroes += ".";
+                    dots += ".";
                 }
 
                 SPPGraphics.DrawString(fontShadow, jewelsCollectedText, new Vector2(position.X + 10, position.Y + 89 - 12 * Main.cameraMenu.ScaleY), jewelsColor * spriteAlpha, 0, spriteOrigin, new Vector2(scaleXY.X * scale * Main.cameraMenu.ScaleX, scaleXY.Y * scale * Main.cameraMenu.ScaleY), spriteEffect, layer - 0.001f);
-                SPPGraphics.DrawString(font, zeroes, new Vector2(position.X + 9 + font.MeasureString(jewelsCollectedText).X, position.Y + 88 - 12 * Main.cameraMenu.ScaleY), Color.FromNonPremultiplied(64, 138, 208, 255) * spriteAlpha, 0, spriteOrigin, new Vector2(scaleXY.X * scale * Main.cameraMenu.ScaleX, scaleXY.Y * scale * Main.cameraMenu.ScaleY), spriteEffect, layer - 0.01f);
+                SPPGraphics.DrawString(font, dots, new Vector2(position.X + 9 + font.MeasureString(jewelsCollectedText).X, position.Y + 88 - 12 * Main.cameraMenu.ScaleY), Color.FromNonPremultiplied(64, 138, 208, 255) * spriteAlpha, 0, spriteOrigin, new Vector2(scaleXY.X * scale * Main.cameraMenu.ScaleX, scaleXY.Y * scale * Main.cameraMenu.ScaleY), spriteEffect, layer - 0.01f);
                 SPPGraphics.DrawString(fontShadow, Global.jewelsThisRun.ToString(), new Vector2(position.X + 196 - font.MeasureString(Global.jewelsThisRun.ToString()).X, position.Y + 89 - 12 * Main.cameraMenu.ScaleY), jewelsColor * spriteAlpha, 0, spriteOrigin, new Vector2(scaleXY.X * scale * Main.cameraMenu.ScaleX, scaleXY.Y * scale * Main.cameraMenu.ScaleY), spriteEffect, layer - 0.001f);
 
                 //Combo
-                zeroes = "";
+                dots = "";
                 for (int i = largetsComboText.Length; i <= 29 - Global.largestCombo.ToString().Length; i++)
                 {
-                    zeroes += ".";
+                    dots += ".";
                 }
 
                 SPPGraphics.DrawString(fontShadow, largetsComboText, new Vector2(position.X + 10, position.Y + 113 - 12 * Main.cameraMenu.ScaleY), comboColor * spriteAlpha, 0, spriteOrigin, new Vector2(scaleXY.X * scale * Main.cameraMenu.ScaleX, scaleXY.Y * scale * Main.cameraMenu.ScaleY), spriteEffect, layer - 0.001f);
-                SPPGraphics.DrawString(font, zeroes, new Vector2(position.X + 9 + font.MeasureString(largetsComboText).X, position.Y + 112 - 12 * Main.cameraMenu.ScaleY), Color.FromNonPremultiplied(64, 138, 208, 255) * spriteAlpha, 0, spriteOrigin, new Vector2(scaleXY.X * scale * Main.cameraMenu.ScaleX, scaleXY.Y * scale * Main.cameraMenu.ScaleY), spriteEffect, layer - 0.01f);
+                SPPGraphics.DrawString(font, dots, new Vector2(position.X + 9 + font.MeasureString(largetsComboText).X, position.Y + 112 - 12 * Main.cameraMenu.ScaleY), Color.FromNonPremultiplied(64, 138, 208, 255) * spriteAlpha, 0, spriteOrigin, new Vector2(scaleXY.X * scale * Main.cameraMenu.ScaleX, scaleXY.Y * scale * Main.cameraMenu.ScaleY), spriteEffect, layer - 0.01f);
                 SPPGraphics.DrawString(fontShadow, Global.largestCombo.ToString(), new Vector2(position.X + 196 - font.MeasureString(Global.largestCombo.ToString()).X, position.Y + 113 - 12 * Main.cameraMenu.ScaleY), comboColor * spriteAlpha, 0, spriteOrigin, new Vector2(scaleXY.X * scale * Main.cameraMenu.ScaleX, scaleXY.Y * scale * Main.cameraMenu.ScaleY), spriteEffect, layer - 0.001f);
 
                 //Time
-                zeroes = "";
+                dots = "";
                 // Dots are counted from the raw currentPlayTime digits, but the value drawn is
                 // formatTime's string, so the right end of the leader depends on how long the two
                 // strings are compared with each other.
                 for (int i = timeTakenText.Length; i <= 32 - Global.currentPlayTime.ToString().Length; i++)
                 {
-                    zeroes += ".";
+                    dots += ".";
                 }
 
                 SPPGraphics.DrawString(fontShadow, timeTakenText, new Vector2(position.X + 10, position.Y + 137 - 12 * Main.cameraMenu.ScaleY), timeColor * spriteAlpha, 0, spriteOrigin, new Vector2(scaleXY.X * scale * Main.cameraMenu.ScaleX, scaleXY.Y * scale * Main.cameraMenu.ScaleY), spriteEffect, layer - 0.001f);
-                SPPGraphics.DrawString(font, zeroes, new Vector2(position.X + 9 + font.MeasureString(timeTakenText).X, position.Y + 136 - 12 * Main.cameraMenu.ScaleY), Color.FromNonPremultiplied(64, 138, 208, 255) * spriteAlpha, 0, spriteOrigin, new Vector2(scaleXY.X * scale * Main.cameraMenu.ScaleX, scaleXY.Y * scale * Main.cameraMenu.ScaleY), spriteEffect, layer - 0.01f);
+                SPPGraphics.DrawString(font, dots, new Vector2(position.X + 9 + font.MeasureString(timeTakenText).X, position.Y + 136 - 12 * Main.cameraMenu.ScaleY), Color.FromNonPremultiplied(64, 138, 208, 255) * spriteAlpha, 0, spriteOrigin, new Vector2(scaleXY.X * scale * Main.cameraMenu.ScaleX, scaleXY.Y * scale * Main.cameraMenu.ScaleY), spriteEffect, layer - 0.01f);
                 SPPGraphics.DrawString(fontShadow, TimeFormat.formatTime(Global.currentPlayTime, 2), new Vector2(position.X + 196 - font.MeasureString(TimeFormat.formatTime(Global.currentPlayTime, 2)).X, position.Y + 137 - 12 * Main.cameraMenu.ScaleY), timeColor * spriteAlpha, 0, spriteOrigin, new Vector2(scaleXY.X * scale * Main.cameraMenu.ScaleX, scaleXY.Y * scale * Main.cameraMenu.ScaleY), spriteEffect, layer - 0.001f);
             }
 

@@ -86,10 +86,10 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.Highscore
         float targetOffset = 0;
         float globalScoresOffset = 0;
 
-        bool did = false;
+        bool loadRequested = false;
         public bool showGlobal = false;
 
-        int tryer = 0;
+        int loadStage = 0;
 
         int listOffset = 0;
         int scoresOffsetY = 18;
@@ -164,7 +164,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.Highscore
         private void refreshHighscoreBoard()
         {
 
-            tryer = 0;
+            loadStage = 0;
             int added = 0;
             if (listOffset > 0)
             {
@@ -172,9 +172,9 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.Highscore
             }
 
             // Requests ten entries per page. With listOffset 0 the range is 0 to 10; from page 1
-            // on, both ends shift up by one, so page 2 asks for 21 to 31. Resetting tryer first
+            // on, both ends shift up by one, so page 2 asks for 21 to 31. Resetting loadStage first
             // makes Heartbeat poll for the new download.
-            did = SteamAPICLI.LoadLeaderboard(Highscores.levels[level - 1], _type, added + listOffset * 10, 10 + added + listOffset * 10);
+            loadRequested = SteamAPICLI.LoadLeaderboard(Highscores.levels[level - 1], _type, added + listOffset * 10, 10 + added + listOffset * 10);
         }
 
         /// <summary>
@@ -235,8 +235,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.Highscore
             // verticalSpacing, so each avatar sits beside its row.
             for (int i = 0; i <= 9; i++)
             {
-                string player = highscores[i, 2];
-                Main.level.addThing(new CharacterAvatar(player, 30, 16 + 13 * i, this));
+                Main.level.addThing(new CharacterAvatar(highscores[i, 2], 30, 16 + 13 * i, this));
             }
             font.DefaultCharacter = '[';
         }
@@ -381,29 +380,28 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.Highscore
                         refreshHighscoreBoard();
                     }
 
-                    // tryer tracks the online fetch: 0 means still polling, 1 means entries were
+                    // loadStage tracks the online fetch: 0 means still polling, 1 means entries were
                     // just copied, 2 means Draw may show them. Each refresh puts it back to 0.
-                    if (tryer == 0)
+                    if (loadStage == 0)
                     {
-                        bool did = SteamAPICLI.DownloadedLeaderboard(Highscores.levels[level - 1]);
-                        if (did == true)
+                        if (SteamAPICLI.DownloadedLeaderboard(Highscores.levels[level - 1]) == true)
                         {
-                            tryer = 1;
+                            loadStage = 1;
 
                             for (int i = 0; i <= 9; i++)
                             {
 
                                 names[i] = SteamAPICLI.GetLeaderboardEntryName(Highscores.levels[level - 1], i);
-                                scores[i] = (int)SteamAPICLI.GetLeaderboardEntryScore(Highscores.levels[level - 1], i);
-                                outfits[i] = (int)SteamAPICLI.GetLeaderboardEntryDetails(Highscores.levels[level - 1], i);
+                                scores[i] = SteamAPICLI.GetLeaderboardEntryScore(Highscores.levels[level - 1], i);
+                                outfits[i] = SteamAPICLI.GetLeaderboardEntryDetails(Highscores.levels[level - 1], i);
                             }
                         }
                     }
                     // Moving from 1 to 2 and returning skips the rest of this frame, so the copied
                     // entries are drawn from the next frame on.
-                    if (tryer == 1)
+                    if (loadStage == 1)
                     {
-                        tryer = 2;
+                        loadStage = 2;
                         return;
                     }
                 }
@@ -469,8 +467,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.Highscore
             // Each call adds ten more avatars to the level.
             for (int i = 0; i <= 9; i++)
             {
-                string player = highscores[i, 2];
-                Main.level.addThing(new CharacterAvatar(player, 30, 16 + 13 * i, this));
+                Main.level.addThing(new CharacterAvatar(highscores[i, 2], 30, 16 + 13 * i, this));
 
             }
         }
@@ -504,7 +501,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.Highscore
                 {
                     // Online rows are drawn only after the entries have been copied. Otherwise a
                     // load failure message or a loading message is shown instead.
-                    if (tryer == 2)
+                    if (loadStage == 2)
                     {
                         for (i = 0; i <= 9; i++)
                         {
@@ -559,7 +556,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.Highscore
                             SPPGraphics.DrawString(fontShadow, score, new Vector2((((position.X + offsetAmount) - font.MeasureString(score).X) + 196 + 1), (position.Y + scoresOffsetY + 1 + (i * verticalSpacing * Main.cameraMenu.ScaleY * (Main.cameraMenu.ScaleY) * (Main.cameraMenu.ScaleY)))), col * spriteAlpha, 0.0f, spriteOrigin, new Vector2((scaleXY.X * scale * Main.cameraMenu.ScaleX), (scaleXY.Y * scale * Main.cameraMenu.ScaleY)), spriteEffect, layer - 0.0005f);
                         }
                     }
-                    else if (did == false)
+                    else if (loadRequested == false)
                     {
                         SPPGraphics.DrawString(font, "     UNABLE TO LOAD \n GLOBAL HIGHSCORES", new Vector2((position.X + offsetAmount) + 32, (position.Y + 70)), col * spriteAlpha, 0.0f, spriteOrigin, new Vector2((scaleXY.X * scale * Main.cameraMenu.ScaleX), (scaleXY.Y * scale * Main.cameraMenu.ScaleY)), spriteEffect, layer - 0.001f);
 

@@ -57,10 +57,10 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.LevelSelect
 
             // The hand bobs by up to 4 pixels horizontally; the phase advances 8 degrees per
             // frame.
-            var randomMove = (float) Math.Sin(((wave + 120)*Math.PI/180))*4;
+            var sway = (float) Math.Sin(((wave + 120)*Math.PI/180))*4;
             wave += 8*(float) gameTime.ElapsedGameTime.TotalSeconds*fpsToFrame;
             // The constants 44 and 52 line the hand's tip up with the node.
-            x = positionOffset.X + map.x + randomMove - 44;
+            x = positionOffset.X + map.x + sway - 44;
             y = positionOffset.Y + map.y + 44 + 8;
         }
     }

@@ -55,13 +55,14 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.LevelSelect
         /// </summary>
         public LevelSelectMenu(int x, int y)
         {
-            Texture2D rsprite1 = Main.content.Load<Texture2D>("Env/Environment01b");
-            Texture2D rsprite2 = Main.content.Load<Texture2D>("Env/Environment02b");
-            Texture2D rsprite3 = Main.content.Load<Texture2D>("Env/Environment03b");
-            Texture2D rsprite4 = Main.content.Load<Texture2D>("Env/Environment04");
-            Texture2D rsprite5 = Main.content.Load<Texture2D>("Env/Environment05");
-
-            spriteList = new Texture2D[] { rsprite1, rsprite2, rsprite3, rsprite4, rsprite5 };
+            spriteList = new Texture2D[]
+            {
+                Main.content.Load<Texture2D>("Env/Environment01b"),
+                Main.content.Load<Texture2D>("Env/Environment02b"),
+                Main.content.Load<Texture2D>("Env/Environment03b"),
+                Main.content.Load<Texture2D>("Env/Environment04"),
+                Main.content.Load<Texture2D>("Env/Environment05")
+            };
 
             spriteWidth = 204;
             spriteHeight = 192;
@@ -200,12 +201,12 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.LevelSelect
                 while (usedSprite > spriteList.Length - 1)
                     usedSprite -= (spriteList.Length);
 
-                int rows = spriteList[usedSprite].Width / spriteWidth;
+                int columns = spriteList[usedSprite].Width / spriteWidth;
 
                 // row and column are always 0, so the top-left 204x192 frame of each texture is
                 // used.
-                int row = 0 / rows;
-                int column = ((0) - (row * rows));
+                int row = 0 / columns;
+                int column = ((0) - (row * columns));
 
                 spriteBox = new Rectangle(column * spriteWidth, row * spriteHeight, spriteWidth, spriteHeight);
 

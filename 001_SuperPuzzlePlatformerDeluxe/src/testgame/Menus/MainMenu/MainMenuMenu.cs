@@ -230,14 +230,14 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.MainMenu
 				
 				// Sheet cell for each row: column = index mod cells per row, row = index div cells
 				// per row.
-				int num = sprite.Width / spriteWidth;
-				int num2 = spriteIndex / num;
-				int num3 = spriteIndex - num2 * num;
-				spriteBox = new Rectangle((int)(num3 * spriteWidth), num2 * spriteHeight, spriteWidth, spriteHeight);
+				int columns = sprite.Width / spriteWidth;
+				int row = spriteIndex / columns;
+				int column = spriteIndex - row * columns;
+				spriteBox = new Rectangle(column * spriteWidth, row * spriteHeight, spriteWidth, spriteHeight);
 				SPPGraphics.Draw(this.sprite, new Vector2((int)(this.position.X) + this.selectionOfffest / 2f + waviness * 3f,
 				                                ((int)this.position.Y + this.height * spriteIndex + (int)this.spriteOffset.Y)), new Rectangle?(this.spriteBox), hi,
-				                 this.spriteRotation, new Vector2(this.origin.X + (float)this.spriteOrigin.X, this.origin.Y + (float)this.spriteOrigin.Y),
-				                 new Vector2((float)this.scaleXY.X * (this.scale - 0.1f), (float)this.scaleXY.Y * (this.scale - 0.1f)), this.spriteEffect, this.layer);
+				                 this.spriteRotation, new Vector2(this.origin.X + this.spriteOrigin.X, this.origin.Y + this.spriteOrigin.Y),
+				                 new Vector2(this.scaleXY.X * (this.scale - 0.1f), this.scaleXY.Y * (this.scale - 0.1f)), this.spriteEffect, this.layer);
 			}
 			// The pointer hand appears only once the menu has settled, which is the same condition
 			// that enables Confirm.

@@ -309,7 +309,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.MainMenu
                             if (!Global.GlitchLevelALREADYUnlocked)
                             {
                                 canUnlock = false;
-                                unlockMessage.newUnlockMessage("level", 7);
+                                unlockMessage.newUnlockMessage("level", (int)Global.LevelsIndex.Glitch);
 
                                 Global.GlitchLevelALREADYUnlocked = true;
                             }
@@ -322,7 +322,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.MainMenu
                     if (canUnlock && Global.AstroCharUnlocked && !Global.AstroCharALREADYUnlocked)
                     {
                         canUnlock = false;
-                        unlockMessage.newUnlockMessage("outfit", 8);
+                        unlockMessage.newUnlockMessage("outfit", (int)Global.Character.Astro);
 
                         Global.AstroCharALREADYUnlocked = true;
                     }
@@ -332,7 +332,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.MainMenu
 
                     if (canUnlock && Global.MoonUnlocked && !Global.MoonALREADYUnlocked)
                     {
-                        unlockMessage.newUnlockMessage("level", 6);
+                        unlockMessage.newUnlockMessage("level", (int)Global.LevelsIndex.Moon);
                         Global.MoonALREADYUnlocked = true;
                     }
                 }
@@ -394,11 +394,11 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.MainMenu
             // The four backgrounds cross-fade on sine waves 90 degrees apart. Example: at wave = 0
             // the alphas are a=0, b=1, c=0, d=-1. At wave = 90 they are a=1, b=0, c=-1, d=0. So
             // one background is always at full alpha, and its neighbour fades in as it fades out.
-            sinWave = (float)Math.Sin((double)(wave + 0) * (double)(Math.PI / 180));
-            float cosWave = (float)Math.Sin((double)(wave + 90) * (double)(Math.PI / 180));
+            sinWave = (float)Math.Sin((double)(wave + 0) * (Math.PI / 180));
+            float cosWave = (float)Math.Sin((double)(wave + 90) * (Math.PI / 180));
 
-            float cosWave2 = (float)Math.Sin((double)(wave + 180) * (double)(Math.PI / 180));
-            float cosWave3 = (float)Math.Sin((double)(wave + 270) * (double)(Math.PI / 180));
+            float cosWave2 = (float)Math.Sin((double)(wave + 180) * (Math.PI / 180));
+            float cosWave3 = (float)Math.Sin((double)(wave + 270) * (Math.PI / 180));
 
             // The wave advances 13.5 degrees per second of game time, not per frame, so the fade
             // speed does not depend on frame rate. One full cycle through all four backgrounds

@@ -165,12 +165,12 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.MainMenu
 					float yOffset = (float)Math.Sin((wave + (i + 1) * 120) * (Math.PI / 180));
 					// Tiles per row of the sheet; a sheet narrower than 16 pixels makes this zero
 					// and the division below throws.
-					int counter = deluxe.Width / 16;
+					int columns = deluxe.Width / 16;
 					
-					int yT1 = (i / counter);
-					int xT1 = (i - (yT1 * counter));
+					int row = (i / columns);
+					int column = (i - (row * columns));
 								
-					spriteBox = new Rectangle(xT1 * 16 ,yT1 * 16, 16, 16);
+					spriteBox = new Rectangle(column * 16 ,row * 16, 16, 16);
 			
 					SPPGraphics.Draw(deluxe, new Vector2((int)position.X + (18 * i) + 18, (int)position.Y + (int)spriteOffset.Y + yOffset + 70), new Rectangle?(spriteBox), new Color(r, g, b), spriteRotation, new Vector2(origin.X + spriteOrigin.X, origin.Y + spriteOrigin.Y), new Vector2(scaleXY.X, scaleXY.Y), spriteEffect, layer);
 				}

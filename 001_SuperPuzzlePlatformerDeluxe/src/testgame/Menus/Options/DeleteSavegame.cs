@@ -134,11 +134,11 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.Options {
                         // A 13-block floor starting at x 51 with a 16 px step, covering x 51
                         // through 259.
                         for (int i = 0; i < 13; i++) {
-                            var temp = new InvisibleBlock(51 + 16 * i, 126);
-                            temp.layer = 0.0001f;
-                            temp.camera = "MENU";
-                            Main.level.addThing(temp);
-                            deleteMenuThings.Add(temp);
+                            var floorBlock = new InvisibleBlock(51 + 16 * i, 126);
+                            floorBlock.layer = 0.0001f;
+                            floorBlock.camera = Global.CAMERAMENU;
+                            Main.level.addThing(floorBlock);
+                            deleteMenuThings.Add(floorBlock);
 
                         }
 
@@ -146,7 +146,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.Options {
                         var player = new Player(-25);
                         player.position.X -= 30;
                         player.layer = 0.0001f;
-                        player.camera = "MENU";
+                        player.camera = Global.CAMERAMENU;
                         Global.specialDepth = 0.00001f;
                         Main.level.addThing(player);
                         // GAMESTATE is set to "PLAY" while the scene runs and cleared to "" on
@@ -157,7 +157,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.Options {
 
                         var diskBlock = new DiskBlock(180, 110);
                         diskBlock.layer = 0.0001f;
-                        diskBlock.camera = "MENU";
+                        diskBlock.camera = Global.CAMERAMENU;
                         Main.level.addThing(diskBlock);
                         deleteMenuThings.Add(diskBlock);
 
@@ -230,11 +230,11 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.Options {
 
         public override void Draw() {
             if (state == "IN" && uiBox.finishedOpening) {
-                string ssi = "DELETE SAVE";
+                string title = "DELETE SAVE";
 
                 if (Math.Abs(position.Y - destination.Y) < 16) {
-                    SPPGraphics.DrawString(fontLarge, ssi, new Vector2(positionB.X + 117 - fontLarge.MeasureString(ssi).X / 2, positionB.Y + 9), Color.White, 0, Vector2.Zero, scale, SpriteEffects.None, layer - 0.001f);
-                    SPPGraphics.DrawString(fontLargeBack, ssi, new Vector2(positionC.X + 117 - fontLarge.MeasureString(ssi).X / 2, positionC.Y + 9), Color.White, 0, Vector2.Zero, scale, SpriteEffects.None, layer - 0.0001f);
+                    SPPGraphics.DrawString(fontLarge, title, new Vector2(positionB.X + 117 - fontLarge.MeasureString(title).X / 2, positionB.Y + 9), Color.White, 0, Vector2.Zero, scale, SpriteEffects.None, layer - 0.001f);
+                    SPPGraphics.DrawString(fontLargeBack, title, new Vector2(positionC.X + 117 - fontLarge.MeasureString(title).X / 2, positionC.Y + 9), Color.White, 0, Vector2.Zero, scale, SpriteEffects.None, layer - 0.0001f);
                     Main.DrawFormattedText(font, "PUNCH DISK TO DELETE", new Vector2(Main.PercentW(50), Main.PercentH(35)), Color.White, Align.Center);
                     Main.DrawFormattedText(font, "WARNING: I'M NOT KIDDING", new Vector2(Main.PercentW(50), Main.PercentH(75)), Color.Red, Align.Center);
                     Main.DrawFormattedText(font, "THIS WILL DELETE YOUR SAVE", new Vector2(Main.PercentW(50), Main.PercentH(79)), Color.Red, Align.Center);

@@ -280,26 +280,26 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.Options
 						switch (i)
 						{
 							case 0:
-								string barLeft = "";
+								string sfxBars = "";
 								// The float loop draws one bar per 0.1 step; accumulated float
 								// error in both j and the volume means the drawn count can differ
 								// by one from volume*10, e.g. a volume just above 0.7 draws eight
 								// bars.
 								for (float j = 0; j < Global.sfxVolume; j += 0.1f)
-									barLeft += "|";
+									sfxBars += "|";
 
 								// A full ten-mark track is drawn dim behind the lit marks, which
 								// sit slightly in front by layer depth.
 								SPPGraphics.DrawString(font, "||||||||||", new Vector2((int)position.X + 162, (int)position.Y + start + i * spacing), Color.Crimson * 0.7f * spriteAlpha, 0, spriteOrigin, new Vector2(scaleXY.X * scale * Main.cameraMenu.ScaleX, scaleXY.Y * scale * Main.cameraMenu.ScaleY), spriteEffect, layer - 0.0018f);
-								SPPGraphics.DrawString(font, barLeft, new Vector2((int)position.X + 162, (int)position.Y + start + i * spacing), Color.LightGoldenrodYellow * spriteAlpha, 0, spriteOrigin, new Vector2(scaleXY.X * scale * Main.cameraMenu.ScaleX, scaleXY.Y * scale * Main.cameraMenu.ScaleY), spriteEffect, layer - 0.002f);
+								SPPGraphics.DrawString(font, sfxBars, new Vector2((int)position.X + 162, (int)position.Y + start + i * spacing), Color.LightGoldenrodYellow * spriteAlpha, 0, spriteOrigin, new Vector2(scaleXY.X * scale * Main.cameraMenu.ScaleX, scaleXY.Y * scale * Main.cameraMenu.ScaleY), spriteEffect, layer - 0.002f);
 								break;
 							case 1:
-								string barRight = "";
+								string musicBars = "";
 								for (float j = 0; j < Global.volumeMusic; j += 0.1f)
-									barRight += "|";
+									musicBars += "|";
 
 								SPPGraphics.DrawString(font, "||||||||||", new Vector2((int)position.X + 162, (int)position.Y + start + i * spacing), Color.Crimson * 0.7f * spriteAlpha, 0, spriteOrigin, new Vector2(scaleXY.X * scale * Main.cameraMenu.ScaleX, scaleXY.Y * scale * Main.cameraMenu.ScaleY), spriteEffect, layer - 0.0018f);
-								SPPGraphics.DrawString(font, barRight, new Vector2((int)position.X + 162, (int)position.Y + start + i * spacing), Color.LightGoldenrodYellow * spriteAlpha, 0, spriteOrigin, new Vector2(scaleXY.X * scale * Main.cameraMenu.ScaleX, scaleXY.Y * scale * Main.cameraMenu.ScaleY), spriteEffect, layer - 0.002f);
+								SPPGraphics.DrawString(font, musicBars, new Vector2((int)position.X + 162, (int)position.Y + start + i * spacing), Color.LightGoldenrodYellow * spriteAlpha, 0, spriteOrigin, new Vector2(scaleXY.X * scale * Main.cameraMenu.ScaleX, scaleXY.Y * scale * Main.cameraMenu.ScaleY), spriteEffect, layer - 0.002f);
 								break;
 							case 2:
 								bool fullscreen = Main.isFullscreen;

@@ -113,8 +113,8 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.Options
                 currentInstruction = SPPInput.GetKeyName(controls[pos]);
 
                 // Returns null until an input arrives, so capture waits over several frames.
-                InputDeviceMapping dm = SPPInput.getDeviceButton(currentDevice, inputType == "KEY");
-                if (dm != null)
+                InputDeviceMapping capturedInput = SPPInput.getDeviceButton(currentDevice, inputType == "KEY");
+                if (capturedInput != null)
                 {
                     
                     // The first captured input claims its device for this profile: non-keyboard
@@ -123,11 +123,11 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.Options
                     {
                         bool isNew = true;
 
-                        foreach (SPPInputProfiles sPPInputProfiles in SPPInput.inputProfiles)
+                        foreach (SPPInputProfiles inputProfile in SPPInput.inputProfiles)
                         {
-                            if (sPPInputProfiles != SPPInputProfiles.Any && sPPInputProfiles != SPPInputProfiles.HighscoreInput)
+                            if (inputProfile != SPPInputProfiles.Any && inputProfile != SPPInputProfiles.HighscoreInput)
                             {
-                                List<InputDeviceConfig> configMaps = configMappings[sPPInputProfiles];
+                                List<InputDeviceConfig> configMaps = configMappings[inputProfile];
 
                                 foreach (InputDeviceConfig configMap in configMaps)
                                 {
@@ -136,18 +136,18 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.Options
                                     {
                                         // Two entries for one physical gamepad count as duplicates
                                         // even when their device ids or numbers differ.
-                                        if (SPPInput.GetGamepad(dm.deviceID, dm.deviceNumber) != null && SPPInput.GetGamepad(dm.deviceID, dm.deviceNumber) == SPPInput.GetGamepad(configMap.deviceNumber))
+                                        if (SPPInput.GetGamepad(capturedInput.deviceID, capturedInput.deviceNumber) != null && SPPInput.GetGamepad(capturedInput.deviceID, capturedInput.deviceNumber) == SPPInput.GetGamepad(configMap.deviceNumber))
                                         {
                                             duplicateGamepadindex = true;
                                         }
                                     }
 
-                                    if ((configMap.deviceNumber == dm.deviceNumber && configMap.deviceID == dm.deviceID) ||
-                                       ((sPPInputProfiles == profile && configMap.deviceID == dm.deviceID) || duplicateGamepadindex))
+                                    if ((configMap.deviceNumber == capturedInput.deviceNumber && configMap.deviceID == capturedInput.deviceID) ||
+                                       ((inputProfile == profile && configMap.deviceID == capturedInput.deviceID) || duplicateGamepadindex))
                                     {
-                                        if (configMap.deviceID != "Keyboard" || sPPInputProfiles == profile)
+                                        if (configMap.deviceID != "Keyboard" || inputProfile == profile)
                                         {
-                                            if (sPPInputProfiles == profile || sPPInputProfiles != SPPInputProfiles.Any)
+                                            if (inputProfile == profile || inputProfile != SPPInputProfiles.Any)
                                             {
                                                 if (configMap.deviceID == "Keyboard")
                                                 {
@@ -174,48 +174,48 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.Options
 
                         if (isNew)
                         {
-                            InputDeviceConfig idc = new InputDeviceConfig();
-                            idc.deviceID = dm.deviceID;
-                            idc.deviceNumber = dm.deviceNumber;
-                            idc.mappings = new SerializableDictionary<SPPKeys, int>();
+                            InputDeviceConfig newConfig = new InputDeviceConfig();
+                            newConfig.deviceID = capturedInput.deviceID;
+                            newConfig.deviceNumber = capturedInput.deviceNumber;
+                            newConfig.mappings = new SerializableDictionary<SPPKeys, int>();
 
-                            configMappings[profile].Add(idc);
+                            configMappings[profile].Add(newConfig);
                         }
                     }
 
                     {
-                        InputDeviceConfig currentidc = null;
+                        InputDeviceConfig currentConfig = null;
                         foreach (InputDeviceConfig configMap in configMappings[profile])
                         {
-                            if (configMap.deviceNumber == dm.deviceNumber && configMap.deviceID == dm.deviceID)
+                            if (configMap.deviceNumber == capturedInput.deviceNumber && configMap.deviceID == capturedInput.deviceID)
                             {
-                                currentidc = configMap;
+                                currentConfig = configMap;
                                 break;
                             }
                         }
                         
-                        foreach (SPPInputProfiles sPPInputProfiles in SPPInput.inputProfiles)
+                        foreach (SPPInputProfiles inputProfile in SPPInput.inputProfiles)
                         {
-                            if (sPPInputProfiles != SPPInputProfiles.Any && sPPInputProfiles != SPPInputProfiles.HighscoreInput)
+                            if (inputProfile != SPPInputProfiles.Any && inputProfile != SPPInputProfiles.HighscoreInput)
                             {
-                                List<InputDeviceConfig> configMaps = configMappings[sPPInputProfiles];
+                                List<InputDeviceConfig> configMaps = configMappings[inputProfile];
 
                                 foreach (InputDeviceConfig configMap in configMaps)
                                 {
-                                    if ((configMap.deviceNumber == dm.deviceNumber && configMap.deviceID == dm.deviceID) || (sPPInputProfiles == profile && configMap.deviceID == dm.deviceID))
+                                    if ((configMap.deviceNumber == capturedInput.deviceNumber && configMap.deviceID == capturedInput.deviceID) || (inputProfile == profile && configMap.deviceID == capturedInput.deviceID))
                                     {
                                         // A key already taken by another profile's keyboard
                                         // mapping is given this profile's old key for that
                                         // control, so no two profiles share a key.
-                                        if (configMap.deviceID == "Keyboard" && sPPInputProfiles != profile && sPPInputProfiles != SPPInputProfiles.Any)
+                                        if (configMap.deviceID == "Keyboard" && inputProfile != profile && inputProfile != SPPInputProfiles.Any)
                                         {
                                             foreach (KeyValuePair<SPPKeys, int> mapping in configMap.mappings)
                                             {
-                                                // Needs currentidc to hold a mapping for the
+                                                // Needs currentConfig to hold a mapping for the
                                                 // control; otherwise the conflict is left as it is.
-                                                if (mapping.Value == dm.button && currentidc != null && currentidc.mappings.ContainsKey(mapping.Key))
+                                                if (mapping.Value == capturedInput.button && currentConfig != null && currentConfig.mappings.ContainsKey(mapping.Key))
                                                 {
-                                                    configMap.mappings[mapping.Key] = currentidc.mappings[mapping.Key];
+                                                    configMap.mappings[mapping.Key] = currentConfig.mappings[mapping.Key];
                                                     // Changing a dictionary value while enumerating it
                                                     // invalidates the enumerator, so break right after
                                                     // the assignment.
@@ -232,12 +232,12 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.Options
                                        
 
                         //if a selection has an input device, overwrite it with the new input
-                        if (currentidc != null)
+                        if (currentConfig != null)
                         {
-                            currentidc.mappings[controls[pos]] = dm.button;
+                            currentConfig.mappings[controls[pos]] = capturedInput.button;
 
                             // Locks capture to this device for the remaining controls.
-                            currentDevice = dm;
+                            currentDevice = capturedInput;
                              
                             pos++;
                             return;

@@ -276,11 +276,11 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.PauseScreen
             {
                 // shake is in degrees, advancing 50 per frame at 60 fps, so the sine swings fast
                 // while the amplitude fades.
-                float i = (float)(Math.Sin(shake * Math.PI / 180));
+                float sin = (float)(Math.Sin(shake * Math.PI / 180));
                 shake += 50 * (float)gameTime.ElapsedGameTime.TotalSeconds * 60;
                 amplitute -= 18 * (float)gameTime.ElapsedGameTime.TotalSeconds;
-                Main.cameraMenu.ScaleX = 1 + i * amplitute * -0.004f;
-                Main.cameraMenu.ScaleY = 1 + i * amplitute * -0.005f;
+                Main.cameraMenu.ScaleX = 1 + sin * amplitute * -0.004f;
+                Main.cameraMenu.ScaleY = 1 + sin * amplitute * -0.005f;
             }
         }
 
@@ -348,7 +348,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.PauseScreen
                 // apart), so the title ripples.
                 for (int i = 0; i <= 5; i++)
                 {
-                    float k = (float)Math.Sin((wave + (i + 1) * 120) * (Math.PI / 180));
+                    float yOffset = (float)Math.Sin((wave + (i + 1) * 120) * (Math.PI / 180));
                     // The glyph sheet is read as a grid of 15-pixel cells; i / cols and the
                     // remainder give the cell's row and column.
                     int cols = title.Width / 15;
@@ -360,7 +360,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.PauseScreen
                     SPPGraphics.Draw(
                         title,
                         new Vector2((int)position.X + 15 * i + 296,
-                        (int)position.Y - 28 + (int)spriteOffset.Y + k + 84),
+                        (int)position.Y - 28 + (int)spriteOffset.Y + yOffset + 84),
                         spriteBox,
                         new Color(r, g, b),
                         spriteRotation,
@@ -489,38 +489,38 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.PauseScreen
 
 
                 // On the options page the hands move 34 pixels outward to frame the wider labels.
-                int sx = 0;
+                int handInset = 0;
                 if (menu == 1)
                 {
-                    sx = -34;
+                    handInset = -34;
                 }
 
                 if (selection == 1)
                 {
-                    DrawSprite(handSprite, (int)position.X + 128 + sx + (int)wiggle, (int)position.Y + 94 - 2,
+                    DrawSprite(handSprite, (int)position.X + 128 + handInset + (int)wiggle, (int)position.Y + 94 - 2,
                         1, 0, 1, layer - 0.0001f, 1, 1, 1);
 
                     // The mirrored hand uses -1 horizontal scale and moves opposite to wiggle, so
                     // the two hands pulse toward each other.
-                    DrawSprite((int)position.X + 180 - sx - (int)wiggle - (int)spriteOrigin.X - 107, (int)position.Y + 94 - 2,
+                    DrawSprite((int)position.X + 180 - handInset - (int)wiggle - (int)spriteOrigin.X - 107, (int)position.Y + 94 - 2,
                         handSprite, 1, 0, -1, 1, layer - 0.0001f, 1, 1, 1);
                 }
                 else
                     if (selection == 2)
                     {
 
-                        DrawSprite(handSprite, (int)position.X + 128 + sx + (int)wiggle, (int)position.Y + 117 - 2,
+                        DrawSprite(handSprite, (int)position.X + 128 + handInset + (int)wiggle, (int)position.Y + 117 - 2,
                             1, 0, 1, layer - 0.0001f, 1, 1, 1);
 
-                        DrawSprite((int)position.X + 180 - sx - (int)wiggle - (int)spriteOrigin.X - 107, (int)position.Y + 117 - 2,
+                        DrawSprite((int)position.X + 180 - handInset - (int)wiggle - (int)spriteOrigin.X - 107, (int)position.Y + 117 - 2,
                             handSprite, 1, 0, -1, 1, layer - 0.0001f, 1, 1, 1);
                     }
                 if (selection == 3)
                 {
-                    DrawSprite(handSprite, (int)position.X + 128 + sx + (int)wiggle, (int)position.Y + 140 - 2,
+                    DrawSprite(handSprite, (int)position.X + 128 + handInset + (int)wiggle, (int)position.Y + 140 - 2,
                         1, 0, 1, layer - 0.0001f, 1, 1, 1);
 
-                    DrawSprite((int)position.X + 180 - sx - (int)wiggle - (int)spriteOrigin.X - 107, (int)position.Y + 140 - 2,
+                    DrawSprite((int)position.X + 180 - handInset - (int)wiggle - (int)spriteOrigin.X - 107, (int)position.Y + 140 - 2,
                         handSprite, 1, 0, -1, 1, layer - 0.0001f, 1, 1, 1);
                 }
                 

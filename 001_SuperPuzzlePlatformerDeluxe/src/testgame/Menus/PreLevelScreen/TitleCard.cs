@@ -47,7 +47,7 @@ namespace SuperPuzzlePlatformerDeluxe.testgame.Menus.PreLevelScreen
                     destination = exitPos;
                 }
                 else
-                    counter += (float)(1 * (float)gameTime.ElapsedGameTime.TotalSeconds);
+                    counter += (float)gameTime.ElapsedGameTime.TotalSeconds;
             }
 
             // Rounded like the arrival check, because the easing only approaches exitPos.
