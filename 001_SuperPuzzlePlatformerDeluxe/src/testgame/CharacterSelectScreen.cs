@@ -228,32 +228,10 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
                             // tile.
                             if (currentSelection == 10)
                             {
-                                // Holds 1-based slot numbers so the result can go straight into
-                                // currentSelection. Each true entry in characterUnlocks at index i
-                                // adds slot i + 1.
-                                List<int> allPossibles = new List<int>();
-                                int index = 0;
-                                foreach (bool b in Global.characterUnlocks)
-                                {
-                                    if (b)
-                                    {
-                                        allPossibles.Add(index + 1);
-                                    }
-                                    index++;
-                                }
-
-                                // Slot 9 also has its own unlock flag, so it is added here as
-                                // well. If characterUnlocks[8] is also true, 9 appears twice in
-                                // the list.
-                                if (Global.AstroCharUnlocked)
-                                {
-                                    allPossibles.Add(9);
-                                }
-
                                 // The chosen value replaces currentSelection. The if/else chain
                                 // below then maps it to a player type the same way as a direct
                                 // pick.
-                                currentSelection = global::zaltazo.AC.ChooseInt(allPossibles.ToArray());
+                                currentSelection = RollRandomSlot();
                             }
 
                             // Slot numbers map to player types in grid order. Slot 10 never
@@ -422,10 +400,13 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
         int _mpXOffset = 0;
 
         /// <summary>
-        /// Picks a 1-based slot from the unlocked outfits, the same way as the single player roll.
+        /// Picks a 1-based slot from the unlocked outfits for the random tile, in single player and
+        /// for either player in multiplayer.
         /// </summary>
         private int RollRandomSlot()
         {
+            // Holds 1-based slot numbers so the result can go straight into a selection. Each
+            // true entry in characterUnlocks at index i adds slot i + 1.
             List<int> allPossibles = new List<int>();
             int index = 0;
             foreach (bool b in Global.characterUnlocks)
@@ -436,6 +417,9 @@ namespace SuperPuzzlePlatformerDeluxe.testgame
                 }
                 index++;
             }
+
+            // Slot 9 also has its own unlock flag, so it is added here as well. If
+            // characterUnlocks[8] is also true, 9 appears twice in the list.
             if (Global.AstroCharUnlocked)
             {
                 allPossibles.Add(9);
