@@ -174,6 +174,10 @@ namespace Tests
                     level.addThing(new Collectable(Level.player.x, Level.player.y));
                     GameHost.Tick(120);
                     Assert.True(Global.COMBO > combo);
+                    // In line with its target, a thing steps the amount, not the amount times the gap.
+                    Thing mover = new Thing();
+                    mover.moveTowards(0, 100, 6);
+                    Assert.Equal(6, mover.position.Y);
 
                     Challenges.challengesUnlocks[0] = false;
                     Global.COMBO = 40;

@@ -339,16 +339,14 @@ namespace SuperPuzzlePlatformerDeluxe.zaltazo
 		}
 
 		/// <summary>
-		/// Normalizing makes _amount the distance moved per call. When the target lies on the same
-		/// row or column the raw difference is used, so the step is _amount times the full
-		/// distance. Example: a target 10 to the right with amount 0.5 moves 5.
+		/// Normalizing makes _amount the distance moved per call.
 		/// </summary>
 		public void moveTowards(int _xTarget, int _yTarget, float _amount)
 		{
 		    Vector2 difference = new Vector2();
 		    difference.X = _xTarget - position.X;
 		    difference.Y = _yTarget - position.Y;
-		    if(difference.X != 0 && difference.Y != 0)
+		    if(difference.X != 0 || difference.Y != 0)
 		    {
 		        difference.Normalize();
 		    }
