@@ -157,6 +157,9 @@ namespace Tests
             GameHost.Run(() =>
             {
                 Defaults();
+                // A webcam in the first slot is never polled, so the pad sits in slot 1 but first in the list.
+                VirtualControllerDesc webcam = new VirtualControllerDesc { version = 1, naxes = 2, nbuttons = 4, name = Marshal.StringToHGlobalAnsi("Webcam") };
+                int webcamIndex = SDL_JoystickAttachVirtualEx(ref webcam);
                 VirtualPad pad = new VirtualPad(3, 12, 1);
                 try
                 {
@@ -176,10 +179,13 @@ namespace Tests
                     Assert.True(SPPInput.CheckPressed(SPPKeys.Down));
                     Assert.True(SPPInput.CheckPressed(SPPKeys.Right));
                     Assert.False(SPPInput.CheckPressed(SPPKeys.Left));
+                    Assert.Single(SPPInput.gamepads);
                 }
                 finally
                 {
                     pad.Dispose();
+                    SDL_JoystickDetachVirtual(webcamIndex);
+                    Marshal.FreeHGlobal(webcam.name);
                     PumpEvents();
                     Attachments(true);
                     Defaults();

@@ -281,7 +281,7 @@ namespace SuperPuzzlePlatformerDeluxe.zaltazo
             for (int i = 0; i < gamepads.Count; i++)
             {
                 // this pad already exists, so just update it
-                if (gamepads[i].name == pad.Name && i == num)
+                if (gamepads[i].name == pad.Name && gamepads[i].deviceNumber == num)
                 {
                     // Only pendingState is written here. Update copies it into state afterwards,
                     // so every pad's state advances exactly once per frame.
