@@ -132,10 +132,12 @@ namespace Tests
                 SPPInput.keyState = new KeyboardState(Keys.Enter);
                 Assert.True(SPPInput.CheckPressed(SPPKeys.Confirm));
                 Assert.True(SPPInput.CheckDown(SPPKeys.Confirm));
+                Assert.True(SPPInput.CheckDown(SPPKeys.Confirm, SPPInputProfiles.Any));
                 SPPInput.keyStatePrev = SPPInput.keyState;
                 Assert.False(SPPInput.CheckPressed(SPPKeys.Confirm));
                 SPPInput.keyState = new KeyboardState();
                 Assert.True(SPPInput.CheckReleased(SPPKeys.Confirm));
+                Assert.True(SPPInput.CheckReleased(SPPKeys.Confirm, SPPInputProfiles.Any));
 
                 Assert.Equal(ImagePixel("Menus/InputUI/Keyboard/EnterKey"), PromptPixel(SPPKeys.Confirm));
                 // A key with a character is the blank key with the character on it.

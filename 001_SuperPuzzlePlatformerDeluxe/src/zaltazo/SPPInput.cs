@@ -684,12 +684,12 @@ namespace SuperPuzzlePlatformerDeluxe.zaltazo
         }
 
         /// <summary>
-        /// Unlike CheckPressed, this always limits itself to the profile's last device, and has no
-        /// Escape or AnyKey handling.
+        /// Unlike CheckPressed, this takes no device: it checks the profile's last device, or with
+        /// profile Any every device, and has no Escape or AnyKey handling.
         /// </summary>
         public static bool CheckReleased(SPPKeys key, SPPInputProfiles profile = SPPInputProfiles.SinglePlayer)
         {
-            string device = _lastInputDevices[profile].deviceID;
+            string device = profile == SPPInputProfiles.Any ? "" : _lastInputDevices[profile].deviceID;
 
             profiles.Clear();
             if (profile == SPPInputProfiles.Any)
@@ -717,7 +717,7 @@ namespace SuperPuzzlePlatformerDeluxe.zaltazo
 
                 for (int i = 0; i < configs.Count; i++)
                 {
-                    if (configs[i].deviceID == device)
+                    if (device == "" || configs[i].deviceID == device)
                     {
                         if (profile != SPPInputProfiles.HighscoreInput || prof != SPPInputProfiles.SinglePlayer || configs[i].deviceID != "Keyboard")
                         {
@@ -756,7 +756,7 @@ namespace SuperPuzzlePlatformerDeluxe.zaltazo
         /// </summary>
         public static bool CheckDown(SPPKeys key, SPPInputProfiles profile = SPPInputProfiles.SinglePlayer)
         {
-            string device = _lastInputDevices[profile].deviceID;
+            string device = profile == SPPInputProfiles.Any ? "" : _lastInputDevices[profile].deviceID;
 
             profiles.Clear();
             if (profile == SPPInputProfiles.Any)
@@ -784,7 +784,7 @@ namespace SuperPuzzlePlatformerDeluxe.zaltazo
 
                 for (int i = 0; i < configs.Count; i++)
                 {
-                    if (configs[i].deviceID == device)
+                    if (device == "" || configs[i].deviceID == device)
                     {
                         if (profile != SPPInputProfiles.HighscoreInput || prof != SPPInputProfiles.SinglePlayer || configs[i].deviceID != "Keyboard")
                         {
